@@ -1,0 +1,657 @@
+using System.Collections.Generic;
+using UnityEngine;
+using DragonBones;
+
+public class AI_旗帜僵尸 : MonoBehaviour
+{
+    [Header("组件")]
+    public Data_单位主属性 Data_主属性;
+
+    [Header("音效")]
+    public List<AudioClip> 音效_攻击 = new List<AudioClip>();
+    public List<AudioClip> 音效_断肢 = new List<AudioClip>();
+    public List<AudioClip> 音效_防具 = new List<AudioClip>();
+    public List<AudioClip> 音效_倒地 = new List<AudioClip>();
+
+    [Header("物体")]
+    public GameObject 物体_断肢_胳膊;
+    public GameObject 物体_断肢_头部;
+    public GameObject 物体_断肢_防具;
+
+    private void Start()
+    {
+        Manager_游戏管理器 data = Manager_游戏管理器.GetManager;
+        if (data != null)
+        {
+            InvokeRepeating("更新_目标集判断", data.检测单位_时间点, data.检测单位_时间间隔);
+
+            data.检测单位_时间点 += Time.deltaTime;
+            if (data.检测单位_时间点 > data.检测单位_时间上限)
+            {
+                data.检测单位_时间点 = 0;
+            }
+        }
+
+        Data_主属性.动画_当前动画 = "stand";
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
+
+        Update();
+
+        Data_主属性.状态_初始化 = true;
+    }
+
+    private void Update()
+    {
+        更新_生命值更新();
+        更新_状态更新();
+        更新_动画更新();
+        更新_层更新();
+    }
+
+    public void 更新_生命值更新()
+    {
+        if (Data_主属性.抗性_生命值_状态 == 0)
+        {
+            if (Data_主属性.抗性_生命值 <= (Data_主属性.抗性_生命值_上限 - Data_主属性.抗性_生命值_尸体) * 0.5f + Data_主属性.抗性_生命值_尸体)
+            {
+                Data_主属性.Data_Arm.armature.GetSlot("右胳膊").displayIndex = 1;
+                Data_主属性.Data_Arm.armature.GetSlot("右小胳膊").displayIndex = -1;
+                Data_主属性.Data_Arm.armature.GetSlot("右手").displayIndex = -1;
+                Data_主属性.抗性_生命值_状态 = 1;
+
+                if (Data_主属性.状态_初始化)
+                {
+                    输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
+
+                    GameObject data = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity);
+                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                    data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                    data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1f);
+                    data_断肢.Y落点 = transform.position.y;
+                }
+            }
+        }
+
+        if (Data_主属性.抗性_生命值_状态 == 1)
+        {
+            if (Data_主属性.抗性_生命值 <= (Data_主属性.抗性_生命值_上限 - Data_主属性.抗性_生命值_尸体) * 0f + Data_主属性.抗性_生命值_尸体)
+            {
+                Data_主属性.Data_Arm.armature.GetSlot("头部").displayIndex = 1;
+                Data_主属性.Data_Arm.armature.GetSlot("右眼").displayIndex = -1;
+                Data_主属性.Data_Arm.armature.GetSlot("右眼珠").displayIndex = -1;
+                Data_主属性.Data_Arm.armature.GetSlot("左眼").displayIndex = -1;
+                Data_主属性.Data_Arm.armature.GetSlot("左眼珠").displayIndex = -1;
+                Data_主属性.Data_Arm.armature.GetSlot("嘴").displayIndex = -1;
+                Data_主属性.Data_Arm.armature.GetSlot("头窝").displayIndex = -1;
+                Data_主属性.Data_Arm.armature.GetSlot("头发").displayIndex = -1;
+                Data_主属性.抗性_生命值_状态 = 2;
+                Data_主属性.抗性_防具_生命值 = 0f;
+                输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
+
+                if (Data_主属性.状态_初始化)
+                {
+                    GameObject data = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity);
+                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                    data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                    data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0f);
+                    data_断肢.Y落点 = transform.position.y;
+                }
+            }
+        }
+
+        if (Data_主属性.抗性_生命值 <= Data_主属性.抗性_生命值_尸体)
+        {
+            Data_主属性.抗性_生命值 -= Data_主属性.抗性_生命值_尸体 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * 0.25f;
+        }
+
+        if (Data_主属性.抗性_生命值 <= 0)
+        {
+            Data_主属性.动画_当前动画 = "death";
+        }
+
+        if (Data_主属性.抗性_防具 != null)
+        {
+            switch (Data_主属性.抗性_防具)
+            {
+                case "路障":
+                    {
+                        if (Data_主属性.抗性_防具_生命值状态 != 1)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 > Data_主属性.抗性_防具_生命值上限 * 0.66f)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = 0;
+                                Data_主属性.抗性_防具_生命值状态 = 1;
+                                Data_主属性.状态_防具损坏修正 = 1f;
+                            }
+                        }
+                        if (Data_主属性.抗性_防具_生命值状态 != 2)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 <= Data_主属性.抗性_防具_生命值上限 * 0.66f && Data_主属性.抗性_防具_生命值 > Data_主属性.抗性_防具_生命值上限 * 0.33f)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = 1;
+                                Data_主属性.抗性_防具_生命值状态 = 2;
+                                Data_主属性.状态_防具损坏修正 = 0.5f;
+                            }
+                        }
+                        if (Data_主属性.抗性_防具_生命值状态 != 3)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 <= Data_主属性.抗性_防具_生命值上限 * 0.33f && Data_主属性.抗性_防具_生命值 > 0)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = 2;
+                                Data_主属性.抗性_防具_生命值状态 = 3;
+                                Data_主属性.状态_防具损坏修正 = 0.25f;
+                            }
+                        }
+                        if (Data_主属性.抗性_防具_生命值状态 != 4)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 <= 0)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = -1;
+                                Data_主属性.抗性_防具_生命值状态 = 4;
+
+                                if (Data_主属性.状态_初始化)
+                                {
+                                    输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
+
+                                    GameObject data = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity);
+                                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                                    data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                                    data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
+                                    data_断肢.Y落点 = transform.position.y;
+                                }
+                            }
+                        }
+                    }
+                    break;
+                case "铁桶":
+                    {
+                        if (Data_主属性.抗性_防具_生命值状态 != 1)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 > Data_主属性.抗性_防具_生命值上限 * 0.66f)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = 3;
+                                Data_主属性.抗性_防具_生命值状态 = 1;
+                                Data_主属性.状态_防具损坏修正 = 1f;
+                            }
+                        }
+                        if (Data_主属性.抗性_防具_生命值状态 != 2)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 <= Data_主属性.抗性_防具_生命值上限 * 0.66f && Data_主属性.抗性_防具_生命值 > Data_主属性.抗性_防具_生命值上限 * 0.33f)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = 4;
+                                Data_主属性.抗性_防具_生命值状态 = 2;
+                                Data_主属性.状态_防具损坏修正 = 0.5f;
+                            }
+                        }
+                        if (Data_主属性.抗性_防具_生命值状态 != 3)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 <= Data_主属性.抗性_防具_生命值上限 * 0.33f && Data_主属性.抗性_防具_生命值 > 0)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = 5;
+                                Data_主属性.抗性_防具_生命值状态 = 3;
+                                Data_主属性.状态_防具损坏修正 = 0.25f;
+                            }
+                        }
+                        if (Data_主属性.抗性_防具_生命值状态 != 4)
+                        {
+                            if (Data_主属性.抗性_防具_生命值 <= 0)
+                            {
+                                Data_主属性.Data_Arm.armature.GetSlot("防具").displayIndex = -1;
+                                Data_主属性.抗性_防具_生命值状态 = 4;
+
+                                if (Data_主属性.状态_初始化)
+                                {
+                                    输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
+
+                                    GameObject data = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity);
+                                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                                    data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                                    data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
+                                    data_断肢.Y落点 = transform.position.y;
+                                }
+                            }
+                        }
+                    }
+                    break;
+            }
+        }
+    }
+
+    public void 更新_状态更新()
+    {
+        Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
+
+        if (Data_主属性.状态_晕厥 <= 0)
+        {
+            if (Data_主属性.攻击_间隔 < Data_主属性.攻击_间隔上限)
+            {
+                Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+            }
+        }
+
+        if (Data_主属性.判断_当前目标 != null)
+        {
+            if (判断_目标判断(Data_主属性.判断_当前目标) == false)
+            {
+                Data_主属性.判断_当前目标 = null;
+            }
+        }
+
+        if (Data_主属性.状态_晕厥 > 0)
+        {
+            if (Data_主属性.动画_当前动画 != "death")
+            {
+                if (Data_主属性.动画_当前动画 != "hit")
+                {
+                    if (Data_主属性.动画_当前动画 != "bhit")
+                    {
+                        Data_主属性.动画_当前动画 = "yj";
+                    }
+                }
+            }
+        }
+        else
+        {
+            if (Data_主属性.动画_当前动画 == "yj")
+            {
+                Data_主属性.动画_当前动画 = "stand";
+            }
+        }
+
+        Data_主属性.移动_当前速度 = 0;
+        switch (Data_主属性.动画_当前动画)
+        {
+            case "stand":
+                {
+                    if (Data_主属性.判断_当前目标 != null)
+                    {
+                        if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限)
+                        {
+                            Data_主属性.动画_播放动画 = "";
+                            Data_主属性.动画_当前动画 = "attack";
+                        }
+                    }
+                    else
+                    {
+                        Data_主属性.动画_播放动画 = "";
+                        Data_主属性.动画_当前动画 = "walk";
+                    }
+                }
+                break;
+            case "walk":
+                {
+                    if (Data_主属性.判断_当前目标 != null)
+                    {
+                        Data_主属性.动画_播放动画 = "";
+                        Data_主属性.动画_当前动画 = "stand";
+                    }
+                    else
+                    {
+                        Data_主属性.移动_当前速度 = Data_主属性.移动_移动速度 * Data_主属性.属性_尺寸 * Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+                        transform.Translate(new Vector3(Data_主属性.移动_前进方向, 0, 0) * Data_主属性.移动_当前速度);
+                    }
+                }
+                break;
+            case "attack":
+                {
+                    if (Data_主属性.状态_无法攻击)
+                    {
+                        Data_主属性.动画_播放动画 = "";
+                        Data_主属性.动画_当前动画 = "stand";
+                    }
+                }
+                break;
+            case "death":
+                {
+
+                }
+                break;
+            default:
+                break;
+        }
+    }
+
+    public void 更新_动画更新()
+    {
+        Data_主属性.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+
+        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
+
+        if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
+        {
+            Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
+
+            int data_动作 = 0;
+            switch (Data_主属性.动画_播放动画)
+            {
+                case "walk": data_动作 = Random.Range(0, 5); break;
+                case "attack": data_动作 = Random.Range(0, 4); break;
+                case "death": data_动作 = Random.Range(0, 3); break;
+                case "bhit": data_动作 = Random.Range(0, 3); break;
+                case "hit": data_动作 = Random.Range(0, 3); break;
+            }
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + data_动作, -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+        }
+
+        switch (Data_主属性.动画_播放动画)
+        {
+            case "stand":
+                {
+                    Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                }
+                break;
+            case "walk":
+                {
+                    Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                }
+                break;
+            case "attack":
+                {
+                    Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                }
+                break;
+            case "death":
+                {
+                    Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                }
+                break;
+            case "bhit":
+                {
+                    Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                }
+                break;
+            case "hit":
+                {
+                    Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                }
+                break;
+            case "yj":
+                {
+                    Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                }
+                break;
+            default:
+                break;
+        }
+    }
+
+    public void 更新_层更新()
+    {
+        Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)(transform.position.y * -100f);
+    }
+
+    public void 更新_目标集判断()
+    {
+        if (Data_主属性.判断_行 != 0)
+        {
+            List<Data_单位主属性> data_行 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < data_行.Count; i++)
+            {
+                if (data_行[i] != null)
+                {
+                    if (判断_目标判断(data_行[i]))
+                    {
+                        Data_主属性.判断_当前目标 = data_行[i];
+                    }
+                }
+            }
+
+            if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
+            {
+                List<Data_单位主属性> data = new List<Data_单位主属性>();
+                if (Manager_游戏管理器.GetManager.单位集_获取(1) != null)
+                {
+                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(1));
+                }
+                if (Manager_游戏管理器.GetManager.单位集_获取(2) != null)
+                {
+                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(2));
+                }
+                if (Manager_游戏管理器.GetManager.单位集_获取(3) != null)
+                {
+                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(3));
+                }
+                if (Manager_游戏管理器.GetManager.单位集_获取(4) != null)
+                {
+                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(4));
+                }
+                if (Manager_游戏管理器.GetManager.单位集_获取(5) != null)
+                {
+                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(5));
+                }
+                if (Manager_游戏管理器.GetManager.单位集_获取(6) != null)
+                {
+                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(6));
+                }
+
+                for (int i = 0; i < data.Count; i++)
+                {
+                    if (data[i] != null)
+                    {
+                        if (判断_目标判断_旗帜(data[i]))
+                        {
+                            输出.输出_状态(data[i], "旗帜", 3f);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    private bool 判断_目标判断(Data_单位主属性 data)
+    {
+        if (data.抗性_生命值 <= 0)
+        {
+            return false;
+        }
+
+        // 阵营
+        if (Data_主属性.判断_阵营 == data.判断_阵营)
+        {
+            return false;
+        }
+
+        // 类型
+        if (data.无法检测_真实)
+        {
+            return false;
+        }
+        if (data.无法检测_隐形)
+        {
+            return false;
+        }
+        if (data.无法检测_近战)
+        {
+            return false;
+        }
+        if (data.判断_碰撞类型 != 单位_碰撞类型.正常)
+        {
+            if (data.判断_碰撞类型 != 单位_碰撞类型.低空)
+            {
+                if (data.判断_碰撞类型 != 单位_碰撞类型.低矮)
+                {
+                    return false;
+                }
+            }
+        }
+
+        // 方向
+        if (Data_主属性.移动_当前方向 > 0)
+        {
+            if (data.transform.position.x < transform.position.x)
+            {
+                return false;
+            }
+        }
+        else
+        {
+            if (data.transform.position.x > transform.position.x)
+            {
+                return false;
+            }
+        }
+
+        // 判断
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
+        {
+            return false;
+        }
+
+        // 行
+        if (data.判断_行 != Data_主属性.判断_行)
+        {
+            return false;
+        }
+
+        // 是否更新目标
+        if (Data_主属性.判断_当前目标 != null)
+        {
+            if (data != Data_主属性.判断_当前目标)
+            {
+                if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸)
+                {
+                    return false;
+                }
+            }
+        }
+
+        return true;
+    }
+
+    private bool 判断_目标判断_旗帜(Data_单位主属性 data)
+    {
+        if (data.抗性_生命值 <= 0)
+        {
+            return false;
+        }
+
+        // 阵营
+        if (Data_主属性.判断_阵营 != data.判断_阵营)
+        {
+            return false;
+        }
+
+        // 类型
+        if (data.属性_名字 != "普通僵尸")
+        {
+            if (data.属性_名字 != "路障僵尸")
+            {
+                if (data.属性_名字 != "铁桶僵尸")
+                {
+                    if (data.属性_名字 != "旗帜僵尸")
+                    {
+                        return false;
+                    }
+                }
+            }
+        }
+
+        return true;
+    }
+
+    private void 响应_事件响应(string type, EventObject obj)
+    {
+        switch (obj.name)
+        {
+            case "DEATH":
+                {
+                    Destroy(gameObject);
+                }
+                break;
+            case "DEATH_SOUND":
+                {
+                    输出.输出_音效(音效_倒地[Random.Range(0, 音效_倒地.Count)]);
+                }
+                break;
+            case "HIT_END":
+                {
+                    Data_主属性.动画_当前动画 = "stand";
+                }
+                break;
+            case "ATTACK_END":
+                {
+                    Data_主属性.动画_当前动画 = "stand";
+                }
+                break;
+            case "ATTACK":
+                {
+                    if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
+                    {
+                        Data_主属性.攻击_间隔 = Random.Range(-0.1f, 0.1f);
+                        更新_目标集判断();
+                        if (Data_主属性.判断_当前目标 != null)
+                        {
+                            float data_力度 = Random.Range(0.5f, 3f);
+                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject,
+                                (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, 
+                                Data_主属性.攻击_力度 * data_力度, Data_主属性.攻击_击退 * data_力度, Data_主属性.移动_当前方向, 
+                                伤害_属性类型.物理, 伤害_弹药类型.近战, 
+                                (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
+                        }
+                    }
+                }
+                break;
+            case "ATTACK_T":
+                {
+                    if (Data_主属性.判断_当前目标 != null)
+                    {
+                        if (Data_主属性.抗性_防具_生命值 <= 0)
+                        {
+                            float data_护甲 = 0;
+                            if (Data_主属性.判断_当前目标.抗性_防具_生命值 > 0)
+                            {
+                                data_护甲 = Data_主属性.判断_当前目标.抗性_防具_护甲;
+                            }
+                            if (Data_主属性.判断_当前目标.抗性_护甲 + data_护甲 >= 10)
+                            {
+                                if (Random.Range(0f, 100f) <= 25f)
+                                {
+                                    输出.输出_状态(Data_主属性, "晕厥", 4f);
+                                }
+                            }
+                        }
+                    }
+                }
+                break;
+            default:
+                break;
+        }
+    }
+
+    public void 事件响应_伤害(object[] A)
+    {
+        GameObject data_受害者 = (GameObject)A[0];
+        GameObject data_施害者 = (GameObject)A[1];
+        float data_伤害_伤害 = (float)A[2];
+        float data_伤害_力度 = (float)A[3];
+        float data_伤害_击退 = (float)A[4];
+        float data_伤害_方向 = (float)A[5];
+        伤害_属性类型 data_属性 = (伤害_属性类型)A[6];
+        伤害_弹药类型 data_弹药 = (伤害_弹药类型)A[7];
+
+        if (Data_主属性.抗性_防具_生命值 > 0)
+        {
+            data_伤害_力度 = data_伤害_力度 - Data_主属性.抗性_防具_力度;
+
+            if (data_属性 == 伤害_属性类型.物理)
+            {
+                输出.输出_音效(音效_防具[Random.Range(0, 音效_防具.Count)]);
+            }
+        }
+
+        if (data_伤害_力度 > Data_主属性.抗性_力度)
+        {
+            if (Data_主属性.动画_当前动画 != "bhit")
+            {
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "hit";
+            }
+        }
+        if (data_伤害_力度 > Data_主属性.抗性_力度 * 2)
+        {
+            Data_主属性.动画_播放动画 = "";
+            Data_主属性.动画_当前动画 = "bhit";
+        }
+    }
+}

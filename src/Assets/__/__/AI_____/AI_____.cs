@@ -1,0 +1,356 @@
+using System.Collections.Generic;
+using DragonBones;
+using QFramework;
+using UnityEngine;
+public class AI_西瓜投手 : MonoBehaviour
+{
+    [Header("组件")]
+    public Data_单位主属性 Data_主属性;
+    [Header("物体")]
+    public GameObject 物体_子弹;
+    [Header("音效")]
+    public List<AudioClip> 音效_攻击 = new List<AudioClip>();
+    void Start()
+    {
+        Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
+        if (manager != null)
+        {
+            InvokeRepeating(nameof(更新_目标集判断), manager.检测单位_时间点, manager.检测单位_时间间隔);
+            manager.检测单位_时间点 += Time.deltaTime;
+            if (manager.检测单位_时间点 > manager.检测单位_时间上限)
+            {
+                manager.检测单位_时间点 = 0;
+            }
+        }
+        if (!Data_主属性.状态_初始化 && !(Manager_UI管理器.GetManager.沙盒_沙盒模式))
+        {
+            Data_主属性.动画_当前动画 = "redy";
+        }
+        else
+        {
+            Data_主属性.动画_当前动画 = "stand";
+        }
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, this.响应_事件响应);
+        Update();
+        Data_主属性.状态_初始化 = true;
+    }
+    void Update()
+    {
+        更新_生命值更新();
+        更新_状态更新();
+        更新_动画更新();
+        更新_层更新();
+
+    }
+    void 更新_生命值更新()
+    {
+        if (Data_主属性.抗性_生命值 <= 0)
+        {
+            Data_主属性.动画_当前动画 = "death";
+        }
+    }
+    public void 更新_状态更新()
+	{
+        Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
+        if (Data_主属性.攻击_间隔 < Data_主属性.攻击_间隔上限)
+        {
+            Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        }
+        if (Data_主属性.判断_当前目标 != null)
+        {
+            if (!判断_目标判断(Data_主属性.判断_当前目标))
+            {
+                Data_主属性.判断_当前目标 = null;
+            }
+        }
+        if (Data_主属性.状态_晕厥 > 0)
+        {
+            if (Data_主属性.动画_当前动画 != "death" && Data_主属性.动画_当前动画 != "hit" && Data_主属性.动画_当前动画 != "bhit")
+            {
+                Data_主属性.动画_当前动画 = "yj";
+            }
+        }
+        else
+        {
+            if (Data_主属性.动画_当前动画 == "yj")
+            {
+                Data_主属性.动画_当前动画 = "stand";
+            }
+        }
+        switch (Data_主属性.动画_当前动画)
+        {
+            case "stand":
+            {
+                if (Data_主属性.判断_当前目标 != null)
+                {
+                    if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限)
+                    {
+                        if (Data_主属性.动画_当前动画 != "attack")
+                        {
+                            Data_主属性.动画_播放动画 = "";
+                            Data_主属性.动画_当前动画 = "attack";
+                        }
+                    }
+                }
+            }
+            break;
+            case "attack":
+            {
+                if (Data_主属性.状态_无法攻击)
+                {
+                    Data_主属性.动画_播放动画 = "";
+                    Data_主属性.动画_当前动画 = "stand";
+                }
+            }
+            break;
+        }
+    }
+    public void 更新_动画更新()
+	{
+        Data_主属性.transform.localScale = new Vector3((Data_主属性.移动_当前方向) * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
+        if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
+        {
+            Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
+            int 变体 = 0;
+            switch (Data_主属性.动画_播放动画)
+            {
+                case "attack":
+                {
+                    变体 = UnityEngine.Random.Range(0, 1);
+                }
+                break;
+                case "death":
+                {
+                    变体 = UnityEngine.Random.Range(0, 1);
+                }
+                break;
+                case "bhit":
+                {
+                    变体 = UnityEngine.Random.Range(0, 1);
+                }
+                break;
+                case "hit":
+                {
+                    变体 = UnityEngine.Random.Range(0, 2);
+                }
+                break;
+            }
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 变体.ToString(), -1, -1, 0);
+        }
+        switch (Data_主属性.动画_播放动画)
+        {
+            case "stand":
+            {
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+            }
+            break;
+            case "redy":
+            {
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+            }
+            break;
+            case "bhit":
+            {
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+            }
+            break;
+            case "hit":
+            {
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+            }
+            break;
+            case "yj":
+            {
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+            }
+            break;
+            case "death":
+            {
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+            }
+            break;
+            case "attack":
+            {
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+            }
+            break;
+        }
+	}
+    public void 更新_层更新()
+    {
+        Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)((transform.position.y) * -100);
+    }
+    public void 更新_目标集判断()
+    {
+        if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限)
+        {
+            if (Data_主属性.判断_行 != 0)
+            {
+                List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+                for (int 目标识别 = 0; 目标识别 < 单位集.Count; 目标识别++)
+                {
+                    if (单位集[目标识别] != null)
+                    {
+                        if (判断_目标判断(单位集[目标识别]))
+                        {
+                            Data_主属性.判断_当前目标 = 单位集[目标识别];
+                        }
+                    }
+                }
+            }
+        }
+    }
+    bool 判断_目标判断(Data_单位主属性 data)
+    {
+        if (data.抗性_生命值 > data.抗性_生命值_尸体)
+        {
+            if (Data_主属性.判断_阵营 != data.判断_阵营)
+            {
+                if (!(data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程))
+                {
+                    if (data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空)
+                    {
+                        if (Data_主属性.移动_当前方向 > 0)
+                        {
+                            if (data.transform.position.x < transform.position.x)
+                            {
+                                return false;
+                            }
+                        }
+                        else
+                        {
+                            if (data.transform.position.x > transform.position.x)
+                            {
+                                return false;
+                            }
+                        }
+                        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
+                        {
+                            if (data.判断_行 == Data_主属性.判断_行)
+                            {
+                                if (Data_主属性.判断_当前目标 != null && data != Data_主属性.判断_当前目标)
+                                {
+                                    if (!data.判断_标签_障碍物 && Data_主属性.判断_当前目标.判断_标签_障碍物)
+                                    {
+                                        return true;
+                                    }
+                                    else
+                                    {
+                                        if (data.判断_标签_障碍物 && !Data_主属性.判断_当前目标.判断_标签_障碍物)
+                                        {
+                                            return false;
+                                        }
+                                        else
+                                        { 
+                                            if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 < Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸))
+                                            {
+                                                return false;
+                                            }
+                                        }
+                                    }
+                                }
+                                return true;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        return false;
+    }
+    private void 响应_事件响应(string type, EventObject obj)
+	{
+        switch (obj.name)
+		{
+            case "DEATH":
+			{
+                Destroy(gameObject);
+            }
+            break;
+            case "REDY_END":
+			{
+                Data_主属性.动画_当前动画 = "stand";
+            }
+            break;
+            case "HIT_END":
+            {
+                Data_主属性.动画_当前动画 = "stand";
+            }
+            break;
+            case "ATTACK_END":
+			{
+                Data_主属性.动画_当前动画 = "stand";
+            }
+            break;
+            case "ATTACK":
+            {
+                float 目标距离 = transform.position.x + (Data_主属性.移动_当前方向) * 10f;
+                Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
+
+                输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
+                Data_子弹主属性 temp = Instantiate(物体_子弹, transform.position, Quaternion.identity).GetComponent<Data_子弹主属性>();
+                temp.判断_阵营 = Data_主属性.判断_阵营;
+                输出.输出_阵营_子弹(temp, temp.判断_阵营);
+                temp.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
+
+                float 击退倍率 = UnityEngine.Random.Range(0.75f, 1.50f);
+                temp.攻击_击退 = Data_主属性.攻击_击退 * 击退倍率;
+                temp.攻击_力度 = Data_主属性.攻击_力度 * 击退倍率;
+                temp.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+                temp.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+
+                temp.判断_行 = Data_主属性.判断_行;
+
+                temp.抗性_生命值 = 1;
+                temp.抗性_生命值_上限 = 1;
+                temp.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
+                if (Data_主属性.判断_当前目标 != null)
+                {
+                    float xAdd = 0;
+                    xAdd = Data_主属性.判断_当前目标.移动_当前方向 * Data_主属性.判断_当前目标.移动_当前速度 * 1f;
+                    目标距离 = Data_主属性.判断_当前目标.transform.position.x + xAdd;
+
+                    float 高度 = Data_主属性.判断_当前目标.判断_身高;
+                    temp.判断_当前目标 = Data_主属性.判断_当前目标;
+                }
+                temp.判断_高度 = 2.5f;
+                temp.移动_速度倍率 = UnityEngine.Random.Range(0.7f, 1f);
+                temp.移动_Y速度 = 25 - temp.判断_高度;
+                temp.移动_移动速度 = Mathf.Abs(temp.transform.position.x - 目标距离) * 1f * temp.移动_速度倍率;
+                temp.碰撞_碰撞箱上位置 = temp.transform.position.x;
+                temp.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+            }
+            break;
+		}
+	}
+    public void 事件响应_伤害(object[] A)
+    {
+        GameObject 伤害者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 破甲 = (float)A[4];
+        float 破盾 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
+
+        if (Data_主属性.抗性_防具_生命值 > 0)
+        {
+            力度 -= Data_主属性.抗性_防具_力度;
+        }
+
+        if (力度 > Data_主属性.抗性_力度)
+        {
+            if (Data_主属性.动画_当前动画 != "bhit")
+            {
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "hit";
+            }
+        }
+        if (力度 > Data_主属性.抗性_力度 * 2)
+        {
+            Data_主属性.动画_播放动画 = "";
+            Data_主属性.动画_当前动画 = "bhit";
+        }
+    }
+}

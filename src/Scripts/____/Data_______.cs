@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Data_地图列主属性 : MonoBehaviour
+{
+    public System.Collections.Generic.List<Data_单位主属性> 单位集 = new System.Collections.Generic.List<Data_单位主属性>();
+
+    void Start()
+    {
+        InvokeRepeating("更新_目标集判断", 1, 1);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void 更新_目标集判断()
+    {
+        if(Manager_游戏管理器.GetManager.游戏属性_游戏速度 > 0)
+        {
+            Manager_UI管理器 manager_UI管理器 = Manager_UI管理器.GetManager;
+
+            if (manager_UI管理器 !=null)
+            {
+                if(manager_UI管理器.被动技能_绿化带 == true)
+                {
+                    if(单位集.Count > 0)
+                    {
+                        string WU_单位名字绿化带 = "";
+                        float WU_单位计数绿化带 = 0;
+                        System.Collections.Generic.List<Data_单位主属性> 判断_植物集 = new System.Collections.Generic.List<Data_单位主属性>();
+                        for (int i = 0; i < 单位集.Count; i++)
+                        {
+                            if (单位集[i] != null)
+                            {
+                                if(单位集[i].标签_绿叶 == true)
+                                {
+                                    if (WU_单位名字绿化带 == "")
+                                    {
+                                        判断_植物集.Add(单位集[i]);
+                                        WU_单位名字绿化带 = 单位集[i].属性_名字;
+                                        WU_单位计数绿化带 += 1;
+                                    }
+                                    else
+                                    {
+                                        if (单位集[i].属性_名字 == WU_单位名字绿化带)
+                                        {
+                                            判断_植物集.Add(单位集[i]);
+                                            WU_单位计数绿化带 += 1;
+                                        }
+                                        else
+                                        {
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        if (WU_单位计数绿化带 >= 6)
+                        {
+                            for (int i = 0; i < 判断_植物集.Count; i++)
+                            {
+                                if (判断_植物集[i] != null)
+                                {
+                                    if (判断_植物集[i].标签_绿叶 == true)
+                                    {
+                                        if (判断_植物集[i].状态_Buff_绿化带 <= 0)
+                                        {
+                                            Instantiate(Resources.Load<GameObject>("Buff_绿化带效果"),
+                                                判断_植物集[i].transform.position, Quaternion.identity).GetComponent<Buff_绿化带效果>().Data_主属性 = 判断_植物集[i];
+                                        }
+                                        输出.输出_状态(判断_植物集[i], "绿化带", 3f);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        Data_单位主属性 单位 = collision.GetComponent<Data_单位主属性>();
+        if (单位 != null)
+            单位集.Add(单位);
+    }
+    void OnTriggerExit2D(Collider2D collision)
+    {
+        Data_单位主属性 单位 = collision.GetComponent<Data_单位主属性>();
+        if (单位 != null)
+            单位集.Remove(单位);
+    }
+}

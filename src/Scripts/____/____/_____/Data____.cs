@@ -1,0 +1,131 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Data_叶绿素 : MonoBehaviour
+{
+    [Header("属性")]
+    public 类型_叶绿素类型 属性_叶绿素类型;
+    public int 属性_叶绿素值;
+
+    [Header("图像")]
+    public SpriteRenderer 图像_叶绿素核心;
+    public SpriteRenderer 图像_叶绿素光芒;
+
+    [Header("速度")]
+    public float 速度_X速度;
+    public float 速度_Y速度;
+
+    [Header("位置")]
+    public float 位置_Y落点;
+
+    [Header("音效")]
+    public List<AudioClip> 音效_收集 = new List<AudioClip>();
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        if (图像_叶绿素光芒 != null)
+        {
+            图像_叶绿素光芒.transform.Rotate(new Vector3(0, 0, 1) * Time.deltaTime * fV_游戏速度 * 60);
+        }
+
+
+        switch (属性_叶绿素类型)
+        {
+            case 类型_叶绿素类型.生产:
+                更新_生产();
+                break;
+            case 类型_叶绿素类型.天降:
+                更新_天降();
+                break;
+            case 类型_叶绿素类型.收集:
+                更新_收集();
+                break;
+        }
+    }
+
+    void 更新_生产()
+    {
+        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * fV_游戏速度);
+        if (transform.position.y < 位置_Y落点)
+        {
+            transform.position = new Vector3(transform.position.x, 位置_Y落点, 0);
+            速度_X速度 = 0;
+            事件_拾取();
+        }
+
+        速度_Y速度 -= Time.deltaTime * fV_游戏速度 * 12;
+        if(Mathf.Abs(速度_X速度) < Time.deltaTime * fV_游戏速度 * 4)
+        {
+            速度_X速度 = 0;
+        }
+        if (速度_X速度 > 0)
+        {
+            速度_X速度 -= Time.deltaTime * fV_游戏速度 * 4;
+        }
+        else
+        {
+            速度_X速度 += Time.deltaTime * fV_游戏速度 * 4;
+        }
+    }
+    void 更新_天降()
+    {
+        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * fV_游戏速度);
+        if (transform.position.y < 位置_Y落点)
+        {
+            transform.position = new Vector3(transform.position.x, 位置_Y落点, 0);
+        }
+    }
+    void 更新_收集()
+    {
+        Manager_UI管理器 M = Manager_UI管理器.GetManager;
+
+        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        if (M.UI_叶绿素显示 != null)
+        {
+            Vector3 Temp = Camera.main.ScreenToWorldPoint(
+                M.UI_叶绿素显示.transform.position);
+            Temp.z = 0;
+            transform.position = Vector3.Lerp(transform.position, Temp, 4 * Time.deltaTime * fV_游戏速度);
+            if (Vector3.Distance(transform.position, Temp) < 1)
+            {
+                Destroy(gameObject);
+            }
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    public enum 类型_叶绿素类型
+    {
+        生产, 天降, 收集
+    }
+
+    public void 事件_拾取()
+    {
+        Manager_UI管理器 M = Manager_UI管理器.GetManager;
+
+        输出.输出_音效(音效_收集[UnityEngine.Random.Range(0, 音效_收集.Count)]);
+
+        属性_叶绿素类型 = 类型_叶绿素类型.收集;
+
+        M.属性_叶绿素 += this.属性_叶绿素值;
+
+        Collider2D col = transform.GetComponent<Collider2D>();
+        if (col != null)
+        {
+            col.enabled = false;
+        }
+
+    }
+}
