@@ -36,6 +36,7 @@ namespace DragonBones
     {
         internal readonly List<Slot> slots = new List<Slot>();
         public Slot GetSlot(string name) => slots.FirstOrDefault(s => s.name == name);
+        public IEnumerable<Slot> Slots => slots;
     }
 
     public class Animation

@@ -124,5 +124,14 @@ namespace UnityEngine.Rendering
     public class SortingGroup : Behaviour { public int sortingOrder; }
 }
 
-namespace UnityEngine.Events { internal static class Namespace { } }
+namespace UnityEngine.Events
+{
+    /// <summary>What a scene wires to a UI control's change.</summary>
+    public class UnityEvent<T>
+    {
+        readonly List<Action<T>> listeners = new List<Action<T>>();
+        public void AddListener(Action<T> call) => listeners.Add(call);
+        public void Invoke(T value) { foreach (Action<T> l in listeners.ToList()) l(value); }
+    }
+}
 namespace UnityEngine.EventSystems { internal static class Namespace { } }
