@@ -22,6 +22,15 @@ public static class Game
     {
         Scenes.Register();
         Engine.Load(scene);
+        Engine.Frame();
+    }
+
+    /// <summary>One frame, and one more when it loaded a scene, so that the screen shows settled.</summary>
+    static void Settle()
+    {
+        int loads = Engine.Loads;
+        Engine.Frame();
+        if (Engine.Loads != loads) Engine.Frame();
     }
 
     public static void Wait(float seconds) => Engine.Run(seconds);
@@ -30,7 +39,7 @@ public static class Game
     {
         Input.mousePosition = new Vector3(x, y, 0);
         Input.mouseButtonUp = true;
-        Engine.Frame();
+        Settle();
         Input.mousePosition = away;
     }
 
@@ -54,16 +63,28 @@ public static class Game
                     if (p.Length < 2 || !table.ContainsKey(p[1]))
                         return $"no control '{(p.Length > 1 ? p[1] : "")}' to {p[0]} here: " + string.Join(" ", table.Keys);
                     table[p[1]](p.Length > 2 ? p[2] : "");
-                    Engine.Frame();
+                    Settle();
                     return $"{p[0]} {p[1]}" + (p.Length > 2 ? " " + p[2] : "");
                 default: return "commands: wait <s>, click <x> <y>, press <control> [arg], set <control> <value>, show, quit";
             }
         }
+        catch (Refusal r) { return r.Message; }
         catch (FormatException) { return "a number was expected: " + line; }
         catch (IndexOutOfRangeException) { return "an argument is missing: " + line; }
     }
 
-    static string N(float f) => f.ToString("0.##", CultureInfo.InvariantCulture);
+    /// <summary>A press the screen does not allow (a hidden control, an unknown card).</summary>
+    public class Refusal : Exception { public Refusal(string message) : base(message) { } }
+
+    /// <summary>Wires a control that can be pressed or set only while its object is shown.</summary>
+    public static void Wire(Dictionary<string, Action<string>> table, string name, GameObject where, Action<string> act) =>
+        table[name] = arg =>
+        {
+            if (!where.activeInHierarchy) throw new Refusal($"'{name}' is not on the screen now");
+            act(arg);
+        };
+
+    public static string N(float f) => f.ToString("0.##", CultureInfo.InvariantCulture);
 
     public static string Show()
     {
@@ -125,5 +146,5 @@ public static class Game
     }
 
     public static string Text(Text t) => t != null ? t.text : null;
-    public static string On(GameObject o) => o != null && o.activeSelf ? "open" : "closed";
+    public static string On(GameObject o) => o != null && o.activeInHierarchy ? "open" : "closed";
 }

@@ -41,6 +41,8 @@ public static class Kit
             }
     }
 
+    public static IEnumerable<Transform> Children(this Transform t) => Enumerable.Range(0, t.childCount).Select(t.GetChild).ToList();
+
     public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0)
     {
         var go = new GameObject(name);

@@ -9,8 +9,8 @@ Console.WriteLine($"{scene} loaded. Commands: wait <s>, click <x> <y>, press <co
 string line;
 while ((line = Console.ReadLine()) != null)
 {
+    if (line.Trim() != "") Console.WriteLine("> " + line.Trim());
     string output = Game.Command(line);
     if (output == null) break;
-    Console.WriteLine("> " + line.Trim());
     Console.WriteLine(output);
 }

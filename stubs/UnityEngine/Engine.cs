@@ -25,6 +25,8 @@ namespace UnityEngine
         /// <summary>The start's builder for each scene name (SceneManager.LoadScene runs it).</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         public static float Step = 0.02f;
+        /// <summary>How many scenes were loaded so far.</summary>
+        public static int Loads { get; private set; }
         /// <summary>Exceptions thrown by script messages, as Unity's console would show them.</summary>
         public static readonly List<string> Errors = new List<string>();
 
@@ -152,6 +154,7 @@ namespace UnityEngine
             destroys.Clear();
             Physics2D.Forget();
             activeScene = name;
+            Loads++;
             loadingAwakes = new List<Behaviour>();
             try { Scenes[name](); }
             finally
