@@ -125,8 +125,9 @@ public static class Game
     static string Field(GameObject o)
     {
         if (o.GetComponent<Data_子弹主属性>() != null) return "bullet " + o.name.Replace("(Clone)", "");
-        if (o.GetComponent<Data_阳光>() != null) return "sun " + o.GetComponent<Data_阳光>().属性_阳光类型;
-        if (o.GetComponent<Data_叶绿素>() != null) return "chlorophyll " + o.GetComponent<Data_叶绿素>().属性_叶绿素类型;
+        string at = $" at ({N(o.transform.position.x)}, {N(o.transform.position.y)})";
+        if (o.GetComponent<Data_阳光>() != null) return "sun " + o.GetComponent<Data_阳光>().属性_阳光类型 + at;
+        if (o.GetComponent<Data_叶绿素>() != null) return "chlorophyll " + o.GetComponent<Data_叶绿素>().属性_叶绿素类型 + at;
         if (o.GetComponent<Data_技能主属性>() != null) return "skill " + o.name.Replace("(Clone)", "");
         if (o.GetComponent<Data_装备主属性>() != null) return "equipment " + o.GetComponent<Data_装备主属性>().属性_名字;
         if (o.GetComponent<Data_断肢主属性>() != null) return "limb " + o.name.Replace("(Clone)", "");

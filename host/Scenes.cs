@@ -80,7 +80,7 @@ public static partial class Scenes
         Kit.Add<Data_失败边界>(fail);
     }
 
-    /// <summary>A grid cell: the stone column (7) is not 土地.</summary>
+    /// <summary>A grid cell: the stone column (7) is not 土地; the pond cell (5, 1) takes no ground unit.</summary>
     static void Cell(int 列, int 行)
     {
         GameObject go = Kit.Obj($"格子{列}_{行}", null, 列X(列), 行Y(行));
@@ -94,7 +94,8 @@ public static partial class Scenes
         mark.SetActive(false);
         cell.地形_土地 = 列 != 7;
         cell.地形_石头 = 列 == 7;
-        cell.属性_允许地面单位 = true;
+        cell.属性_允许地面单位 = !(列 == 5 && 行 == 1);
+        cell.属性_允许水中单位 = 列 == 5 && 行 == 1;
     }
 
     /// <summary>Places a prefab as the editor would have placed it in the scene.</summary>

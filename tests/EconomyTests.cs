@@ -1,0 +1,119 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Sun and chlorophyll, planting, the shovel, the upgrade.
+public class EconomyTests
+{
+    static Data_阳光 Sun() => Engine.Objects.Select(o => o.GetComponent<Data_阳光>()).FirstOrDefault(s => s != null);
+
+    [Fact]
+    public void FallingSunRestsAndIsCollectedUnderTheMouse()
+    {
+        Play.Start(Scenes.关卡);
+        Play.Battle("豌豆射手");
+        Play.Do("press 暂停");
+        Game.Wait(Stats.天降阳光间隔 + 1);
+        Assert.Null(Sun());
+        Play.Do("press 暂停");
+        Game.Wait(Stats.天降阳光间隔 + 12);
+        Data_阳光 sun = Sun();
+        Assert.Equal(sun.位置_Y落点, sun.transform.position.y);
+        int before = Play.Ui.属性_阳光;
+        Game.Click(sun.transform.position.x, sun.transform.position.y);
+        Assert.Equal(before + 25, Play.Ui.属性_阳光);
+        Assert.Equal(Data_阳光.类型_阳光类型.收集, sun.属性_阳光类型);
+        Assert.Equal(Play.Ui.属性_阳光.ToString(), Play.Ui.UI_阳光显示.text);
+        Game.Wait(3);
+        Assert.True(sun == null);
+    }
+
+    [Fact]
+    public void PlantingSpendsTheCostOnAnAllowedFreeCell()
+    {
+        Play.Start(Scenes.关卡);
+        Play.Battle("豌豆射手", "向日葵");
+        Play.Do("press 卡牌 豌豆射手");
+        Play.Cell(5, 1);
+        Assert.Empty(Play.Units());
+        Play.Cell(3, 2);
+        Game.Wait(0.1f);
+        Data_地图格子 cell = Engine.Objects.Select(o => o.GetComponent<Data_地图格子>()).First(c => c != null && c.name == "格子3_2");
+        Assert.Equal(Play.Unit("豌豆射手"), cell.属性_存在单位.Single());
+        Assert.Equal(Stats.初始阳光 - 100, Play.Ui.属性_阳光);
+        Assert.Equal(0, Play.Carried("豌豆射手").属性_冷却, 1);
+        Play.Do("press 卡牌 向日葵");
+        Assert.True(Play.Ui.卡牌_选中卡牌 == Play.Carried("向日葵"));
+        Play.Cell(3, 2);
+        Assert.Single(Play.Units());
+        Play.Do("press 卡牌 豌豆射手");
+        Assert.True(Play.Ui.卡牌_选中卡牌 == null || Play.Ui.卡牌_选中卡牌.属性_单位名字 != "豌豆射手");
+    }
+
+    [Fact]
+    public void TheMarkerShowsTheTerrainForTheChosenCard()
+    {
+        Play.Start(Scenes.沙盒);
+        Play.Do("press 卡牌 向日葵");
+        Game.Wait(0.1f);
+        string Mark(string cell) => Engine.Objects.Select(o => o.GetComponent<Data_地图格子>()).First(c => c != null && c.name == cell).UI_标记.sprite.name;
+        Assert.Equal("UI_对话框_14", Mark("格子1_1"));
+        Assert.Equal("UI_对话框_15", Mark("格子7_1"));
+        Play.Do("press 卡牌 豌豆射手");
+        Game.Wait(0.1f);
+        Assert.Equal("UI_对话框_13", Mark("格子1_1"));
+    }
+
+    [Fact]
+    public void ShovelRemovesThePlantAndIgnoresAnEmptyCell()
+    {
+        Play.Start(Scenes.沙盒);
+        Play.Do("press 卡牌 豌豆射手");
+        Play.Cell(2, 3);
+        Play.Do("press 卡牌 豌豆射手", "press 卡牌 铲子");
+        Play.Cell(4, 3);
+        Assert.Single(Play.Units());
+        Play.Cell(2, 3);
+        Game.Wait(0.1f);
+        Assert.Empty(Play.Units());
+        Assert.NotNull(Engine.Objects.FirstOrDefault(o => o.name == "铲子(Clone)"));
+    }
+
+    [Fact]
+    public void TheUpgradeReplacesAPeaShooterOfLevelOneAndKeepsItsExperience()
+    {
+        Play.Start(Scenes.沙盒);
+        Play.Do("press 卡牌 豌豆射手");
+        Play.Cell(2, 3);
+        Play.Cell(2, 4);
+        Play.Do("press 卡牌 豌豆战士");
+        Play.Cell(2, 3);
+        Assert.Empty(Play.Units("豌豆战士"));
+        Play.Units("豌豆射手").First(u => u.判断_行 == 3).经验_经验值 = 350;
+        Game.Wait(0.1f);
+        Play.Cell(2, 3);
+        Game.Wait(0.1f);
+        Data_单位主属性 warrior = Play.Unit("豌豆战士");
+        Assert.Equal(350, warrior.经验_经验值);
+        Assert.Single(Play.Units("豌豆射手"));
+    }
+
+    [Fact]
+    public void SunflowerAndSaplingMakeSunAndChlorophyll()
+    {
+        Play.Start(Scenes.沙盒);
+        Play.Do("press 卡牌 向日葵");
+        Play.Cell(2, 3);
+        Play.Do("press 卡牌 树苗");
+        Play.Cell(3, 3);
+        int sun = Play.Ui.属性_阳光;
+        Game.Wait(Play.Unit("向日葵").GetComponent<AI_向日葵>().技能_间隔上限 + 3);
+        Assert.Equal(sun + 25, Play.Ui.属性_阳光);
+        Game.Wait(120);
+        Data_叶绿素 leaf = Engine.Objects.Select(o => o.GetComponent<Data_叶绿素>()).FirstOrDefault(s => s != null && s.属性_叶绿素类型 != Data_叶绿素.类型_叶绿素类型.收集);
+        Assert.NotNull(leaf);
+        int chlorophyll = Play.Ui.属性_叶绿素;
+        Game.Click(leaf.transform.position.x, leaf.transform.position.y);
+        Assert.Equal(chlorophyll + 25, Play.Ui.属性_叶绿素);
+    }
+}
