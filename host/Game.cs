@@ -40,6 +40,7 @@ public static class Game
         Input.mousePosition = new Vector3(x, y, 0);
         Input.mouseButtonUp = true;
         Settle();
+        Engine.Frame(); // the mouse rests a frame where it clicked, over what the click made, as a hand would
         Input.mousePosition = away;
     }
 

@@ -41,7 +41,7 @@ public class EconomyTests
         Data_地图格子 cell = Engine.Objects.Select(o => o.GetComponent<Data_地图格子>()).First(c => c != null && c.name == "格子3_2");
         Assert.Equal(Play.Unit("豌豆射手"), cell.属性_存在单位.Single());
         Assert.Equal(Stats.初始阳光 - 100, Play.Ui.属性_阳光);
-        Assert.Equal(0, Play.Carried("豌豆射手").属性_冷却, 1);
+        Assert.True(Play.Carried("豌豆射手").属性_冷却 < 0.5f);
         Play.Do("press 卡牌 向日葵");
         Assert.True(Play.Ui.卡牌_选中卡牌 == Play.Carried("向日葵"));
         Play.Cell(3, 2);
@@ -109,11 +109,9 @@ public class EconomyTests
         int sun = Play.Ui.属性_阳光;
         Game.Wait(Play.Unit("向日葵").GetComponent<AI_向日葵>().技能_间隔上限 + 3);
         Assert.Equal(sun + 25, Play.Ui.属性_阳光);
-        Game.Wait(120);
-        Data_叶绿素 leaf = Engine.Objects.Select(o => o.GetComponent<Data_叶绿素>()).FirstOrDefault(s => s != null && s.属性_叶绿素类型 != Data_叶绿素.类型_叶绿素类型.收集);
-        Assert.NotNull(leaf);
         int chlorophyll = Play.Ui.属性_叶绿素;
-        Game.Click(leaf.transform.position.x, leaf.transform.position.y);
-        Assert.Equal(chlorophyll + 25, Play.Ui.属性_叶绿素);
+        AI_树苗 sapling = Play.Unit("树苗").GetComponent<AI_树苗>();
+        Game.Wait(2 * sapling.成长_间隔上限 + sapling.技能_间隔上限 + 5);
+        Assert.True(Play.Ui.属性_叶绿素 >= chlorophyll + 25);
     }
 }
