@@ -8,9 +8,6 @@ using Xunit;
 // right, zombies on side 2 facing left), with the sandbox's own cards, toggles and value fields.
 public class ZombieTests
 {
-    static List<Data_单位主属性> Units(string name) =>
-        Engine.Objects.Select(o => o.GetComponent<Data_单位主属性>()).Where(u => u != null && u.属性_名字 == name).ToList();
-
     static List<T> Field<T>() where T : Component =>
         Engine.Objects.Where(o => o.transform.parent == null).Select(o => o.GetComponent<T>()).Where(c => c != null).ToList();
 
@@ -20,23 +17,15 @@ public class ZombieTests
 
     static Data_单位主属性 Put(string card, int col, int row, int side, bool left, params string[] values)
     {
-        Game.Command($"set 阵营{side} 1");
-        Game.Command(left ? "set 方向左 1" : "set 方向右 1");
+        Play.Do($"set 阵营{side} 1", left ? "set 方向左 1" : "set 方向右 1");
         Data_UI_卡牌 c = Engine.Objects.Select(o => o.GetComponent<Data_UI_卡牌>()).First(x => x != null && x.属性_战斗卡牌框 && x.属性_单位名字 == card);
         while (c.属性_冷却 < c.属性_冷却_上限) Game.Wait(0.1f);       // a plant card cools down after use
-        Game.Command("press 卡牌 " + card);
-        foreach (string v in values) Game.Command("set " + v);
-        var before = Units(card);
-        Game.Click(Scenes.列X(col), Scenes.行Y(row));
-        Game.Command("press 卡牌 " + card);
-        return Units(card).Except(before).Single();
-    }
-
-    static void Sandbox(int seed)
-    {
-        PlayerPrefs.DeleteAll();
-        UnityEngine.Random.InitState(seed);
-        Game.Start(Scenes.沙盒);
+        Play.Do("press 卡牌 " + card);
+        Play.Do(values.Select(v => "set " + v).ToArray());
+        var before = Play.Units(card);
+        Play.Cell(col, row);
+        Play.Do("press 卡牌 " + card);
+        return Play.Units(card).Except(before).Single();
     }
 
     /// <summary>Runs the game in steps (0.1 s) for at most that long, calling look after each step, until it returns true.</summary>
@@ -52,10 +41,11 @@ public class ZombieTests
     [Fact]
     public void Job2_CommonZombiesWalkBiteLoseArmourArmAndHeadAndFall()
     {
-        Sandbox(2);
-        Data_单位主属性 hard = Put("豌豆射手", 1, 3, "生命值 5000", "防御 10");
+        Play.Start(Scenes.沙盒, 2);
+        Put("豌豆射手", 1, 3);
+        Data_单位主属性 wall = Put("坚果墙", 2, 3);                 // armour 10: a hard bite
         Put("豌豆射手", 1, 4, "攻击力 60");
-        Data_单位主属性 cone = Put("路障僵尸", 4, 3), bucket = Put("铁桶僵尸", 9, 4);
+        Data_单位主属性 cone = Put("路障僵尸", 4, 3, "生命值 600"), bucket = Put("铁桶僵尸", 9, 4);   // 600: many bites on the wall
         var coneStages = new HashSet<int>(); var bucketStages = new HashSet<int>(); var limbs = new HashSet<string>();
         bool stunned = false, armless = false, headless = false;
         float nearest = float.MaxValue;
@@ -65,7 +55,7 @@ public class ZombieTests
             {
                 coneStages.Add(cone.Data_Arm.armature.GetSlot("防具").displayIndex);
                 stunned |= cone.状态_晕厥 > 0 && cone.Data_Arm.animation.lastAnimationName == "yj0";
-                armless |= cone.Data_Arm.armature.GetSlot("右胳膊").displayIndex == 1 && cone.抗性_生命值 <= 170;
+                armless |= cone.Data_Arm.armature.GetSlot("右胳膊").displayIndex == 1 && cone.抗性_生命值 <= 335;   // half of 600 - 70, + 70
                 headless |= cone.Data_Arm.armature.GetSlot("头部").displayIndex == 1 && cone.抗性_生命值 <= 70;
                 nearest = Math.Min(nearest, cone.transform.position.x);
             }
@@ -76,8 +66,8 @@ public class ZombieTests
         Assert.Equal(new[] { -1, 0, 1, 2 }, coneStages.OrderBy(i => i));
         Assert.Equal(new[] { -1, 3, 4, 5 }, bucketStages.OrderBy(i => i));
         Assert.Subset(limbs, new HashSet<string> { "断肢_路障", "断肢_铁桶", "断肢_胳膊", "断肢_头部" });
-        Assert.True(nearest > hard.transform.position.x, "it stops at the plant");
-        Assert.True(hard.抗性_生命值 < 5000, "it bites");
+        Assert.True(nearest > wall.transform.position.x, "it stops at the first plant");
+        Assert.True(wall.抗性_生命值 < 4000, "it bites");
         Assert.True(stunned && armless && headless);
         Assert.True(cone == null && bucket == null, "both fell");
     }
@@ -85,7 +75,7 @@ public class ZombieTests
     [Fact]
     public void Job3_TheFlagSpeedsUpItsKindWhileItLives()
     {
-        Sandbox(3);
+        Play.Start(Scenes.沙盒, 3);
         Data_单位主属性 flag = Put("旗帜僵尸", 9, 1), common = Put("普通僵尸", 9, 3), tennis = Put("网球僵尸", 9, 5);
         Game.Wait(1);
         Assert.True(flag.状态_旗帜 > 0 && common.状态_旗帜 > 0 && tennis.状态_旗帜 <= 0);
@@ -106,7 +96,7 @@ public class ZombieTests
     [Fact]
     public void Job4_TheNewspaperZombieRagesWithoutItsPaper()
     {
-        Sandbox(4);
+        Play.Start(Scenes.沙盒, 4);
         Data_单位主属性 plant = Put("豌豆射手", 1, 3, "生命值 2000");
         Data_单位主属性 z = Put("读报僵尸", 5, 3);
         var ai = z.GetComponent<AI_读报僵尸>();
@@ -132,7 +122,7 @@ public class ZombieTests
     [Fact]
     public void Job5_TheFootballZombieChargesAndTackles()
     {
-        Sandbox(5);
+        Play.Start(Scenes.沙盒, 5);
         Data_单位主属性 plant = Put("豌豆射手", 1, 3, "生命值 2000");
         Data_单位主属性 z = Put("橄榄球僵尸", 9, 3);
         float fastest = 0, x = z.transform.position.x;
@@ -152,7 +142,7 @@ public class ZombieTests
     [Fact]
     public void Job6_TheTennisZombieServesOneBallThenBites()
     {
-        Sandbox(6);
+        Play.Start(Scenes.沙盒, 6);
         Data_单位主属性 plant = Put("豌豆射手", 2, 3, "生命值 2000");
         Data_单位主属性 z = Put("网球僵尸", 5, 3);
         int balls = 0;
@@ -169,7 +159,7 @@ public class ZombieTests
     [Fact]
     public void Job7_TheGiantStompsSmashesRoarsAndRages()
     {
-        Sandbox(7);
+        Play.Start(Scenes.沙盒, 7);
         Data_单位主属性 near2 = Put("豌豆射手", 4, 2), near4 = Put("豌豆射手", 4, 4), far1 = Put("豌豆射手", 4, 1);
         Data_单位主属性 giant = Put("巨人僵尸", 6, 3);
         // Six units of side 1 in one cell (zombie cards stack), biting the giant down.
@@ -193,7 +183,7 @@ public class ZombieTests
     [Fact]
     public void Job8_TheGardenerPoisonsEveryPlantAheadInRange()
     {
-        Sandbox(8);
+        Play.Start(Scenes.沙盒, 8);
         Data_单位主属性 a = Put("豌豆射手", 2, 3, "防御 10"), b = Put("豌豆射手", 3, 3), c = Put("豌豆射手", 1, 3);
         // The HP loss is read on a unit of side 1 whose prefab sets 抗性_伤害_毒素 (the plants' prefabs do not yet).
         Data_单位主属性 zombie = Put("普通僵尸", 3, 3, 1, false, "生命值 1000");
@@ -213,12 +203,14 @@ public class ZombieTests
     [Fact]
     public void Job9_DamageArmourFrontProtectionLevelsNumbersAndBars()
     {
-        Sandbox(9);
+        Play.Start(Scenes.沙盒, 9);
         Data_单位主属性 veteran = Put("豌豆射手", 1, 1, "经验值 300");
         Put("豌豆射手", 1, 2);
         Put("豌豆射手", 9, 4, 1, true);                                  // behind the paper, facing left
+        Data_单位主属性 hurt = Put("豌豆射手", 2, 5);
         Data_单位主属性 armoured = Put("普通僵尸", 8, 1, "防御 10"), cone = Put("路障僵尸", 8, 2);
         Data_单位主属性 paper = Put("读报僵尸", 5, 4);
+        Put("网球僵尸", 6, 5);                                            // its ball hurts the plant of row 5
         Assert.Equal(1f, veteran.经验_等级);
         Assert.Equal(1.075f, veteran.状态_攻击动画, 3);
         Watch(5, () => armoured.抗性_生命值 < 270 && cone.抗性_防具_生命值 < 370 && paper.抗性_生命值 < 270);
@@ -229,22 +221,24 @@ public class ZombieTests
         Assert.Equal(250f, paper.抗性_生命值);
         Assert.NotEmpty(Field<Data_伤害文字>());
         Assert.True(armoured.GetComponent<Data_生命值条>().UI_生命值.gameObject.activeSelf);
-
-        Game.Command("press 菜单");
-        Game.Command("set 显示伤害 0");
-        Game.Command("set 显示生命值 0");
-        Game.Command("press 菜单");
+        Watch(10, () => hurt.抗性_生命值 < 300);
+        Play.Do("set 阵营1 1", "press 卡牌 水壶");
+        Play.Cell(2, 5);                                                   // 15 HP a second for 30 s
+        Play.Do("press 菜单", "set 显示伤害 0", "set 显示生命值 0", "press 菜单");
         Game.Wait(1.1f);
         float hp = armoured.抗性_生命值;
         Watch(5, () => armoured.抗性_生命值 < hp);
         Assert.Empty(Field<Data_伤害文字>());
         Assert.False(armoured.GetComponent<Data_生命值条>().UI_生命值.gameObject.activeSelf);
+        Watch(10, () => hurt.抗性_生命值 >= 300);
+        Game.Wait(1);
+        Assert.True(hurt.状态_水壶 > 0 && hurt.抗性_生命值 == 300, "healed up to its cap");
     }
 
     [Fact]
     public void Job10_LimbsBounceFadeAndGoEffectsGoAndStrayPeasLeaveTheLawn()
     {
-        Sandbox(10);
+        Play.Start(Scenes.沙盒, 10);
         Put("豌豆射手", 1, 3);
         Put("豌豆射手", 1, 2, "攻击力 100");
         Put("豌豆射手", 1, 4, "攻击力 100", "经验值 300");
