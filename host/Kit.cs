@@ -127,6 +127,7 @@ public static class Kit
         data.移动_前进方向 = side == 1 ? 1 : -1;
         data.抗性_力度 = 10;
         data.抗性_击退 = 1;
+        data.抗性_伤害_毒素 = 1;
         data.判断_碰撞范围 = 0.3f;
         data.判断_身高 = 1.5f;
         data.判断_体型 = 1;

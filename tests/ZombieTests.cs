@@ -185,7 +185,6 @@ public class ZombieTests
     {
         Play.Start(Scenes.沙盒, 8);
         Data_单位主属性 a = Put("豌豆射手", 2, 3, "防御 10"), b = Put("豌豆射手", 3, 3), c = Put("豌豆射手", 1, 3);
-        // The HP loss is read on a unit of side 1 whose prefab sets 抗性_伤害_毒素 (the plants' prefabs do not yet).
         Data_单位主属性 zombie = Put("普通僵尸", 3, 3, 1, false, "生命值 1000");
         Put("园丁僵尸", 4, 3, "生命值 5000");
         Watch(15, () => a.状态_中毒_除草剂 > 0);
@@ -195,9 +194,9 @@ public class ZombieTests
         Assert.Equal(new Color(0, 3, 0), a.颜色_显示颜色[2]);
         Assert.Equal(0.5f, a.状态_修正_攻击伤害);
         Assert.Equal(5f, a.状态_护甲);
-        float hp = zombie.抗性_生命值;
+        float hp = b.抗性_生命值;
         Game.Wait(3);
-        Assert.Contains(hp - zombie.抗性_生命值, new[] { 40f, 60f });  // 20 a second, ticking once a second
+        Assert.Contains(hp - b.抗性_生命值, new[] { 40f, 60f });  // 20 a second, ticking once a second
     }
 
     [Fact]
