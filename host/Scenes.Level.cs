@@ -338,7 +338,7 @@ public static partial class Scenes
             ? string.Join(", ", ui.UI_选择卡牌框.Children().Select(t => t.GetComponent<Data_UI_卡牌>()).Select(c => $"{c.属性_单位名字} {c.属性_阳光花费}{(c.状态_选中 ? " (chosen)" : "")}")) : null));
         Game.View.Add(("carry box", () => string.Join(", ", ui.UI_携带卡牌框.Children().Select((t, i) => (t.GetComponent<Data_UI_卡牌>(), i + 1)).Select(x => CardText(x.Item1, x.Item2)))));
         Game.View.Add(("shovel", () => shovel.状态_选中 ? "selected" : "ready"));
-        Game.View.Add(("lawn", () => $"cells at x = {string.Join(" ", Enumerable.Range(1, 列数).Select(c => Game.N(列X(c))))} (columns 1-9, column 7 stone, cell 5,1 a pond), y = {string.Join(" ", Enumerable.Range(1, 行数).Select(r => Game.N(行Y(r))))} (rows 1-5)" + Marks()));
+        Game.View.Add(("lawn", () => $"cells at x = {string.Join(" ", Enumerable.Range(1, 列数).Select(c => Game.N(列X(c))))} (columns 1-9, column 7 stone, cell 5,1 a pond), y = {string.Join(" ", Enumerable.Range(1, 行数).Select(r => Game.N(行Y(r))))} (rows 1-6)" + Marks()));
         Game.View.Add(("settings", Settings));
     }
 

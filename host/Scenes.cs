@@ -6,9 +6,9 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     public const string 主界面 = "主界面", 关卡 = "关卡", 沙盒 = "沙盒", 第一战 = "第一战";
-    public const int 行数 = 5, 列数 = 9;
+    public const int 行数 = 6, 列数 = 9;
 
-    public static float 行Y(int 行) => 6 - 2 * 行;
+    public static float 行Y(int 行) => 7 - 2 * 行;
     public static float 列X(int 列) => -11 + 2 * 列;
 
     static bool registered;

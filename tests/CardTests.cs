@@ -121,13 +121,17 @@ public class CardTests
     public void GreenBeltBuffsSixLeafPlantsOfAKindInAColumn()
     {
         Play.Start(Scenes.关卡);
-        Play.Do("press 选卡 豌豆射手", "press 选卡 绿化带", "press 开始战斗");
-        // The lawn has 5 rows, so no card can plant six in a column: the sixth stands between rows 2 and 3.
-        for (int row = 1; row <= 5; row++) Scenes.Place("豌豆射手", Scenes.列X(1), Scenes.行Y(row) - 0.3f);
-        Scenes.Place("豌豆射手", Scenes.列X(1), Scenes.行Y(3) + 0.7f);
-        Game.Wait(1.1f);
+        Play.Battle("豌豆射手", "绿化带");
+        Play.Ui.属性_阳光 = 1000; // sun a long game would have collected
+        for (int row = 1; row <= 6; row++)
+        {
+            Play.Do("press 卡牌 豌豆射手");
+            Play.Cell(1, row);
+            Game.Wait(7.5f);
+            Assert.Equal(row < 6 ? 0 : 6, Play.Units("豌豆射手").Count(u => u.状态_Buff_绿化带 > 0));
+        }
         List<Data_单位主属性> peas = Play.Units("豌豆射手");
-        Assert.Equal(6, peas.Count(u => u.状态_Buff_绿化带 > 0 && u.状态_修正_攻击伤害 >= 1.2f));
+        Assert.All(peas, u => Assert.True(u.状态_修正_攻击伤害 >= 1.2f));
         Assert.Equal(6, All<Buff_绿化带效果>().Count(b => b.transform.GetChild(0).gameObject.activeSelf));
         Game.Wait(5); // renewed each second
         Assert.True(peas.All(u => u.状态_Buff_绿化带 > 1.5f));
