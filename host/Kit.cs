@@ -59,7 +59,7 @@ public static class Kit
     }
 
     public static BoxCollider2D Box(GameObject go, float w, float h, float ox = 0, float oy = 0) =>
-        Add<BoxCollider2D>(go, b => { b.size = new Vector2(w, h); b.offset = new Vector2(ox, oy); b.isTrigger = true; });
+        Add<BoxCollider2D>(go, b => { b.size = new Vector2(w, h); b.offset = new Vector2(ox, oy); });
 
     static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
     public static Sprite Sprite(string name) => sprites.TryGetValue(name, out Sprite s) ? s : sprites[name] = new Sprite(name);

@@ -14,7 +14,6 @@ namespace DragonBones
     public class EventObject
     {
         public const string FRAME_EVENT = "frameEvent";
-        public string type;
         public string name;
     }
 
@@ -48,7 +47,6 @@ namespace DragonBones
         bool first, playing;
         public float timeScale = 1;
         public string lastAnimationName => current;
-        public bool isPlaying => playing;
 
         public Animation Play(string animationName, int playTimes = -1)
         {
@@ -129,7 +127,7 @@ namespace DragonBones
         {
             animation.Advance(Time.deltaTime * animation.timeScale, name =>
             {
-                foreach (var l in listeners.ToList()) l(EventObject.FRAME_EVENT, new EventObject { type = EventObject.FRAME_EVENT, name = name });
+                foreach (var l in listeners.ToList()) l(EventObject.FRAME_EVENT, new EventObject { name = name });
             });
         }
     }

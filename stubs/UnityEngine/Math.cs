@@ -54,7 +54,6 @@ namespace UnityEngine
         public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1, 1);
-        public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1);
         public static Color Lerp(Color a, Color b, float t)
         {
             t = Mathf.Clamp01(t);

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public bool isTrigger = true;
         internal virtual bool Bounds(out Vector2 min, out Vector2 max) { min = max = default; return false; }
     }
 

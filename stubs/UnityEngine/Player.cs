@@ -76,8 +76,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { } // silent
     }
 
     /// <summary>Plays one clip of the given length, then sends its animation event to the scripts.</summary>
