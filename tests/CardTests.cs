@@ -37,6 +37,7 @@ public class CardTests
         Assert.Equal(170f, near.抗性_生命值);
         Assert.True(near.状态_晕厥 > 3.8f);
         Assert.Equal(270f, far.抗性_生命值);
+        Assert.True(Play.Carried("水壶").属性_冷却 < 1); // a tool card restarts every carried tool card
         Game.Wait(0.5f);
         Assert.Empty(All<AI_钉耙>());
         Game.Wait(2.5f);

@@ -137,6 +137,13 @@ public class MenuTests
         Assert.False(plant.GetComponent<Data_生命值条>().UI_生命值.gameObject.activeSelf);
         输出.输出_音效(new AudioClip("test", 1));
         Assert.Equal(0.125f, Engine.Objects.Select(o => o.GetComponent<AudioSource>()).Last(a => a != null).volume);
+        Game.Start(Scenes.沙盒);
+        Play.Do("press 卡牌 豌豆射手");
+        Play.Cell(2, 3);
+        Play.Do("press 卡牌 水壶");
+        Play.Cell(2, 3);
+        Game.Wait(1);
+        Assert.False(Engine.Objects.First(o => o.GetComponent<Buff_水壶效果>() != null).transform.GetChild(0).gameObject.activeSelf);
     }
 
     [Fact]
