@@ -57,8 +57,6 @@ namespace UnityEngine
             return methods[(t, name)] = m;
         }
 
-        internal static bool Has(Component c, string name) => Find(c.GetType(), name) != null;
-
         internal static void Call(Component c, string name, object arg)
         {
             MethodInfo m = Find(c.GetType(), name);

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -122,7 +121,7 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
         internal float localAngle;
 
-        public Transform parent { get => _parent; set => SetParent(value); }
+        public Transform parent => _parent;
         public void SetParent(Transform p)
         {
             Vector3 world = position;
