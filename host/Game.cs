@@ -111,11 +111,15 @@ public static class Game
                 + (u.状态_旗帜 > 0 ? " flag-buffed" : "")
                 + (u.状态_巨人狂暴 > 0 ? " raging" : "")
                 + (u.状态_Buff_绿化带 > 0 ? " green-belt" : "")
+                + Bar(u.GetComponent<Data_生命值条>())
                 + Slots(u.Data_Arm);
             s.AppendLine($"  {u.属性_名字} side {u.判断_阵营} row {u.判断_行} x {N(u.transform.position.x)} y {N(u.transform.position.y)} HP {N(u.抗性_生命值)}/{N(u.抗性_生命值_上限)}{extra} anim {anim}");
         }
         var others = Engine.Objects.Where(o => o.transform.parent == null && o.GetComponent<Data_单位主属性>() == null && Field(o) != null)
             .GroupBy(Field).Select(g => $"{g.Key} ×{g.Count()}").ToList();
+        Manager_镜头管理器 camera = Manager_镜头管理器.GetMannger;
+        if (camera != null && Vector3.Distance(camera.transform.position, camera.震动_原位) > 0)
+            s.AppendLine($"camera: shaken to ({N(camera.transform.position.x)}, {N(camera.transform.position.y)}), off its rest ({N(camera.震动_原位.x)}, {N(camera.震动_原位.y)})");
         s.AppendLine("on the field: " + (others.Count > 0 ? string.Join(", ", others) : "nothing else"));
         s.AppendLine("ad calls: " + (AndroidJavaClass.Calls.Count > 0 ? string.Join(", ", AndroidJavaClass.Calls) : "none"));
         if (Engine.Errors.Count > 0) s.AppendLine("script errors: " + Engine.Errors.Count + " (last: " + Engine.Errors.Last() + ")");
@@ -132,11 +136,18 @@ public static class Game
         if (o.GetComponent<Data_技能主属性>() != null) return "skill " + o.name.Replace("(Clone)", "");
         if (o.GetComponent<Data_装备主属性>() != null) return "equipment " + o.GetComponent<Data_装备主属性>().属性_名字;
         if (o.GetComponent<Data_断肢主属性>() != null) return "limb " + o.name.Replace("(Clone)", "");
-        if (o.GetComponent<Data_伤害文字>() != null) return "damage number";
+        if (o.GetComponent<Data_伤害文字>() != null) return "damage number " + o.GetComponent<Data_伤害文字>().UI_文字.text;
         if (o.GetComponent<Data_效果动画主属性>() != null || o.GetComponent<Data_动画结束销毁>() != null || o.GetComponent<Data_动画控制>() != null)
             return "effect " + o.name.Replace("(Clone)", "");
         if (o.GetComponent<Buff_绿化带效果>() != null || o.GetComponent<Buff_水壶效果>() != null) return "buff effect " + o.name.Replace("(Clone)", "");
         return null;
+    }
+
+    /// <summary>The health bar's fill (and the armour bar's) while the bar is shown.</summary>
+    static string Bar(Data_生命值条 bar)
+    {
+        if (bar == null || !bar.UI_生命值.gameObject.activeSelf) return "";
+        return $" bar {N(bar.UI_生命值条_生命值.fillAmount)}" + (bar.Data_主属性.抗性_防具_生命值上限 > 0 ? $" armour bar {N(bar.UI_防具_生命值.fillAmount)}" : "");
     }
 
     /// <summary>The slots that show other than their first display (limbs lost, cracks, glow).</summary>
@@ -147,6 +158,5 @@ public static class Game
         return changed.Count > 0 ? " slots " + string.Join(",", changed) : "";
     }
 
-    public static string Text(Text t) => t != null ? t.text : null;
     public static string On(GameObject o) => o != null && o.activeInHierarchy ? "open" : "closed";
 }

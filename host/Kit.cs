@@ -64,7 +64,7 @@ public static class Kit
     static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
     public static Sprite Sprite(string name) => sprites.TryGetValue(name, out Sprite s) ? s : sprites[name] = new Sprite(name);
 
-    public static List<AudioClip> Clips(string name, float length = 0.5f) => new List<AudioClip> { new AudioClip(name, length) };
+    public static List<AudioClip> Clips(string name) => new List<AudioClip> { new AudioClip(name, 0.5f) };
 
     /// <summary>
     /// Placeholder skeleton data. Each entry: "name[a-b] length [loop] [EVENT@time ...]"; "@end" is the
@@ -162,13 +162,13 @@ public static class Kit
     }
 
     /// <summary>A bullet's body: Data_子弹主属性, one box, the armature with zd_stand / zd_death.</summary>
-    public static Data_子弹主属性 Bullet(string name, string extra = "")
+    public static Data_子弹主属性 Bullet(string name)
     {
         GameObject go = Obj(name);
         var data = Add<Data_子弹主属性>(go);
         data.Data_Col = Box(go, 0.3f, 0.5f, 0, 0.3f);
         Add<Rigidbody2D>(go);
-        data.Data_Arm = Arm(go, Skeleton("zd_stand 0.5 loop; zd_death 0.3 DEATH@end;" + extra));
+        data.Data_Arm = Arm(go, Skeleton("zd_stand 0.5 loop; zd_death 0.3 DEATH@end"));
         return data;
     }
 

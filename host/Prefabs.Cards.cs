@@ -41,7 +41,8 @@ public static partial class Prefabs
         Register(belt);
 
         Register(Kit.Effect("铲子")); // what the shovel card leaves on the cell it clears
-        Register(Kit.Obj("被动技能")); // the passive cards 绿化带 / 晋升 carry no object of their own
+        Register(Kit.Obj("绿化带")); // the passive cards: each has an object of its own, which nothing places
+        Register(Kit.Obj("晋升"));
     }
 
     static Data_技能主属性 Skill(string name, string animations, float width, float offsetY = 0.3f)

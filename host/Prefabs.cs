@@ -25,7 +25,7 @@ public static partial class Prefabs
             return 0;
         });
         Resources.Folder["Obj_伤害文字"] = new Object[] { All["伤害文字"] };
-        if (All.ContainsKey("Buff_绿化带效果")) Resources.Folder["Buff_绿化带效果"] = new Object[] { All["Buff_绿化带效果"] };
+        Resources.Folder["Buff_绿化带效果"] = new Object[] { All["Buff_绿化带效果"] };
         var 卡槽 = new Object[15];
         for (int i = 0; i < 卡槽.Length; i++) 卡槽[i] = Kit.Sprite("UI_卡槽_" + i);
         Resources.Folder["UI_卡槽"] = 卡槽;

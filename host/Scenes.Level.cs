@@ -77,10 +77,9 @@ public static partial class Scenes
     }
 
     /// <summary>Fills a card with what its prefab and the game data say.</summary>
-    static bool Fill(Data_UI_卡牌 c, string name)
+    static void Fill(Data_UI_卡牌 c, string name)
     {
-        string prefab = 被动.Contains(name) ? "被动技能" : name;
-        if (!Prefabs.All.TryGetValue(prefab, out GameObject unit)) return false;
+        GameObject unit = Prefabs.All[name];
         c.属性_单位名字 = name;
         c.属性_单位 = unit;
         c.属性_单位图像 = Kit.Sprite(name);
@@ -117,7 +116,6 @@ public static partial class Scenes
         c.卡牌介绍_破甲 = d != null ? Game.N(d.攻击_破甲比例 * 100) + "%" : "-";
         c.卡牌介绍_攻速 = d != null && d.攻击_间隔上限 > 0 ? Game.N(d.攻击_间隔上限) + "s" : "-";
         c.卡牌介绍_冷却 = Game.N(c.属性_冷却_上限) + "s";
-        return true;
     }
 
     static void Level(bool sandbox)
@@ -177,12 +175,12 @@ public static partial class Scenes
             Slider slider = s;
             Game.Wire(Game.Set, s.name, bar.gameObject, v => slider.value = float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
         }
-        Label(bar, "返回主菜单", "返回主菜单", "Main Menu");
+        Text 返回 = Label(bar, "返回主菜单", "返回主菜单", "Main Menu");
         Game.Wire(Game.Press, "主菜单", bar.gameObject, a => ui.事件_场景切换(主界面));
         bar.gameObject.SetActive(false);
 
         ui.UI_失败界面.SetParent(root);
-        Label(ui.UI_失败界面, "失败", "僵尸吃掉了你的脑子!", "The zombies ate your brains!");
+        Text 失败 = Label(ui.UI_失败界面, "失败", "僵尸吃掉了你的脑子!", "The zombies ate your brains!");
         Game.Wire(Game.Press, "重新开始", ui.UI_失败界面.gameObject, a => ui.事件_重新开始());
 
         // 卡牌: the selection screen (level) or every card ready (sandbox), the carry box, the shovel
@@ -210,7 +208,7 @@ public static partial class Scenes
             foreach (string name in all.Where(n => !被动.Contains(n)).Concat(僵尸))
             {
                 Data_UI_卡牌 c = CardObject(ui.UI_携带卡牌框, name);
-                if (!Fill(c, name)) { c.transform.SetParent(null); UnityEngine.Object.Destroy(c.gameObject); continue; }
+                Fill(c, name);
                 c.属性_战斗卡牌框 = true;
                 c.属性_冷却 = c.属性_冷却_上限;
                 卡牌框图像.输出_图片(c.属性_卡牌框图像类型, c.GetComponent<Image>());
@@ -223,7 +221,7 @@ public static partial class Scenes
             foreach (string name in all)
             {
                 Data_UI_卡牌 c = CardObject(ui.UI_选择卡牌框, name);
-                if (!Fill(c, name)) { c.transform.SetParent(null); UnityEngine.Object.Destroy(c.gameObject); continue; }
+                Fill(c, name);
                 c.属性_选择卡牌框 = true;
                 卡牌框图像.输出_图片(c.属性_卡牌框图像类型, c.GetComponent<Image>());
             }
@@ -233,13 +231,14 @@ public static partial class Scenes
         shovel.属性_铲子 = true;
         shovel.属性_单位名字 = "铲子";
         shovel.属性_卡牌类型 = Data_UI_卡牌.类型_卡牌类型.铲除;
-        if (Prefabs.All.TryGetValue("铲子", out GameObject shovelEffect)) shovel.属性_单位 = shovelEffect;
+        shovel.属性_单位 = Prefabs.All["铲子"];
 
         Game.Wire(Game.Press, "选卡", ui.UI_选卡界面.gameObject, name => Card(ui.UI_选择卡牌框, name).事件_点击());
         Game.Wire(Game.Press, "卡牌", root.gameObject, name => (name == "铲子" ? shovel : Card(ui.UI_携带卡牌框, name)).事件_点击());
         Game.Wire(Game.Press, "卡槽", root.gameObject, n => Slot(ui, n).事件_点击());
         Game.Wire(Game.Press, "开始战斗", ui.UI_选卡界面.gameObject, a => ui.事件_开始战斗());
-        Label(ui.UI_选卡界面, "开始战斗", "开始战斗", "Start Battle");
+        Text 开始 = Label(ui.UI_选卡界面, "开始战斗", "开始战斗", "Start Battle");
+        Game.View.Add(("texts", () => string.Join(" | ", new[] { 开始, 返回, 失败 }.Where(t => t.gameObject.activeInHierarchy).Select(t => t.text)) is string s && s != "" ? s : null));
 
         // 卡牌筛选
         ui.卡牌筛选_UI = Kit.Obj("卡牌筛选", ui.UI_选卡界面).transform;
@@ -317,8 +316,7 @@ public static partial class Scenes
         for (int i = 0; i < Stats.波次.Length; i++)
         {
             var (name, 数量, 间隔) = Stats.波次[i];
-            if (!Prefabs.All.TryGetValue(name, out GameObject zombie)) continue;
-            typeof(Data_刷怪器).GetField("物体_敌人" + (i + 1)).SetValue(s, zombie);
+            typeof(Data_刷怪器).GetField("物体_敌人" + (i + 1)).SetValue(s, Prefabs.All[name]);
             slots[i].Item1.AddRange(数量);
             slots[i].Item2.AddRange(数量.Select(n => 间隔));
         }
