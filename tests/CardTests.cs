@@ -6,21 +6,10 @@ using Xunit;
 // Issue 6 jobs 7-9: the skills, the equipment and the passives, played with the sandbox's and the level's cards.
 public class CardTests
 {
-    static List<T> All<T>() where T : Component => Engine.Objects.Select(o => o.GetComponent<T>()).Where(c => c != null).ToList();
-    static Data_单位主属性 At(string name, int col, int row) => Play.Units(name)
-        .First(u => Mathf.Abs(u.transform.position.x - Scenes.列X(col)) < 1 && Mathf.Abs(u.transform.position.y + 0.3f - Scenes.行Y(row)) < 0.5f);
-
-    /// <summary>Sandbox: a zombie on side 2 facing left, then the toggles back to side 1 facing right.</summary>
-    static void Zombie(string name, int col, int row)
-    {
-        Play.Do("set 阵营2 1", "set 方向左 1", "press 卡牌 " + name);
-        Play.Cell(col, row);
-        Play.Do("press 卡牌 " + name, "set 阵营1 1", "set 方向右 1");
-    }
-
+    /// <summary>Sandbox: a card of side 1 played on the cells in turn.</summary>
     static void Plant(string name, params (int col, int row)[] cells)
     {
-        Play.Do("press 卡牌 " + name);
+        Play.Do("set 阵营1 1", "set 方向右 1", "press 卡牌 " + name);
         foreach (var (col, row) in cells) Play.Cell(col, row);
         Play.Do("press 卡牌 " + name);
     }
@@ -29,9 +18,7 @@ public class CardTests
     public void RakeHitsAndStunsTheEnemyOverItThenGoes()
     {
         Play.Start(Scenes.沙盒);
-        Zombie("普通僵尸", 8, 3);
-        Zombie("普通僵尸", 5, 3);
-        Data_单位主属性 near = At("普通僵尸", 8, 3), far = At("普通僵尸", 5, 3);
+        Data_单位主属性 near = Play.Put("普通僵尸", 8, 3), far = Play.Put("普通僵尸", 5, 3);
         Plant("钉耙", (8, 3));
         Game.Wait(0.5f);
         Assert.Equal(170f, near.抗性_生命值);
@@ -39,7 +26,7 @@ public class CardTests
         Assert.Equal(270f, far.抗性_生命值);
         Assert.True(Play.Carried("水壶").属性_冷却 < 1); // a tool card restarts every carried tool card
         Game.Wait(0.5f);
-        Assert.Empty(All<AI_钉耙>());
+        Assert.Empty(Play.Field<AI_钉耙>());
         Game.Wait(2.5f);
         Assert.True(near.状态_晕厥 > 0);
     }
@@ -48,8 +35,7 @@ public class CardTests
     public void WateringCanHealsAndDoublesGrowthOfAnAllyWithItsEffect()
     {
         Play.Start(Scenes.沙盒);
-        Plant("豌豆射手", (1, 3));
-        Data_单位主属性 pea = At("豌豆射手", 1, 3);
+        Data_单位主属性 pea = Play.Put("豌豆射手", 1, 3);
         pea.抗性_生命值 = 100; // a plant hurt earlier
         Play.Do("press 卡牌 水壶");
         Play.Cell(3, 3); // no ally there: refused
@@ -58,7 +44,7 @@ public class CardTests
         Game.Wait(0.6f);
         Assert.True(pea.状态_水壶 > 29);
         Assert.Equal(2f, pea.状态_成长速度);
-        Buff_水壶效果 fx = All<Buff_水壶效果>().Single();
+        Buff_水壶效果 fx = Play.Field<Buff_水壶效果>().Single();
         Assert.True(fx.transform.GetChild(0).gameObject.activeSelf);
         Game.Wait(2);
         Assert.True(pea.抗性_生命值 >= 130);
@@ -71,16 +57,14 @@ public class CardTests
         Play.Start(Scenes.沙盒);
         Plant("豌豆射手", (2, 3), (2, 4));
         Plant("插花", (2, 3), (2, 4)); // the pea shooters count as flowers
-        Zombie("普通僵尸", 5, 2);
-        Zombie("路障僵尸", 4, 2);
-        Data_单位主属性 weak = At("普通僵尸", 5, 2), strong = At("路障僵尸", 4, 2);
+        Data_单位主属性 weak = Play.Put("普通僵尸", 5, 2), strong = Play.Put("路障僵尸", 4, 2);
         Plant("繁花轰击", (3, 3));
         var bolts = new HashSet<BAI_繁花轰击子弹>();
-        for (int i = 0; i < 175; i++) { Engine.Frame(); bolts.UnionWith(All<BAI_繁花轰击子弹>()); }
+        for (int i = 0; i < 175; i++) { Engine.Frame(); bolts.UnionWith(Play.Field<BAI_繁花轰击子弹>()); }
         Assert.Equal(3, bolts.Count);
         Assert.True(strong.抗性_防具_生命值 < strong.抗性_防具_生命值上限);
         Assert.Equal(270f, weak.抗性_生命值);
-        Assert.Empty(All<AI_繁花轰击>());
+        Assert.Empty(Play.Field<AI_繁花轰击>());
     }
 
     [Fact]
@@ -102,20 +86,19 @@ public class CardTests
     public void EquipmentSetsItsFlagFollowsItsUnitAndAnotherReplacesIt()
     {
         Play.Start(Scenes.沙盒);
-        Plant("豌豆射手", (1, 3));
-        Data_单位主属性 pea = At("豌豆射手", 1, 3);
+        Data_单位主属性 pea = Play.Put("豌豆射手", 1, 3);
         Plant("绿叶印记", (2, 3), (1, 3)); // the empty cell refuses
         Game.Wait(0.1f);
         Assert.True(pea.装备_绿叶印记);
         Assert.Equal(1.1f, pea.状态_修正_攻击伤害, 3);
         Assert.Equal(10f, pea.状态_护甲);
-        Assert.Equal(pea.transform.position, All<Data_装备主属性>().Single().transform.position);
+        Assert.Equal(pea.transform.position, Play.Field<Data_装备主属性>().Single().transform.position);
         Plant("坚果壳", (1, 3));
         Game.Wait(0.1f);
         Assert.False(pea.装备_绿叶印记);
         Assert.True(pea.装备_坚果壳);
         Assert.Equal(20f, pea.状态_护甲);
-        Assert.Equal("坚果壳", All<Data_装备主属性>().Single().属性_名字);
+        Assert.Equal("坚果壳", Play.Field<Data_装备主属性>().Single().属性_名字);
     }
 
     [Fact]
@@ -133,7 +116,7 @@ public class CardTests
         }
         List<Data_单位主属性> peas = Play.Units("豌豆射手");
         Assert.All(peas, u => Assert.True(u.状态_修正_攻击伤害 >= 1.2f));
-        Assert.Equal(6, All<Buff_绿化带效果>().Count(b => b.transform.GetChild(0).gameObject.activeSelf));
+        Assert.Equal(6, Play.Field<Buff_绿化带效果>().Count(b => b.transform.GetChild(0).gameObject.activeSelf));
         Game.Wait(5); // renewed each second
         Assert.True(peas.All(u => u.状态_Buff_绿化带 > 1.5f));
     }

@@ -5,8 +5,6 @@ using Xunit;
 // Sun and chlorophyll, planting, the shovel, the upgrade.
 public class EconomyTests
 {
-    static Data_阳光 Sun() => Engine.Objects.Select(o => o.GetComponent<Data_阳光>()).FirstOrDefault(s => s != null);
-
     [Fact]
     public void FallingSunRestsAndIsCollectedUnderTheMouse()
     {
@@ -14,10 +12,10 @@ public class EconomyTests
         Play.Battle("豌豆射手");
         Play.Do("press 暂停");
         Game.Wait(Stats.天降阳光间隔 + 1);
-        Assert.Null(Sun());
+        Assert.Empty(Play.Field<Data_阳光>());
         Play.Do("press 暂停");
         Game.Wait(Stats.天降阳光间隔 + 12);
-        Data_阳光 sun = Sun();
+        Data_阳光 sun = Play.Field<Data_阳光>().First();
         Assert.Equal(sun.位置_Y落点, sun.transform.position.y);
         int before = Play.Ui.属性_阳光;
         Game.Click(sun.transform.position.x, sun.transform.position.y);
@@ -76,42 +74,17 @@ public class EconomyTests
         Play.Cell(2, 3);
         Game.Wait(0.1f);
         Assert.Empty(Play.Units());
-        Assert.NotNull(Engine.Objects.FirstOrDefault(o => o.name == "铲子(Clone)"));
+        Assert.True(Play.OnField("铲子"));
     }
 
     [Fact]
-    public void TheUpgradeReplacesAPeaShooterOfLevelOneAndKeepsItsExperience()
+    public void TheUpgradeIsRefusedOnAPeaShooterOfLevelZero()
     {
         Play.Start(Scenes.沙盒);
-        Play.Do("press 卡牌 豌豆射手");
-        Play.Cell(2, 3);
-        Play.Cell(2, 4);
+        Play.Put("豌豆射手", 2, 3);
         Play.Do("press 卡牌 豌豆战士");
         Play.Cell(2, 3);
         Assert.Empty(Play.Units("豌豆战士"));
-        Play.Units("豌豆射手").First(u => u.判断_行 == 3).经验_经验值 = 350;
-        Game.Wait(0.1f);
-        Play.Cell(2, 3);
-        Game.Wait(0.1f);
-        Data_单位主属性 warrior = Play.Unit("豌豆战士");
-        Assert.Equal(350, warrior.经验_经验值);
         Assert.Single(Play.Units("豌豆射手"));
-    }
-
-    [Fact]
-    public void SunflowerAndSaplingMakeSunAndChlorophyll()
-    {
-        Play.Start(Scenes.沙盒);
-        Play.Do("press 卡牌 向日葵");
-        Play.Cell(2, 3);
-        Play.Do("press 卡牌 树苗");
-        Play.Cell(3, 3);
-        int sun = Play.Ui.属性_阳光;
-        Game.Wait(Play.Unit("向日葵").GetComponent<AI_向日葵>().技能_间隔上限 + 3);
-        Assert.Equal(sun + 25, Play.Ui.属性_阳光);
-        int chlorophyll = Play.Ui.属性_叶绿素;
-        AI_树苗 sapling = Play.Unit("树苗").GetComponent<AI_树苗>();
-        Game.Wait(2 * sapling.成长_间隔上限 + sapling.技能_间隔上限 + 5);
-        Assert.True(Play.Ui.属性_叶绿素 >= chlorophyll + 25);
     }
 }

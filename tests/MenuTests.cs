@@ -18,6 +18,7 @@ public class MenuTests
         Assert.Contains("Plants vs. Zombies", Game.Show());
         Play.Do("press 关卡", "press 选卡 豌豆射手");
         Assert.Equal("Peashooter", Play.Ui.卡牌介绍_名字.text);
+        Assert.Contains("texts: Start Battle", Game.Show());
         Play.Do("press 菜单", "press 主菜单", "press 简体中文");
         Assert.Equal(0, PlayerPrefs.GetInt("设置_英语"));
         Assert.Contains("植物大战僵尸", Game.Show());
@@ -34,7 +35,7 @@ public class MenuTests
         Play.Do("press 关卡");
         Assert.Equal(Scenes.关卡, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal(0, Play.Speed);
-        Assert.NotEqual("no spawner", Game.Show());
+        Assert.DoesNotContain("no spawner", Game.Show());
         Assert.Contains("'主菜单' is not on the screen", Game.Command("press 主菜单"));
         Play.Do("press 菜单", "press 主菜单");
         Assert.Equal(Scenes.主界面, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
@@ -85,7 +86,7 @@ public class MenuTests
     public void StartingTheBattleTurnsCarriedCardsIntoBattleCards()
     {
         Play.Start(Scenes.关卡);
-        Play.Do("press 选卡 豌豆射手", "press 选卡 绿化带", "press 开始战斗");
+        Play.Do("press 选卡 豌豆射手", "press 选卡 绿化带", "press 选卡 晋升", "press 选卡 晋升", "press 开始战斗");
         Assert.False(Play.Ui.UI_选卡界面.gameObject.activeSelf);
         Assert.Equal(1, Play.Speed);
         Assert.True(Play.Carried("豌豆射手").属性_战斗卡牌框);
