@@ -5,6 +5,9 @@ public static partial class Prefabs
 {
     const string 僵尸插槽 = "右胳膊 右小胳膊 右手 头部 右眼 右眼珠 左眼 左眼珠 嘴 头窝 头发 防具";
 
+    static Data_单位主属性 Zombie(string name, string animations, string slots) =>
+        Kit.Unit(name, 2, Kit.Skeleton(animations, slots), Stats.单位[name]);
+
     static void Zombies()
     {
         普通僵尸();
@@ -22,7 +25,7 @@ public static partial class Prefabs
     /// <summary>As 普通僵尸; while it lives, the 普通 / 路障 / 铁桶 / 旗帜 zombies of its side walk faster.</summary>
     static void 旗帜僵尸()
     {
-        Data_单位主属性 d = Kit.Unit("旗帜僵尸", 2, Kit.Skeleton(僵尸动画, 僵尸插槽), Stats.单位["旗帜僵尸"]);
+        Data_单位主属性 d = Zombie("旗帜僵尸", 僵尸动画, 僵尸插槽);
         Kit.Add<AI_旗帜僵尸>(d.gameObject, ai =>
         {
             ai.Data_主属性 = d;
@@ -47,11 +50,10 @@ public static partial class Prefabs
         Kit.Add<Animator>(paper, a => { a.clipLength = 1; a.endEvent = "动画结束"; });
         Register(paper);
 
-        Data_单位主属性 d = Kit.Unit("读报僵尸", 2,
-            Kit.Skeleton("stand0 1 loop; walk0 2 loop; attack0 0.8 ATTACK@0.4 ATTACK_END@end; death0 1.2 DEATH_SOUND@0.8 DEATH@end; " +
-                "fn0 1.5 FN@0.3 FN_END@end; stand_fn0 1 loop; walk_fn0 1 loop; attack_fn0 0.8 ATTACK@0.4 ATTACK_END@end",
-                僵尸插槽 + " 报纸右手 眼镜 报纸"),
-            Stats.单位["读报僵尸"]);
+        Data_单位主属性 d = Zombie("读报僵尸",
+            "stand0 1 loop; walk0 2 loop; attack0 0.8 ATTACK@0.4 ATTACK_END@end; death0 1.2 DEATH_SOUND@0.8 DEATH@end; " +
+            "fn0 1.5 FN@0.3 FN_END@end; stand_fn0 1 loop; walk_fn0 1 loop; attack_fn0 0.8 ATTACK@0.4 ATTACK_END@end",
+            僵尸插槽 + " 报纸右手 眼镜 报纸");
         Kit.Add<AI_读报僵尸>(d.gameObject, ai =>
         {
             ai.Data_主属性 = d;
@@ -71,12 +73,11 @@ public static partial class Prefabs
     /// <summary>Bites double with its helmet; now and then charges at ten times its speed and tackles.</summary>
     static void 橄榄球僵尸()
     {
-        Data_单位主属性 d = Kit.Unit("橄榄球僵尸", 2,
-            Kit.Skeleton("stand0 1 loop; walk0 1.5 loop; attack0 0.8 ATTACK@0.4 ATTACK_END@end; death0 1.2 DEATH_SOUND@0.8 DEATH@end; " +
-                "hit0 0.3 HIT_END@end; bhit0 0.5 HIT_END@end; yj0 1 loop; run_redy0 0.8 RUN_REDY_END@end; run0 0.5 loop; " +
-                "run_attack0 0.6 RUN_ATTACK@0.2 RUN_ATTACK_END@end; run_hit0 0.8 RUN_ATTACK@0.2 RUN_ATTACK_END@end",
-                僵尸插槽 + " 橄榄球头盔"),
-            Stats.单位["橄榄球僵尸"]);
+        Data_单位主属性 d = Zombie("橄榄球僵尸",
+            "stand0 1 loop; walk0 1.5 loop; attack0 0.8 ATTACK@0.4 ATTACK_END@end; death0 1.2 DEATH_SOUND@0.8 DEATH@end; " +
+            "hit0 0.3 HIT_END@end; bhit0 0.5 HIT_END@end; yj0 1 loop; run_redy0 0.8 RUN_REDY_END@end; run0 0.5 loop; " +
+            "run_attack0 0.6 RUN_ATTACK@0.2 RUN_ATTACK_END@end; run_hit0 0.8 RUN_ATTACK@0.2 RUN_ATTACK_END@end",
+            僵尸插槽 + " 橄榄球头盔");
         Kit.Add<AI_橄榄球僵尸>(d.gameObject, ai =>
         {
             ai.Data_主属性 = d;
@@ -100,11 +101,10 @@ public static partial class Prefabs
         Kit.Add<BAI_网球僵尸子弹>(ball.gameObject, b => { b.Data_主属性 = ball; b.音效_攻击 = Kit.Clips("网球命中"); });
         Register(ball.gameObject);
 
-        Data_单位主属性 d = Kit.Unit("网球僵尸", 2,
-            Kit.Skeleton("stand0 1 loop; walk0 2 loop; attack0-2 0.8 ATTACK@0.4 ATTACK_END@end; death0 1.2 DEATH_SOUND@0.8 DEATH@end; " +
-                "hit0 0.3 HIT_END@end; bhit0 0.5 HIT_END@end; yj0 1 loop; spell0 1.2 SPELL@0.7 SPELL_END@end",
-                "网球拍 右胳膊 右小胳膊 右手 头部 右眼 右眼珠 左眼 左眼珠 嘴 帽子 头发"),
-            Stats.单位["网球僵尸"]);
+        Data_单位主属性 d = Zombie("网球僵尸",
+            "stand0 1 loop; walk0 2 loop; attack0-2 0.8 ATTACK@0.4 ATTACK_END@end; death0 1.2 DEATH_SOUND@0.8 DEATH@end; " +
+            "hit0 0.3 HIT_END@end; bhit0 0.5 HIT_END@end; yj0 1 loop; spell0 1.2 SPELL@0.7 SPELL_END@end",
+            "网球拍 右胳膊 右小胳膊 右手 头部 右眼 右眼珠 左眼 左眼珠 嘴 帽子 头发");
         Kit.Add<AI_网球僵尸>(d.gameObject, ai =>
         {
             ai.Data_主属性 = d;
@@ -123,11 +123,10 @@ public static partial class Prefabs
     /// <summary>Stomps (camera shake), smashes a row of plants, roars and rages below half its HP.</summary>
     static void 巨人僵尸()
     {
-        Data_单位主属性 d = Kit.Unit("巨人僵尸", 2,
-            Kit.Skeleton("stand0 1 loop; walk0 2 loop WALK1@0.2 WALK0@1.4; attack0 1.5 ATTACK@0.9 ATTACK_END@end; " +
-                "death0 2 DEATH_SOUND@1.5 DEATH@end; spell0 2 SPELL@1 SPELL_END@end; hit0 0.3 HIT_END@end; bhit0 0.5 HIT_END@end; yj0 1 loop",
-                "头部 右眼 右眼珠 左眼 左眼珠 眉毛 嘴"),
-            Stats.单位["巨人僵尸"]);
+        Data_单位主属性 d = Zombie("巨人僵尸",
+            "stand0 1 loop; walk0 2 loop WALK1@0.2 WALK0@1.4; attack0 1.5 ATTACK@0.9 ATTACK_END@end; " +
+            "death0 2 DEATH_SOUND@1.5 DEATH@end; spell0 2 SPELL@1 SPELL_END@end; hit0 0.3 HIT_END@end; bhit0 0.5 HIT_END@end; yj0 1 loop",
+            "头部 右眼 右眼珠 左眼 左眼珠 眉毛 嘴");
         Kit.Add<AI_巨人僵尸>(d.gameObject, ai =>
         {
             ai.Data_主属性 = d;
@@ -145,11 +144,10 @@ public static partial class Prefabs
     /// <summary>Sprays weed killer: every plant ahead within range in its row is poisoned for 5 s.</summary>
     static void 园丁僵尸()
     {
-        Data_单位主属性 d = Kit.Unit("园丁僵尸", 2,
-            Kit.Skeleton("stand0 1 loop; walk0-3 2 loop; attack0 1.2 ATTACK@0.6 ATTACK_END@end; death0-1 1.2 DEATH_SOUND@0.8 DEATH@end; " +
-                "hit0-1 0.3 HIT_END@end; bhit0-1 0.5 HIT_END@end; yj0 1 loop",
-                僵尸插槽 + " 胡子 帽子"),
-            Stats.单位["园丁僵尸"]);
+        Data_单位主属性 d = Zombie("园丁僵尸",
+            "stand0 1 loop; walk0-3 2 loop; attack0 1.2 ATTACK@0.6 ATTACK_END@end; death0-1 1.2 DEATH_SOUND@0.8 DEATH@end; " +
+            "hit0-1 0.3 HIT_END@end; bhit0-1 0.5 HIT_END@end; yj0 1 loop",
+            僵尸插槽 + " 胡子 帽子");
         Kit.Add<AI_园丁僵尸>(d.gameObject, ai =>
         {
             ai.Data_主属性 = d;

@@ -77,9 +77,7 @@ public static partial class Prefabs
         Kit.Add<BAI_豌豆射手子弹>(pea.gameObject, b => { b.Data_主属性 = pea; b.音效_攻击 = Kit.Clips("豌豆命中"); });
         Register(pea.gameObject);
 
-        Data_单位主属性 d = Kit.Unit("豌豆射手", 1,
-            Kit.Skeleton("redy0 1 REDY_END@end; stand0 1 loop; attack0-3 0.6 ATTACK@0.3 ATTACK_END@end; yj0 1 loop; hit0-2 0.3 HIT_END@end; bhit0-2 0.5 HIT_END@end; death0-3 0.8 DEATH@end"),
-            Stats.单位["豌豆射手"]);
+        Data_单位主属性 d = Plant("豌豆射手", "redy0 1 REDY_END@end; stand0 1 loop; attack0-3 0.6 ATTACK@0.3 ATTACK_END@end; yj0 1 loop; hit0-2 0.3 HIT_END@end; bhit0-2 0.5 HIT_END@end; death0-3 0.8 DEATH@end");
         Kit.Add<AI_豌豆射手>(d.gameObject, ai =>
         {
             ai.Data_主属性 = d;
@@ -105,7 +103,7 @@ public static partial class Prefabs
         Register(Kit.Limb("断肢_铁桶"));
         foreach (string name in new[] { "普通僵尸", "路障僵尸", "铁桶僵尸" })
         {
-            Data_单位主属性 d = Kit.Unit(name, 2, Kit.Skeleton(僵尸动画, "右胳膊 右小胳膊 右手 头部 右眼 右眼珠 左眼 左眼珠 嘴 头窝 头发 防具"), Stats.单位[name]);
+            Data_单位主属性 d = Zombie(name, 僵尸动画, 僵尸插槽);
             Kit.Add<AI_普通僵尸>(d.gameObject, ai =>
             {
                 ai.Data_主属性 = d;

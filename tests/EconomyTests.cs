@@ -36,7 +36,7 @@ public class EconomyTests
         Assert.Empty(Play.Units());
         Play.Cell(3, 2);
         Game.Wait(0.1f);
-        Data_地图格子 cell = Engine.Objects.Select(o => o.GetComponent<Data_地图格子>()).First(c => c != null && c.name == "格子3_2");
+        Data_地图格子 cell = Play.Field<Data_地图格子>().First(c => c.name == "格子3_2");
         Assert.Equal(Play.Unit("豌豆射手"), cell.属性_存在单位.Single());
         Assert.Equal(Stats.初始阳光 - 100, Play.Ui.属性_阳光);
         Assert.True(Play.Carried("豌豆射手").属性_冷却 < 0.5f);
@@ -54,7 +54,7 @@ public class EconomyTests
         Play.Start(Scenes.沙盒);
         Play.Do("press 卡牌 向日葵");
         Game.Wait(0.1f);
-        string Mark(string cell) => Engine.Objects.Select(o => o.GetComponent<Data_地图格子>()).First(c => c != null && c.name == cell).UI_标记.sprite.name;
+        string Mark(string cell) => Play.Field<Data_地图格子>().First(c => c.name == cell).UI_标记.sprite.name;
         Assert.Equal("UI_对话框_14", Mark("格子1_1"));
         Assert.Equal("UI_对话框_15", Mark("格子7_1"));
         Play.Do("press 卡牌 豌豆射手");

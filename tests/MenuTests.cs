@@ -12,7 +12,7 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("设置_英语", 0));
         Play.Do("press English");
         Assert.Equal(1, PlayerPrefs.GetInt("设置_英语"));
-        var menu = Engine.Objects.Select(o => o.GetComponent<Manager_主界面UI管理器>()).First(m => m != null);
+        var menu = Play.Field<Manager_主界面UI管理器>().First();
         Assert.True(menu.UI_选项框_语言_English.isOn);
         Assert.False(menu.UI_选项框_语言_简体中文.isOn);
         Assert.Contains("Plants vs. Zombies", Game.Show());
@@ -30,7 +30,7 @@ public class MenuTests
         Play.Start(Scenes.主界面);
         Play.Do("press 沙盒");
         Assert.True(Play.Ui.沙盒_沙盒模式);
-        Assert.Null(Engine.Objects.FirstOrDefault(o => o.GetComponent<Data_刷怪器>() != null));
+        Assert.Empty(Play.Field<Data_刷怪器>());
         Game.Start(Scenes.主界面);
         Play.Do("press 关卡");
         Assert.Equal(Scenes.关卡, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
@@ -130,21 +130,21 @@ public class MenuTests
         Play.Battle("豌豆射手");
         Play.Do("press 卡牌 豌豆射手");
         Play.Cell(2, 3);
-        Assert.All(Engine.Objects.Select(o => o.GetComponent<Data_地图格子>()).Where(c => c != null), c => Assert.False(c.UI_标记.gameObject.activeSelf));
+        Assert.All(Play.Field<Data_地图格子>(), c => Assert.False(c.UI_标记.gameObject.activeSelf));
         Data_单位主属性 plant = Play.Unit("豌豆射手");
         输出.输出_伤害(plant.gameObject, null, 50, 0, 0, 1, 伤害_属性类型.物理, 伤害_弹药类型.近战, 0, 0);
         Game.Wait(0.1f);
-        Assert.Null(Engine.Objects.FirstOrDefault(o => o.GetComponent<Data_伤害文字>() != null));
+        Assert.Empty(Play.Field<Data_伤害文字>());
         Assert.False(plant.GetComponent<Data_生命值条>().UI_生命值.gameObject.activeSelf);
         输出.输出_音效(new AudioClip("test", 1));
-        Assert.Equal(0.125f, Engine.Objects.Select(o => o.GetComponent<AudioSource>()).Last(a => a != null).volume);
+        Assert.Equal(0.125f, Play.Field<AudioSource>().Last().volume);
         Game.Start(Scenes.沙盒);
         Play.Do("press 卡牌 豌豆射手");
         Play.Cell(2, 3);
         Play.Do("press 卡牌 水壶");
         Play.Cell(2, 3);
         Game.Wait(1);
-        Assert.False(Engine.Objects.First(o => o.GetComponent<Buff_水壶效果>() != null).transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(Play.Field<Buff_水壶效果>().First().transform.GetChild(0).gameObject.activeSelf);
     }
 
     [Fact]

@@ -28,8 +28,7 @@ static class Play
     public static Manager_UI管理器 Ui => Manager_UI管理器.GetManager;
     public static float Speed => Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
-    public static List<Data_单位主属性> Units(string name = null) =>
-        Engine.Objects.Select(o => o.GetComponent<Data_单位主属性>()).Where(u => u != null && (name == null || u.属性_名字 == name)).ToList();
+    public static List<Data_单位主属性> Units(string name = null) => Field<Data_单位主属性>().Where(u => name == null || u.属性_名字 == name).ToList();
 
     public static Data_单位主属性 Unit(string name) => Units(name).FirstOrDefault();
 

@@ -10,7 +10,7 @@ public class WaveTests
     {
         Play.Start(Scenes.关卡);
         Play.Do("press 开始战斗");
-        Data_刷怪器 spawner = Engine.Objects.Select(o => o.GetComponent<Data_刷怪器>()).First(s => s != null);
+        Data_刷怪器 spawner = Play.Field<Data_刷怪器>().First();
         Game.Wait(Stats.首波倒计时 - 1);
         Assert.Equal(0, spawner.波数);
         Game.Wait(1.1f);

@@ -80,21 +80,15 @@ namespace UnityEngine
             foreach (var k in old)
                 if (!now.Contains(k))
                 {
-                    if (!k.a.destroyed) Send(k.a, "OnTriggerExit2D", k.b);
-                    if (!k.b.destroyed) Send(k.b, "OnTriggerExit2D", k.a);
+                    if (!k.a.destroyed) k.a.gameObject.SendMessage("OnTriggerExit2D", k.b);
+                    if (!k.b.destroyed) k.b.gameObject.SendMessage("OnTriggerExit2D", k.a);
                 }
             foreach (var k in now)
                 if (!old.Contains(k))
                 {
-                    if (!k.a.destroyed && !k.b.destroyed) Send(k.a, "OnTriggerEnter2D", k.b);
-                    if (!k.a.destroyed && !k.b.destroyed) Send(k.b, "OnTriggerEnter2D", k.a);
+                    if (!k.a.destroyed && !k.b.destroyed) k.a.gameObject.SendMessage("OnTriggerEnter2D", k.b);
+                    if (!k.a.destroyed && !k.b.destroyed) k.b.gameObject.SendMessage("OnTriggerEnter2D", k.a);
                 }
-        }
-
-        static void Send(Collider2D to, string message, Collider2D other)
-        {
-            foreach (Component c in to.gameObject.components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed) Engine.Call(c, message, other);
         }
 
         public static Collider2D[] OverlapPointAll(Vector2 point) => Live()
