@@ -177,7 +177,7 @@ public static class Kit
     {
         GameObject go = Obj(name);
         var fx = Add<Data_效果动画主属性>(go);
-        fx.Data_Arm = Arm(go, Skeleton($"play {length} DEATH@end"));
+        fx.Data_Arm = Arm(go, Skeleton($"play {length.ToString(CultureInfo.InvariantCulture)} DEATH@end"));
         fx.属性_初始动画 = "play";
         return go;
     }

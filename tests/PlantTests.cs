@@ -19,6 +19,8 @@ public class PlantTests
         Assert.True(badge.gameObject.activeSelf);
         Assert.Equal("等级_1", badge.sprite.name);
         Assert.True(Play.OnField("升级效果"));
+        Game.Wait(0.6f);
+        Assert.False(Play.OnField("升级效果"));                            // it plays its half second and goes
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,6 +8,10 @@ using Xunit;
 /// <summary>What a test does as a player: typed commands through the start, and a look at the units.</summary>
 static class Play
 {
+    /// <summary>The tests run as on a machine whose culture writes a decimal comma.</summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Culture() => CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+
     public static void Start(string scene, int seed = 1)
     {
         PlayerPrefs.DeleteAll();
