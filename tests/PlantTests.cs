@@ -188,6 +188,8 @@ public class PlantTests
         Assert.True(Play.Until(10, () => (buff = Math.Max(buff, cabbage.状态_Buff_拳击白菜)) > 0 && cabbage.动画_当前动画 == "spell"));
         Assert.Equal(1f, buff);
         Assert.True(behind.抗性_生命值 <= 0);
+        Game.Wait(0.5f);
+        Assert.True(behind.transform.position.x < Scenes.列X(2));         // the uppercut throws it back, away from the cabbage
     }
 
     [Fact]

@@ -184,6 +184,7 @@ public class ZombieTests
         Data_单位主属性 hurt = Play.Put("豌豆射手", 2, 5);
         Data_单位主属性 armoured = Play.Put("普通僵尸", 8, 1, "防御 10"), cone = Play.Put("路障僵尸", 8, 2);
         Data_单位主属性 paper = Play.Put("读报僵尸", 5, 4);
+        paper.属性_伤害抗性 = 0.5f;
         Play.Put("网球僵尸", 6, 5);                                            // its ball hurts the plant of row 5
         Assert.Equal(1f, veteran.经验_等级);
         Assert.Equal(1.075f, veteran.状态_攻击动画, 3);
@@ -192,7 +193,7 @@ public class ZombieTests
         Assert.Equal(370 - (20 * 0.9f - 5 + 2), cone.抗性_防具_生命值, 3);                  // the cone takes it first
         Assert.Equal(270f, cone.抗性_生命值);
         Assert.Equal(150f, paper.抗性_防具_生命值);                                          // hit from behind: no paper
-        Assert.Equal(250f, paper.抗性_生命值);
+        Assert.Equal(260f, paper.抗性_生命值);                                            // its damage resistance halves the 20
         Assert.NotEmpty(Play.Field<Data_伤害文字>());
         Assert.True(armoured.GetComponent<Data_生命值条>().UI_生命值.gameObject.activeSelf);
         Play.Until(10, () => hurt.抗性_生命值 < 300);
@@ -201,6 +202,9 @@ public class ZombieTests
         Play.Until(10, () => hurt.抗性_生命值 >= 300);
         Game.Wait(1);
         Assert.True(hurt.状态_水壶 > 0 && hurt.抗性_生命值 == 300, "healed up to its cap");
+        veteran.属性_攻击动画 = 2;
+        Game.Wait(0.1f);
+        Assert.Equal(2 * 1.075f, veteran.状态_攻击动画, 3);                           // its own attack speed, then its level
     }
 
     [Fact]

@@ -50,7 +50,9 @@ public class AI_拳击白菜 : MonoBehaviour
     public void 更新_状态更新()
     {
         float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
+        if(Data_主属性.动画_当前动画 != "attack" && Data_主属性.动画_当前动画 != "spell"){
+            Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
+        }
         // 攻击和一般动作
         if(Data_主属性.攻击_间隔 < Data_主属性.攻击_间隔上限){
             Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * 游戏速度;
@@ -303,11 +305,11 @@ public class AI_拳击白菜 : MonoBehaviour
         if(Data_主属性.抗性_防具_生命值>0f){
             TMP_Float_力度 = TMP_Float_力度 - Data_主属性.抗性_防具_力度;
         }
-        if(TMP_Float_力度 > Data_主属性.抗性_力度&&Data_主属性.动画_当前动画 != "bhit"){
+        if(TMP_Float_力度 > Data_主属性.抗性_力度&&Data_主属性.动画_当前动画 != "bhit"&&Data_主属性.动画_当前动画 != "death"){
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
-        if(TMP_Float_力度 > Data_主属性.抗性_力度 * 2){
+        if(TMP_Float_力度 > Data_主属性.抗性_力度 * 2&&Data_主属性.动画_当前动画 != "death"){
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
         }

@@ -437,12 +437,12 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
                     var Radio = 1f;
+                    Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
                     if (Data_主属性.动画_当前动画 == "run_hit")
                     {
                         Data_主属性.攻击_间隔 = -1;
                         Radio = 0.5f;
                     }
-                    Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
                     更新_目标集判断();
                     if (Data_主属性.判断_当前目标 != null)
                     {

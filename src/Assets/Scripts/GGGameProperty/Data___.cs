@@ -64,7 +64,7 @@ public class Data_阳光 : MonoBehaviour
         {
             速度_X速度 -= Time.deltaTime * 游戏速度 * 4;
         }
-        else
+        else if (速度_X速度 < 0)
         {
             速度_X速度 += Time.deltaTime * 游戏速度 * 4;
         }

@@ -83,6 +83,7 @@ public class AI_繁花守卫 : MonoBehaviour
                 else
                 {
                     子弹_子弹集.Remove(子弹_子弹集[i]);
+                    i--;
                 }
             }
         }
