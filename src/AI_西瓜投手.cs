@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DragonBones;
-using QFramework;
 using UnityEngine;
 public class AI_西瓜投手 : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using DragonBones;
-using QFramework;
 public class AI_豌豆射手 : MonoBehaviour
 {
     [Header("组件")]

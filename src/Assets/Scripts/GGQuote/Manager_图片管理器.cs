@@ -1,5 +1,4 @@
 using UnityEngine;
-using GGnamespace;
 public class Manager_图片管理器 : MonoBehaviour
 {
     [Header("卡牌框")]

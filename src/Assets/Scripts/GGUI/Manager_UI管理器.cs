@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
-using GGnamespace;
 public class Manager_UI管理器 : MonoBehaviour
 {
     [Header("初始化单例")]
