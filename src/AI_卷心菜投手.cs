@@ -173,7 +173,7 @@ public class AI_卷心菜投手 : MonoBehaviour
     {
         if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限)
         {
-            if (Data_主属性.判断_行 != 单位_行.边缘)
+            if (Data_主属性.判断_行 != 0)
             {
                 List<Data_单位主属性> 目标遍历集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
 
@@ -205,7 +205,7 @@ public class AI_卷心菜投手 : MonoBehaviour
         {
             return false;
         }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.载体 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
         {
             return false;
         }

@@ -215,7 +215,7 @@ public class AI_园丁僵尸 : MonoBehaviour
 
     public void 更新_目标集判断()
     {
-        if (this.Data_主属性.判断_行 != 单位_攻击行.无)
+        if (this.Data_主属性.判断_行 != 0)
         {
             List<Data_单位主属性> list = Manager_游戏管理器.GetManager.单位集_获取(this.Data_主属性.判断_行);
             for (int i = 0; i < list.Count; i++)

@@ -200,7 +200,7 @@ public class AI_土豆地雷 : MonoBehaviour
             {
                 if(data.无法检测_真实==false&&data.无法检测_隐形==false&&data.无法检测_近战==false)
                 {
-                    if(data.判断_碰撞类型==单位_碰撞类型.地空||data.判断_碰撞类型==单位_碰撞类型.低空||data.判断_碰撞类型==单位_碰撞类型.低矮)
+                    if(data.判断_碰撞类型==单位_碰撞类型.地面||data.判断_碰撞类型==单位_碰撞类型.低空||data.判断_碰撞类型==单位_碰撞类型.低矮)
                     {
                         if(Data_主属性.移动_当前方向>0)
                         {
@@ -244,7 +244,7 @@ public class AI_土豆地雷 : MonoBehaviour
             {
                 if(data.无法检测_真实==false&&data.无法检测_隐形==false&&data.无法检测_近战==false)
                 {
-                    if(data.判断_碰撞类型==单位_碰撞类型.地空||data.判断_碰撞类型==单位_碰撞类型.低空||data.判断_碰撞类型==单位_碰撞类型.低矮)
+                    if(data.判断_碰撞类型==单位_碰撞类型.地面||data.判断_碰撞类型==单位_碰撞类型.低空||data.判断_碰撞类型==单位_碰撞类型.低矮)
                     {
                         if(Mathf.Abs(transform.position.x-data.transform.position.x)-data.判断_碰撞范围*data.属性_尺寸<=1.5f*Data_主属性.属性_尺寸&&data.判断_行==Data_主属性.判断_行)
                         {
@@ -264,7 +264,7 @@ public class AI_土豆地雷 : MonoBehaviour
             {
                 if(data.无法检测_真实==false&&data.无法检测_隐形==false&&data.无法检测_近战==false)
                 {
-                    if(data.判断_碰撞类型==单位_碰撞类型.地空||data.判断_碰撞类型==单位_碰撞类型.低空||data.判断_碰撞类型==单位_碰撞类型.低矮)
+                    if(data.判断_碰撞类型==单位_碰撞类型.地面||data.判断_碰撞类型==单位_碰撞类型.低空||data.判断_碰撞类型==单位_碰撞类型.低矮)
                     {
                         if(Mathf.Abs(transform.position.x-data.transform.position.x)-data.判断_碰撞范围*data.属性_尺寸<=2f*Data_主属性.属性_尺寸&&Mathf.Abs(data.判断_行-Data_主属性.判断_行)<=1)
                         {

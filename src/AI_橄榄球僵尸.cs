@@ -340,7 +340,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
             {
                 return false;
             }
-            if (data.判断_碰撞类型 != 单位_碰撞类型.地上 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
+            if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             {
                 return false;
             }

@@ -259,7 +259,7 @@ public class AI_普通僵尸 : MonoBehaviour {
             return false;
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_近战)
             return false;
-        if (data.判断_碰撞类型 != 单位_碰撞类型.地上 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             return false;
         if (Data_主属性.移动_当前方向 > 0) {
             if (data.transform.position.x < this.transform.position.x)

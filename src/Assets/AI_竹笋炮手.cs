@@ -194,7 +194,7 @@ public class AI_竹笋炮手 : MonoBehaviour
 		{
 			return false;
 		}
-		if (data.判断_碰撞类型 != 0 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
+		if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
 		{
 			return false;
 		}

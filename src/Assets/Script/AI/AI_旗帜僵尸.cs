@@ -464,7 +464,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
         {
             return false;
         }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.正常)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面)
         {
             if (data.判断_碰撞类型 != 单位_碰撞类型.低空)
             {

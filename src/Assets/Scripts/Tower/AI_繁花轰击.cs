@@ -177,7 +177,7 @@ public class AI_繁花轰击 : MonoBehaviour {
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程) {
             return false;
         }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.绝对正中 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮) {
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮) {
             return false;
         }
         if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 4.5f || Mathf.Abs(data.判断_行 - Data_主属性.判断_行) > 1) {

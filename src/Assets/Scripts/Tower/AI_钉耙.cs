@@ -48,7 +48,7 @@ public class AI_钉耙 : MonoBehaviour {
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_近战) {
             return false;
         }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.绝对正中 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮) {
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮) {
             return false;
         }
         if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 2) {
