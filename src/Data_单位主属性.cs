@@ -310,20 +310,20 @@ public class Data_单位主属性 : MonoBehaviour
         GameObject 伤害_来源单位 = (GameObject)A[1];
         float 伤害_伤害值 = (float)A[2];
         float 伤害_力度 = (float)A[3];
-        float 伤害_穿甲 = (float)A[4];
-        float 伤害_击飞 = (float)A[5];
+        float 伤害_击退 = (float)A[4];
+        float 伤害_方向 = (float)A[5];
         伤害_属性类型 伤害_属性 = (伤害_属性类型)A[6];
         伤害_弹药类型 伤害_弹药 = (伤害_弹药类型)A[7];
-        float p = (float)A[8];
-        float 伤害_防具伤害比例 = (float)A[9];
+        float 伤害_破甲比例 = (float)A[8];
+        float 伤害_防具穿透 = (float)A[9];
 
-        if(p < 0.1f)
+        if(伤害_破甲比例 < 0.1f)
         {
-            p = 0.1f;
+            伤害_破甲比例 = 0.1f;
         }
-        if(p > 1)
+        if(伤害_破甲比例 > 1)
         {
-            p = 1;
+            伤害_破甲比例 = 1;
         }
 
         伤害_伤害值 *= 状态_修正_伤害抗性;
@@ -375,12 +375,12 @@ public class Data_单位主属性 : MonoBehaviour
 
         if (抗性_防具_生命值 > 0)
         {
-            防御_击退 = 伤害_穿甲 / (抗性_击退 + 抗性_防具_击退);
+            防御_击退 = 伤害_击退 / (抗性_击退 + 抗性_防具_击退);
             伤害_力度 -= 抗性_防具_力度;
         }
         else
         {
-            防御_击退 = 伤害_穿甲 / 抗性_击退;
+            防御_击退 = 伤害_击退 / 抗性_击退;
         }
 
         if (防御_击退 < 1)
@@ -390,7 +390,7 @@ public class Data_单位主属性 : MonoBehaviour
 
         if (!属性_无法击退)
         {
-            移动_击退 = 防御_击退 * 伤害_击飞;
+            移动_击退 = 防御_击退 * 伤害_方向;
             if (移动_击退 > 15)
             {
                 移动_击退 = 15;
@@ -420,7 +420,7 @@ public class Data_单位主属性 : MonoBehaviour
             {
                 if (伤害_弹药 == 伤害_弹药类型.投掷)
                 {
-                    伤害_防具伤害比例 = 1;
+                    伤害_防具穿透 = 1;
                 }
                 else
                 {
@@ -434,14 +434,14 @@ public class Data_单位主属性 : MonoBehaviour
                             {
                                 if (判断_攻击目标.transform.position.x < transform.position.x)
                                 {
-                                    伤害_防具伤害比例 = 1;
+                                    伤害_防具穿透 = 1;
                                 }
                             }
                             if (判断_攻击目标_子弹 != null)
                             {
                                 if (判断_攻击目标_子弹.移动_移动方向.x > 0)
                                 {
-                                    伤害_防具伤害比例 = 1;
+                                    伤害_防具穿透 = 1;
                                 }
                             }
                         }
@@ -451,14 +451,14 @@ public class Data_单位主属性 : MonoBehaviour
                             {
                                 if (判断_攻击目标.transform.position.x >= transform.position.x)
                                 {
-                                    伤害_防具伤害比例 = 1;
+                                    伤害_防具穿透 = 1;
                                 }
                             }
                             if (判断_攻击目标_子弹 != null)
                             {
                                 if (判断_攻击目标_子弹.移动_移动方向.x < 0)
                                 {
-                                    伤害_防具伤害比例 = 1;
+                                    伤害_防具穿透 = 1;
                                 }
                             }
                         }
@@ -467,14 +467,14 @@ public class Data_单位主属性 : MonoBehaviour
             }
 
 
-            伤害_防具击退 = 伤害_伤害值 * (1 - p) - 状态_Buff_防具护甲;
+            伤害_防具击退 = 伤害_伤害值 * (1 - 伤害_破甲比例) - 状态_Buff_防具护甲;
             if (伤害_防具击退 < 0)
             {
                 伤害_防具击退 = 0;
             }
-            伤害_防具击退 += 伤害_伤害值 * p;
+            伤害_防具击退 += 伤害_伤害值 * 伤害_破甲比例;
 
-            伤害_防具击退 *= (1 - 伤害_防具伤害比例);
+            伤害_防具击退 *= (1 - 伤害_防具穿透);
 
             if (伤害_防具击退 < 0)
             {
@@ -490,16 +490,16 @@ public class Data_单位主属性 : MonoBehaviour
             else
             {
                 抗性_防具_生命值 -= 伤害_防具击退;
-                伤害_伤害值 *= 伤害_防具伤害比例;
+                伤害_伤害值 *= 伤害_防具穿透;
             }
         }
 
-        float k = 伤害_伤害值 * (1 - p) - 状态_Buff_护甲;
+        float k = 伤害_伤害值 * (1 - 伤害_破甲比例) - 状态_Buff_护甲;
         if (k < 0)
         {
             k = 0;
         }
-        float V_伤害值 = k + 伤害_伤害值 * p;
+        float V_伤害值 = k + 伤害_伤害值 * 伤害_破甲比例;
         if (V_伤害值 + 伤害_防具击退 > 0 && PlayerPrefs.GetInt("设置_显示伤害", 1) == 1)
         {
             Data_伤害文字 H = Instantiate(Resources.Load<GameObject>("Obj_伤害文字"),
