@@ -370,7 +370,7 @@ public class Data_单位主属性 : MonoBehaviour
                 break;
         }
 
-        float 伤害_防具击退 = 0;
+        float 伤害_防具伤害 = 0;
         float 防御_击退 = 0;
 
         if (抗性_防具_生命值 > 0)
@@ -402,16 +402,16 @@ public class Data_单位主属性 : MonoBehaviour
         }
 
 
-        float 状态_Buff_护甲 = 状态_护甲;
-        float 状态_Buff_防具护甲 = 状态_防具护甲;
+        float 伤害_护甲抵消 = 状态_护甲;
+        float 伤害_防具护甲抵消 = 状态_防具护甲;
 
-        if (状态_Buff_防具护甲 > 伤害_伤害值)
+        if (伤害_防具护甲抵消 > 伤害_伤害值)
         {
-            状态_Buff_防具护甲 = 伤害_伤害值;
+            伤害_防具护甲抵消 = 伤害_伤害值;
         }
-        if (状态_Buff_护甲 > 伤害_伤害值)
+        if (伤害_护甲抵消 > 伤害_伤害值)
         {
-            状态_Buff_护甲 = 伤害_伤害值;
+            伤害_护甲抵消 = 伤害_伤害值;
         }
 
         if (抗性_防具_生命值 > 0)
@@ -467,45 +467,45 @@ public class Data_单位主属性 : MonoBehaviour
             }
 
 
-            伤害_防具击退 = 伤害_伤害值 * (1 - 伤害_破甲比例) - 状态_Buff_防具护甲;
-            if (伤害_防具击退 < 0)
+            伤害_防具伤害 = 伤害_伤害值 * (1 - 伤害_破甲比例) - 伤害_防具护甲抵消;
+            if (伤害_防具伤害 < 0)
             {
-                伤害_防具击退 = 0;
+                伤害_防具伤害 = 0;
             }
-            伤害_防具击退 += 伤害_伤害值 * 伤害_破甲比例;
+            伤害_防具伤害 += 伤害_伤害值 * 伤害_破甲比例;
 
-            伤害_防具击退 *= (1 - 伤害_防具穿透);
+            伤害_防具伤害 *= (1 - 伤害_防具穿透);
 
-            if (伤害_防具击退 < 0)
+            if (伤害_防具伤害 < 0)
             {
-                伤害_防具击退 = 0;
+                伤害_防具伤害 = 0;
             }
 
-            if (伤害_防具击退 >= 抗性_防具_生命值)
+            if (伤害_防具伤害 >= 抗性_防具_生命值)
             {
                 伤害_伤害值 -= 抗性_防具_生命值;
-                伤害_防具击退 = 抗性_防具_生命值;
+                伤害_防具伤害 = 抗性_防具_生命值;
                 抗性_防具_生命值 = 0;
             }
             else
             {
-                抗性_防具_生命值 -= 伤害_防具击退;
+                抗性_防具_生命值 -= 伤害_防具伤害;
                 伤害_伤害值 *= 伤害_防具穿透;
             }
         }
 
-        float k = 伤害_伤害值 * (1 - 伤害_破甲比例) - 状态_Buff_护甲;
-        if (k < 0)
+        float 伤害_非破甲部分 = 伤害_伤害值 * (1 - 伤害_破甲比例) - 伤害_护甲抵消;
+        if (伤害_非破甲部分 < 0)
         {
-            k = 0;
+            伤害_非破甲部分 = 0;
         }
-        float V_伤害值 = k + 伤害_伤害值 * 伤害_破甲比例;
-        if (V_伤害值 + 伤害_防具击退 > 0 && PlayerPrefs.GetInt("设置_显示伤害", 1) == 1)
+        float V_伤害值 = 伤害_非破甲部分 + 伤害_伤害值 * 伤害_破甲比例;
+        if (V_伤害值 + 伤害_防具伤害 > 0 && PlayerPrefs.GetInt("设置_显示伤害", 1) == 1)
         {
             Data_伤害文字 H = Instantiate(Resources.Load<GameObject>("Obj_伤害文字"),
                 transform.position + new Vector3(UnityEngine.Random.Range(-判断_碰撞范围, 判断_碰撞范围), UnityEngine.Random.Range(0, 判断_身高), 0),
                 Quaternion.identity).GetComponent<Data_伤害文字>();
-            H.属性_伤害值 = V_伤害值 + 伤害_防具击退;
+            H.属性_伤害值 = V_伤害值 + 伤害_防具伤害;
             H.属性_颜色 = new Color(1, 0.6f, 0.6f, 1);
         }
 
@@ -520,21 +520,21 @@ public class Data_单位主属性 : MonoBehaviour
 
     public void 事件响应_治疗(object[] A)
     {
-        GameObject 伤害_来源单位 = (GameObject)A[1];
-        float 治疗_伤害值 = (float)A[2];
-        if (抗性_生命值_上限 - 抗性_生命值 < 治疗_伤害值)
+        GameObject 治疗_来源单位 = (GameObject)A[1];
+        float 治疗_治疗值 = (float)A[2];
+        if (抗性_生命值_上限 - 抗性_生命值 < 治疗_治疗值)
         {
-            治疗_伤害值 = 抗性_生命值_上限 - 抗性_生命值;
+            治疗_治疗值 = 抗性_生命值_上限 - 抗性_生命值;
         }
-        if (治疗_伤害值 > 0)
+        if (治疗_治疗值 > 0)
         {
-            抗性_生命值 += 治疗_伤害值;
+            抗性_生命值 += 治疗_治疗值;
             if (PlayerPrefs.GetInt("设置_显示伤害", 1) == 1)
             {
                 Data_伤害文字 H = Instantiate(Resources.Load<GameObject>("Obj_伤害文字"),
                     transform.position + new Vector3(UnityEngine.Random.Range(-判断_碰撞范围, 判断_碰撞范围), UnityEngine.Random.Range(0, 判断_身高), 0),
                     Quaternion.identity).GetComponent<Data_伤害文字>();
-                H.属性_伤害值 = 治疗_伤害值;
+                H.属性_伤害值 = 治疗_治疗值;
                 H.属性_颜色 = new Color(0.6f, 1, 0.6f, 1);
             }
         }
