@@ -87,7 +87,7 @@ public class Data_单位主属性 : MonoBehaviour
     public float 判断_体型;
     public bool 判断_标签_障碍物;
     [Header("判断")]
-    public System.Collections.Generic.List<Data_单位主属性> 判断_当前目标集 = new System.Collections.Generic.List<Data_单位主属性>();
+    public List<Data_单位主属性> 判断_当前目标集 = new List<Data_单位主属性>();
     public int 判断_阵营;
     public int 判断_行;
 
