@@ -338,7 +338,7 @@ public class AI_读报僵尸 : MonoBehaviour
     }
     private bool 判断_目标判断(Data_单位主属性 data)
     {
-        if (!(data.抗性_生命值 > 0))
+        if (data.抗性_生命值 <= 0)
         {
             return false;
         }
@@ -356,19 +356,19 @@ public class AI_读报僵尸 : MonoBehaviour
         }
         if (Data_主属性.移动_当前方向 > 0)
         {
-            if (!(data.transform.position.x >= transform.position.x))
+            if (data.transform.position.x < transform.position.x)
             {
                 return false;
             }
         }
         else
         {
-            if (!(data.transform.position.x <= transform.position.x))
+            if (data.transform.position.x > transform.position.x)
             {
                 return false;
             }
         }
-        if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= Data_主属性.攻击_范围 * Data_主属性.属性_尺寸))
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
         {
             return false;
         }
@@ -379,7 +379,7 @@ public class AI_读报僵尸 : MonoBehaviour
         //最近判断
         if (Data_主属性.判断_当前目标 != null)
         {
-            if (data != Data_主属性.判断_当前目标 && !(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 < Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - (Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸)))
+            if (data != Data_主属性.判断_当前目标 && Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - (Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸))
             {
                 return false;
             }
