@@ -418,8 +418,8 @@ public class AI_读报僵尸 : MonoBehaviour
                     更新_目标集判断();
                     if (Data_主属性.判断_当前目标 != null)
                     {
-                        float 修正随机伤害 = Random.Range(0.5f, 2f);
-                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 修正随机伤害, Data_主属性.攻击_击退 * 修正随机伤害, Data_主属性.移动_当前方向
+                        float 随机修正 = Random.Range(0.5f, 2f);
+                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机修正, Data_主属性.攻击_击退 * 随机修正, Data_主属性.移动_当前方向
                         , 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例
                         , Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                         输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
