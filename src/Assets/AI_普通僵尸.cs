@@ -46,10 +46,10 @@ public class AI_普通僵尸 : MonoBehaviour {
             Data_主属性.抗性_生命值_状态 = 1;
             if (Data_主属性.状态_初始化) {
                 输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
-                Data_断肢主属性 data_断肢主属性 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                data_断肢主属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                data_断肢主属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1);
-                data_断肢主属性.Y落点 = transform.position.y;
+                Data_断肢主属性 断肢属性 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                断肢属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1);
+                断肢属性.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值_状态 == 1 && Data_主属性.抗性_生命值 <= (Data_主属性.抗性_生命值_上限 - Data_主属性.抗性_生命值_尸体) * 0f + Data_主属性.抗性_生命值_尸体) {
@@ -65,10 +65,10 @@ public class AI_普通僵尸 : MonoBehaviour {
             Data_主属性.抗性_防具_生命值 = 0;
             输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
             if (Data_主属性.状态_初始化) {
-                Data_断肢主属性 data_断肢主属性 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                data_断肢主属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                data_断肢主属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高);
-                data_断肢主属性.Y落点 = transform.position.y;
+                Data_断肢主属性 断肢属性 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                断肢属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高);
+                断肢属性.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值 <= Data_主属性.抗性_生命值_尸体) {
@@ -100,10 +100,10 @@ public class AI_普通僵尸 : MonoBehaviour {
                         Data_主属性.抗性_防具_生命值状态 = 4;
                         if (Data_主属性.状态_初始化) {
                             输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
-                            Data_断肢主属性 data_断肢主属性 = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                            data_断肢主属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                            data_断肢主属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
-                            data_断肢主属性.Y落点 = transform.position.y;
+                            Data_断肢主属性 断肢属性 = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                            断肢属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                            断肢属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
+                            断肢属性.Y落点 = transform.position.y;
                         }
                     }
                     break;
@@ -128,10 +128,10 @@ public class AI_普通僵尸 : MonoBehaviour {
                         Data_主属性.抗性_防具_生命值状态 = 4;
                         if (Data_主属性.状态_初始化) {
                             输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
-                            Data_断肢主属性 data_断肢主属性 = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                            data_断肢主属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                            data_断肢主属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
-                            data_断肢主属性.Y落点 = transform.position.y;
+                            Data_断肢主属性 断肢属性 = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                            断肢属性.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                            断肢属性.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
+                            断肢属性.Y落点 = transform.position.y;
                         }
                     }
                     break;
@@ -194,22 +194,22 @@ public class AI_普通僵尸 : MonoBehaviour {
         Data_主属性.Data_Arm.transform.localPosition = new Vector2(0f, Data_主属性.移动_高度);
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画) {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int 次数 = 0;
+            int 动画序号 = 0;
             switch (Data_主属性.动画_播放动画) {
                 case "walk":
-                    次数 = Random.Range(0, 5); break;
+                    动画序号 = Random.Range(0, 5); break;
                 case "attack":
-                    次数 = Random.Range(0, 4); break;
+                    动画序号 = Random.Range(0, 4); break;
                 case "death":
-                    次数 = Random.Range(0, 3); break;
+                    动画序号 = Random.Range(0, 3); break;
                 case "bhit":
-                    次数 = Random.Range(0, 3); break;
+                    动画序号 = Random.Range(0, 3); break;
                 case "hit":
-                    次数 = Random.Range(0, 3); break;
+                    动画序号 = Random.Range(0, 3); break;
                 default:
                     break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 次数, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 动画序号, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         switch (Data_主属性.动画_播放动画) {
             case "stand":
@@ -300,21 +300,21 @@ public class AI_普通僵尸 : MonoBehaviour {
                     Data_主属性.攻击_间隔 = Random.Range(-0.1f, 0.1f);
                     更新_目标集判断();
                     if (Data_主属性.判断_当前目标 != null) {
-                        float 力度 = Random.Range(0.5f, 3.0f);
-                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 力度, Data_主属性.攻击_击退 * 力度, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                        float 随机修正 = Random.Range(0.5f, 3.0f);
+                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机修正, Data_主属性.攻击_击退 * 随机修正, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                         输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
                     }
                 }
                 break;
             case "ATTACK_T":
                 if (Data_主属性.判断_当前目标 != null && Data_主属性.抗性_防具_生命值 <= 0) {
-                    float 当前护甲;
+                    float 当前防具护甲;
                     if (Data_主属性.判断_当前目标.抗性_防具_生命值 > 0) {
-                        当前护甲 = Data_主属性.判断_当前目标.抗性_防具_护甲;
+                        当前防具护甲 = Data_主属性.判断_当前目标.抗性_防具_护甲;
                     } else {
-                        当前护甲 = 0;
+                        当前防具护甲 = 0;
                     }
-                    if ((Data_主属性.判断_当前目标.抗性_护甲 + 当前护甲) >= 10 && Random.Range(0f, 100f) <= 25f) {
+                    if ((Data_主属性.判断_当前目标.抗性_护甲 + 当前防具护甲) >= 10 && Random.Range(0f, 100f) <= 25f) {
                         输出.输出_状态(Data_主属性, "晕厥", 4);
                     }
                 }
@@ -323,19 +323,19 @@ public class AI_普通僵尸 : MonoBehaviour {
     }
 
     public void 事件响应_伤害(object[] A) {
-        float 当前伤害 = (float)A[3];
+        float 力度 = (float)A[3];
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
         if (Data_主属性.抗性_防具_生命值 > 0) {
-            当前伤害 -= Data_主属性.抗性_防具_力度;
+            力度 -= Data_主属性.抗性_防具_力度;
             if (属性类型 == 伤害_属性类型.物理) {
                 输出.输出_音效(音效_防具[Random.Range(0, 音效_防具.Count)]);
             }
         }
-        if (当前伤害 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit") {
+        if (力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit") {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
-        if (当前伤害 > Data_主属性.抗性_力度 * 2) {
+        if (力度 > Data_主属性.抗性_力度 * 2) {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
         }
