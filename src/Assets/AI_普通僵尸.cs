@@ -262,13 +262,13 @@ public class AI_普通僵尸 : MonoBehaviour {
         if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
             return false;
         if (Data_主属性.移动_当前方向 > 0) {
-            if (data.transform.position.x < this.transform.position.x)
+            if (data.transform.position.x < transform.position.x)
                 return false;
         } else {
-            if (data.transform.position.x > this.transform.position.x)
+            if (data.transform.position.x > transform.position.x)
                 return false;
         }
-        if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
             return false;
         if (data.判断_行 != Data_主属性.判断_行)
             return false;
@@ -284,7 +284,7 @@ public class AI_普通僵尸 : MonoBehaviour {
     void 响应_事件响应(string type, EventObject obj) {
         switch (obj.name) {
             case "DEATH":
-                Destroy(this.gameObject);
+                Destroy(gameObject);
                 break;
             case "DEATH_SOUND":
                 输出.输出_音效(音效_倒地[Random.Range(0, 音效_倒地.Count)]);
@@ -301,7 +301,7 @@ public class AI_普通僵尸 : MonoBehaviour {
                     更新_目标集判断();
                     if (Data_主属性.判断_当前目标 != null) {
                         float 随机修正 = Random.Range(0.5f, 3.0f);
-                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机修正, Data_主属性.攻击_击退 * 随机修正, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机修正, Data_主属性.攻击_击退 * 随机修正, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                         输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
                     }
                 }
