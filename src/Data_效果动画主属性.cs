@@ -12,7 +12,7 @@ public class Data_效果动画主属性 : MonoBehaviour
     void Start()
     {
         Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
-        Data_Arm.animation.FadeIn(属性_初始动画, -1, -1, 0, null, DragonBones.AnimationFadeOutMode.SameLayerAndGroup);
+        Data_Arm.animation.FadeIn(属性_初始动画, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
     }
 
     // 更新方法
