@@ -17,14 +17,14 @@ public class Data_装备主属性 : MonoBehaviour
     {
         if(Data_主属性 == null)
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
             return;
         }
         if(Data_主属性.装备_名字 != 属性_名字)
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
             return;
         }
-        this.transform.position = Data_主属性.transform.position;
+        transform.position = Data_主属性.transform.position;
     }
 }
