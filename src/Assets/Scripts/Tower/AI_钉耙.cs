@@ -18,10 +18,10 @@ public class AI_钉耙 : MonoBehaviour {
 
     // Start is called before the first frame update
     void Start() {
-        输出.输出_阵营_近战碰撞(this.transform, Data_主属性.判断_阵营);
+        输出.输出_阵营_近战碰撞(transform, Data_主属性.判断_阵营);
         Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
         Data_主属性.Data_Arm.animation.FadeIn("attack", -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
-        this.transform.localScale = new Vector3(Data_主属性.移动_前进方向, 1, 1);
+        transform.localScale = new Vector3(Data_主属性.移动_前进方向, 1, 1);
     }
 
     void Update() {
@@ -51,7 +51,7 @@ public class AI_钉耙 : MonoBehaviour {
         if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮) {
             return false;
         }
-        if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 2) {
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 2) {
             return false;
         }
         if (判断_当前目标 != null && data != 判断_当前目标) {
@@ -61,7 +61,7 @@ public class AI_钉耙 : MonoBehaviour {
             else if (data.判断_体型 < 判断_当前目标.判断_体型) {
                 return false;
             }
-            if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(this.transform.position.x - 判断_当前目标.transform.position.x) - 判断_当前目标.判断_碰撞范围 * 判断_当前目标.属性_尺寸) {
+            if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - 判断_当前目标.transform.position.x) - 判断_当前目标.判断_碰撞范围 * 判断_当前目标.属性_尺寸) {
                 return false;
             }
         }
@@ -71,12 +71,12 @@ public class AI_钉耙 : MonoBehaviour {
     private void 响应_事件响应(string type, EventObject obj) {
         switch (obj.name) {
             case "DEATH":
-                Destroy(this.gameObject);
+                Destroy(gameObject);
                 break;
             case "ATTACK":
                 更新_目标集判断();
                 if (判断_当前目标 != null) {
-                    输出.输出_伤害(判断_当前目标.gameObject, this.gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
+                    输出.输出_伤害(判断_当前目标.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
                     输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
                     输出.输出_状态(判断_当前目标, "晕厥", 4);
                 }
