@@ -28,10 +28,10 @@ public class AI_繁花轰击 : MonoBehaviour {
 
     // Start is called before the first frame update
     void Start() {
-        this.transform.position += new Vector3(0, 1, 0);
+        transform.position += new Vector3(0, 1, 0);
         Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
         if (游戏管理器 != null) {
-            this.InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
             游戏管理器.检测单位_时间点 += Time.deltaTime;
             if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限) {
                 游戏管理器.检测单位_时间点 = 0;
@@ -40,7 +40,7 @@ public class AI_繁花轰击 : MonoBehaviour {
 
         Data_主属性.Data_Arm.animation.FadeIn("stand", -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
 
-        this.transform.localScale = new Vector3(Data_主属性.移动_前进方向, 1, 1);
+        transform.localScale = new Vector3(Data_主属性.移动_前进方向, 1, 1);
     }
 
     // Update is called once per frame
@@ -71,8 +71,8 @@ public class AI_繁花轰击 : MonoBehaviour {
                 }
 
                 Data_主属性.攻击_间隔 = 0;
-                输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
-                GameObject 魔弹 = GameObject.Instantiate(物体_子弹, this.transform.position, Quaternion.identity);
+                输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
+                GameObject 魔弹 = Instantiate(物体_子弹, transform.position, Quaternion.identity);
                 Data_子弹主属性 Data_子弹 = 魔弹.GetComponent<Data_子弹主属性>();
                 Data_子弹.判断_阵营 = Data_主属性.判断_阵营;
                 Data_子弹.抗性_生命值 = 1;
@@ -113,7 +113,7 @@ public class AI_繁花轰击 : MonoBehaviour {
         }
 
         if (属性_生命周期 <= 0) {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
     }
 
@@ -180,7 +180,7 @@ public class AI_繁花轰击 : MonoBehaviour {
         if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮) {
             return false;
         }
-        if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 4.5f || Mathf.Abs(data.判断_行 - Data_主属性.判断_行) > 1) {
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 4.5f || Mathf.Abs(data.判断_行 - Data_主属性.判断_行) > 1) {
             return false;
         }
         if (判断_当前目标 != null && data != 判断_当前目标) {
@@ -190,7 +190,7 @@ public class AI_繁花轰击 : MonoBehaviour {
             else if (data.抗性_生命值_上限 + data.抗性_防具_生命值上限 < 判断_当前目标.抗性_生命值_上限 + 判断_当前目标.抗性_防具_生命值上限) {
                 return false;
             }
-            if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(this.transform.position.x - 判断_当前目标.transform.position.x) - 判断_当前目标.判断_碰撞范围 * 判断_当前目标.属性_尺寸) {
+            if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - 判断_当前目标.transform.position.x) - 判断_当前目标.判断_碰撞范围 * 判断_当前目标.属性_尺寸) {
                 return false;
             }
         }
@@ -210,7 +210,7 @@ public class AI_繁花轰击 : MonoBehaviour {
         if (data.标签_花朵 == false) {
             return false;
         }
-        if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 2.5f || Mathf.Abs(data.判断_行 - Data_主属性.判断_行) > 1) {
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 2.5f || Mathf.Abs(data.判断_行 - Data_主属性.判断_行) > 1) {
             return false;
         }
         return true;
