@@ -78,9 +78,9 @@ public class AI_繁花轰击 : MonoBehaviour {
                 Data_子弹.抗性_生命值 = 1;
                 Data_子弹.抗性_生命值_上限 = 1;
                 Data_子弹.攻击_伤害 = Data_主属性.攻击_伤害;
-                float 概率 = Random.Range(0.5f, 1.5f);
-                Data_子弹.攻击_击退 = Data_主属性.攻击_击退 * 概率;
-                Data_子弹.攻击_力度 = Data_主属性.攻击_力度 * 概率;
+                float 随机修正 = Random.Range(0.5f, 1.5f);
+                Data_子弹.攻击_击退 = Data_主属性.攻击_击退 * 随机修正;
+                Data_子弹.攻击_力度 = Data_主属性.攻击_力度 * 随机修正;
                 Data_子弹.攻击_破甲比例 = Data_主属性.攻击_破甲比例;
                 Data_子弹.攻击_防具穿透 = Data_主属性.攻击_防具穿透;
                 Data_子弹.移动_移动速度 = 10;
