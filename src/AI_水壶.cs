@@ -71,7 +71,7 @@ public class AI_水壶 : MonoBehaviour
     }
     private bool 判断_目标判断(Data_单位主属性 data)
     {
-        if (!(data.抗性_生命值 > 0))
+        if (data.抗性_生命值 <= 0)
         {
             return false;
         }
@@ -88,7 +88,7 @@ public class AI_水壶 : MonoBehaviour
             return false;
         }
         //此单位真实宽度
-        if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= 2f))
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 2f)
         {
             return false;
         }
