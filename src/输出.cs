@@ -137,21 +137,21 @@ public class 输出
     {
         if (声音 != null)
         {
-            GameObject[] obj = GameObject.FindGameObjectsWithTag("音效");
+            GameObject[] 音效物体集 = GameObject.FindGameObjectsWithTag("音效");
 
-            GameObject audioSource = new GameObject();
-            audioSource.tag = "音效";
+            GameObject 音效物体 = new GameObject();
+            音效物体.tag = "音效";
             
-            AudioSource newSource = audioSource.AddComponent<AudioSource>();
+            AudioSource newSource = 音效物体.AddComponent<AudioSource>();
             newSource.volume = 0.5f * PlayerPrefs.GetFloat("设置_音效", 1);
             newSource.clip = 声音;
             newSource.Play();
 
             int 数目 = 0;
 
-            for (int i = 0; i < obj.Length; i++)
+            for (int i = 0; i < 音效物体集.Length; i++)
             {
-                if (obj[i].GetComponent<AudioSource>().clip == 声音)
+                if (音效物体集[i].GetComponent<AudioSource>().clip == 声音)
                 {
                     数目 += 1;
                     if (数目 >= 8)
@@ -163,11 +163,11 @@ public class 输出
 
             if(数目 >= 8)
             {
-                Object.Destroy(audioSource);
+                Object.Destroy(音效物体);
             }
             else
             {
-                Object.Destroy(audioSource, newSource.clip.length);
+                Object.Destroy(音效物体, newSource.clip.length);
             }
         }
     }
