@@ -224,10 +224,10 @@ public class AI_剑竹 : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> 列表1 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < 列表1.Count; i++)
+            List<Data_单位主属性> 同行单位 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 同行单位.Count; i++)
             {
-                Data_单位主属性 Data = 列表1[i];
+                Data_单位主属性 Data = 同行单位[i];
                 if (Data != null && 判断_目标判断(Data))
                 {
                     Data_主属性.判断_当前目标 = Data;
@@ -331,8 +331,8 @@ public class AI_剑竹 : MonoBehaviour
                 更新_目标集判断();
                 if (Data_主属性.判断_当前目标 != null)
                 {
-                    float random = UnityEngine.Random.Range(0.75f, 1.25f);
-                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * random, Data_主属性.攻击_击退 * random, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                    float 随机倍率 = UnityEngine.Random.Range(0.75f, 1.25f);
+                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 随机倍率, Data_主属性.攻击_击退 * 随机倍率, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                     if (音效_攻击.Count > 0)
                     {
                         输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
@@ -353,14 +353,14 @@ public class AI_剑竹 : MonoBehaviour
                 {
                     输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                 }
-                List<Data_单位主属性> 列表1 = new List<Data_单位主属性>();
+                List<Data_单位主属性> 同行单位 = new List<Data_单位主属性>();
                 if (manager.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    列表1.AddRange(manager.单位集_获取(Data_主属性.判断_行));
+                    同行单位.AddRange(manager.单位集_获取(Data_主属性.判断_行));
                 }
-                for (int i = 0; i < 列表1.Count; i++)
+                for (int i = 0; i < 同行单位.Count; i++)
                 {
-                    Data_单位主属性 Data = 列表1[i];
+                    Data_单位主属性 Data = 同行单位[i];
                     if (Data != null && 判断_目标判断_范围(Data))
                     {
                         输出.输出_伤害(Data.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害*3, Data_主属性.攻击_力度*3, Data_主属性.攻击_击退*3, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
@@ -369,7 +369,7 @@ public class AI_剑竹 : MonoBehaviour
                 break;
             case "DEATH":
                 {
-                    UnityEngine.Object.Destroy(this.gameObject);
+                    Destroy(gameObject);
                     break;
                 }
             case "REDY_END":
@@ -411,29 +411,29 @@ public class AI_剑竹 : MonoBehaviour
 
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 声明物体_1 = (GameObject)A[1];
-        float 声明数值_1 = (float)A[2];
-        float 声明数值_2 = (float)A[3];
-        float 声明数值_3 = (float)A[4];
-        float 声明数值_4 = (float)A[5];
-        伤害_属性类型 声明类型_1 = (伤害_属性类型)A[6];
-        伤害_弹药类型 声明类型_2 = (伤害_弹药类型)A[7];
-        if (声明物体_1 != null)
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
+        if (攻击者 != null)
         {
             if (Data_主属性.移动_当前方向 > 0)
             {
-                if (声明物体_1.transform.position.x < transform.position.x) return;
+                if (攻击者.transform.position.x < transform.position.x) return;
             }
             else
             {
-                if (声明物体_1.transform.position.x > transform.position.x) return;
+                if (攻击者.transform.position.x > transform.position.x) return;
             }
 
-            if (声明类型_2 == 伤害_弹药类型.近战 && 声明类型_1 == 伤害_属性类型.物理)
+            if (弹药类型 == 伤害_弹药类型.近战 && 属性类型 == 伤害_属性类型.物理)
             {
                 if (Data_主属性.动画_当前动画 != "gd" || Data_主属性.状态_剑竹格挡 == true)
                 {
-                    float spell_gb = 0f;
+                    float 技能格挡加成 = 0f;
                     if (Data_主属性.动画_当前动画 != "spell")
                     {
                         Data_主属性.动画_播放动画 = "";
@@ -441,30 +441,30 @@ public class AI_剑竹 : MonoBehaviour
                     }
                     else
                     {
-                        spell_gb = 6f;
+                        技能格挡加成 = 6f;
                     }
                     Data_主属性.攻击_间隔 = 0f;
-                    var gb = Instantiate(物体_格挡, this.transform.position + new Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), UnityEngine.Random.Range(0.8f, 1.4f), 0f), Quaternion.identity);
-                    gb.transform.Rotate(new Vector3(0, 0, 1) * UnityEngine.Random.Range(0f, 360f));
+                    var 格挡物体 = Instantiate(物体_格挡, transform.position + new Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), UnityEngine.Random.Range(0.8f, 1.4f), 0f), Quaternion.identity);
+                    格挡物体.transform.Rotate(new Vector3(0, 0, 1) * UnityEngine.Random.Range(0f, 360f));
                     if (音效_格挡.Count > 0)
                     {
                         输出.输出_音效(音效_格挡[UnityEngine.Random.Range(0, 音效_格挡.Count)]);
                     }
-                    if (声明物体_1 != null)
+                    if (攻击者 != null)
                     {
-                        Data_单位主属性 Data = 声明物体_1.GetComponent<Data_单位主属性>();
+                        Data_单位主属性 Data = 攻击者.GetComponent<Data_单位主属性>();
                         if (Data != null)
                         {
-                            float 减伤 = 0f;
+                            float 抗性力度 = 0f;
                             if (Data.判断_体型 <= 3f)
                             {
-                                减伤 = Data.抗性_力度;
+                                抗性力度 = Data.抗性_力度;
                                 if (Data.抗性_防具_生命值 > 0)
                                 {
-                                    减伤 += Data.抗性_防具_力度;
+                                    抗性力度 += Data.抗性_防具_力度;
                                 }
                             }
-                            输出.输出_伤害(Data.gameObject, gameObject, 0, 减伤 + 1f + spell_gb, 12f + spell_gb, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            输出.输出_伤害(Data.gameObject, gameObject, 0, 抗性力度 + 1f + 技能格挡加成, 12f + 技能格挡加成, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                         }
                     }
                 }
