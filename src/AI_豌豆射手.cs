@@ -30,7 +30,7 @@ public class AI_豌豆射手 : MonoBehaviour
             }
         }
         
-        if (!Data_主属性.状态_初始化 && !(Manager_UI管理器.GetManager.沙盒_沙盒模式))
+        if (!Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)
         {
             Data_主属性.动画_当前动画 = "redy";
             Manager_UI管理器 UI管理 = Manager_UI管理器.GetManager;
@@ -46,7 +46,7 @@ public class AI_豌豆射手 : MonoBehaviour
         {
             Data_主属性.动画_当前动画 = "stand";
         }
-        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, this.响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
         Update();
         Data_主属性.状态_初始化 = true;
     }
@@ -64,26 +64,26 @@ public class AI_豌豆射手 : MonoBehaviour
         if (Data_主属性.经验_等级 == 0 && Data_主属性.经验_经验值 >= 300)
         {
             Data_主属性.经验_等级 = 1;
-            输出.输出_音效(音效_升级[UnityEngine.Random.Range(0, 音效_升级.Count)]);
+            输出.输出_音效(音效_升级[Random.Range(0, 音效_升级.Count)]);
             Instantiate(物体_升级, transform.position + new Vector3(0, -0.25f), Quaternion.identity);
         }
         if (Data_主属性.经验_等级 == 1 && Data_主属性.经验_经验值 >= 600)
         {
             Data_主属性.经验_等级 = 2;
-            输出.输出_音效(音效_升级[UnityEngine.Random.Range(0, 音效_升级.Count)]);
+            输出.输出_音效(音效_升级[Random.Range(0, 音效_升级.Count)]);
             Instantiate(物体_升级, transform.position + new Vector3(0, -0.25f), Quaternion.identity);
 
         }
         if (Data_主属性.经验_等级 == 2 && Data_主属性.经验_经验值 >= 1000)
         {
             Data_主属性.经验_等级 = 3;
-            输出.输出_音效(音效_升级[UnityEngine.Random.Range(0, 音效_升级.Count)]);
+            输出.输出_音效(音效_升级[Random.Range(0, 音效_升级.Count)]);
             Instantiate(物体_升级, transform.position + new Vector3(0, -0.25f), Quaternion.identity);
         }
         if (Data_主属性.经验_等级 == 3 && Data_主属性.经验_经验值 >= 1500)
         {
             Data_主属性.经验_等级 = 4;
-            输出.输出_音效(音效_升级[UnityEngine.Random.Range(0, 音效_升级.Count)]);
+            输出.输出_音效(音效_升级[Random.Range(0, 音效_升级.Count)]);
             Instantiate(物体_升级, transform.position + new Vector3(0, -0.25f), Quaternion.identity);
         }
         if (Data_主属性.经验_等级 == 0)
@@ -176,7 +176,7 @@ public class AI_豌豆射手 : MonoBehaviour
     }
     public void 更新_动画更新()
     {
-        Data_主属性.transform.localScale = new Vector3((Data_主属性.移动_当前方向) * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+        Data_主属性.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
         Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
@@ -186,22 +186,22 @@ public class AI_豌豆射手 : MonoBehaviour
             {
                 case "attack":
                     {
-                        变体 = UnityEngine.Random.Range(0, 4);
+                        变体 = Random.Range(0, 4);
                     }
                     break;
                 case "death":
                     {
-                        变体 = UnityEngine.Random.Range(0, 4);
+                        变体 = Random.Range(0, 4);
                     }
                     break;
                 case "bhit":
                     {
-                        变体 = UnityEngine.Random.Range(0, 3);
+                        变体 = Random.Range(0, 3);
                     }
                     break;
                 case "hit":
                     {
-                        变体 = UnityEngine.Random.Range(0, 3);
+                        变体 = Random.Range(0, 3);
                     }
                     break;
             }
@@ -248,7 +248,7 @@ public class AI_豌豆射手 : MonoBehaviour
     }
     public void 更新_层更新()
     {
-        Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)((transform.position.y) * -100);
+        Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)(transform.position.y * -100);
     }
     public void 更新_目标集判断()
     {
@@ -257,13 +257,13 @@ public class AI_豌豆射手 : MonoBehaviour
             if (Data_主属性.判断_行 != 0)
             {
                 List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-                for (int 目标识别 = 0; 目标识别 < 单位集.Count; 目标识别++)
+                for (int i = 0; i < 单位集.Count; i++)
                 {
-                    if (单位集[目标识别] != null)
+                    if (单位集[i] != null)
                     {
-                        if (判断_目标判断(单位集[目标识别]))
+                        if (判断_目标判断(单位集[i]))
                         {
-                            Data_主属性.判断_当前目标 = 单位集[目标识别];
+                            Data_主属性.判断_当前目标 = 单位集[i];
                             return;
                         }
                     }
@@ -334,30 +334,30 @@ public class AI_豌豆射手 : MonoBehaviour
                 break;
             case "ATTACK":
                 {
-                    Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
+                    Data_主属性.攻击_间隔 = Random.Range(-0.1f, 0.1f);
 
-                    输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
-                    Data_子弹主属性 temp = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0, 0), Quaternion.identity).GetComponent<Data_子弹主属性>();
-                    temp.判断_阵营 = Data_主属性.判断_阵营;
-                    temp.判断_主人 = Data_主属性;
-                    输出.输出_阵营_子弹(temp, temp.判断_阵营);
-                    temp.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
+                    输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
+                    Data_子弹主属性 子弹 = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0, 0), Quaternion.identity).GetComponent<Data_子弹主属性>();
+                    子弹.判断_阵营 = Data_主属性.判断_阵营;
+                    子弹.判断_主人 = Data_主属性;
+                    输出.输出_阵营_子弹(子弹, 子弹.判断_阵营);
+                    子弹.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
 
-                    float 击退倍率 = UnityEngine.Random.Range(0.50f, 3.00f);
-                    temp.攻击_击退 = Data_主属性.攻击_击退 * 击退倍率;
-                    temp.攻击_力度 = Data_主属性.攻击_力度 * 击退倍率;
-                    temp.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
-                    temp.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+                    float 击退倍率 = Random.Range(0.50f, 3.00f);
+                    子弹.攻击_击退 = Data_主属性.攻击_击退 * 击退倍率;
+                    子弹.攻击_力度 = Data_主属性.攻击_力度 * 击退倍率;
+                    子弹.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+                    子弹.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
 
-                    temp.判断_行 = Data_主属性.判断_行;
+                    子弹.判断_行 = Data_主属性.判断_行;
 
-                    temp.抗性_生命值 = 1;
-                    temp.抗性_生命值_上限 = 1;
-                    temp.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
-                    temp.移动_移动速度 = 12;
-                    temp.判断_高度 = 0.75f;
-                    temp.碰撞_碰撞箱上位置 = temp.transform.position.x;
-                    temp.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                    子弹.抗性_生命值 = 1;
+                    子弹.抗性_生命值_上限 = 1;
+                    子弹.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
+                    子弹.移动_移动速度 = 12;
+                    子弹.判断_高度 = 0.75f;
+                    子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+                    子弹.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
                 }
                 break;
         }
@@ -367,8 +367,8 @@ public class AI_豌豆射手 : MonoBehaviour
         GameObject 伤害者 = (GameObject)A[1];
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
-        float 破甲 = (float)A[4];
-        float 破盾 = (float)A[5];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
