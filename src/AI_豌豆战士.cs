@@ -25,12 +25,12 @@ public class AI_豌豆战士 : MonoBehaviour {
     public List<AudioClip> 音效_升级 = new List<AudioClip>();
 
     void Start() {
-        Manager_游戏管理器 m_manager = Manager_游戏管理器.GetManager;
-        if (m_manager != null) {
-            InvokeRepeating("更新_目标集判断", m_manager.检测单位_时间点, m_manager.检测单位_时间间隔);
-            m_manager.检测单位_时间点 += Time.deltaTime;
-            if (m_manager.检测单位_时间点 > m_manager.检测单位_时间上限) {
-                m_manager.检测单位_时间点 = 0;
+        Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
+        if (manager != null) {
+            InvokeRepeating("更新_目标集判断", manager.检测单位_时间点, manager.检测单位_时间间隔);
+            manager.检测单位_时间点 += Time.deltaTime;
+            if (manager.检测单位_时间点 > manager.检测单位_时间上限) {
+                manager.检测单位_时间点 = 0;
             }
         }
         Data_主属性.动画_当前动画 = "stand";
@@ -147,24 +147,24 @@ public class AI_豌豆战士 : MonoBehaviour {
 
         if(Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画) {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int id = 0;
+            int 变体 = 0;
             switch (Data_主属性.动画_播放动画) {
                 case "attack":
-                    id = UnityEngine.Random.Range(0, 4);
+                    变体 = UnityEngine.Random.Range(0, 4);
                     break;
                 case "death":
-                    id = UnityEngine.Random.Range(0, 4);
+                    变体 = UnityEngine.Random.Range(0, 4);
                     break;
                 case "hit":
-                    id = UnityEngine.Random.Range(0, 3);
+                    变体 = UnityEngine.Random.Range(0, 3);
                     break;
                 case "bhit":
-                    id = UnityEngine.Random.Range(0, 3);
+                    变体 = UnityEngine.Random.Range(0, 3);
                     break;
                 default:
                     break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + id, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 变体, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         
         switch (Data_主属性.动画_播放动画) {
@@ -200,11 +200,11 @@ public class AI_豌豆战士 : MonoBehaviour {
 
     public void 更新_目标集判断() {
         if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.判断_行 != 0) {
-            List<Data_单位主属性> list = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < list.Count; i++) {
-                if(list[i] != null) {
-                    if (判断_目标判断(list[i])) {
-                        Data_主属性.判断_当前目标 = list[i];
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++) {
+                if(单位集[i] != null) {
+                    if (判断_目标判断(单位集[i])) {
+                        Data_主属性.判断_当前目标 = 单位集[i];
                         break;
                     }
                 }
@@ -260,36 +260,36 @@ public class AI_豌豆战士 : MonoBehaviour {
             case "ATTACK":
                 Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
                 输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
-                GameObject bullet = null;
-                float attackscale = 1;
+                GameObject 子弹物体 = null;
+                float 强化倍率 = 1;
                 if (Data_主属性.经验_等级 == 4) {
-                    bullet = Instantiate(物体_大子弹, transform.position + new Vector3(0.75f * Data_主属性.移动_当前方向, 0, 0), Quaternion.identity);
-                    attackscale = 2;
+                    子弹物体 = Instantiate(物体_大子弹, transform.position + new Vector3(0.75f * Data_主属性.移动_当前方向, 0, 0), Quaternion.identity);
+                    强化倍率 = 2;
                 } else {
-                    bullet = Instantiate(物体_子弹, transform.position + new Vector3(0.75f * Data_主属性.移动_当前方向, 0, 0), Quaternion.identity);
+                    子弹物体 = Instantiate(物体_子弹, transform.position + new Vector3(0.75f * Data_主属性.移动_当前方向, 0, 0), Quaternion.identity);
                 }
-                Data_子弹主属性 data = bullet.GetComponent<Data_子弹主属性>();
-                data.判断_阵营 = Data_主属性.判断_阵营;
-                data.判断_主人 = Data_主属性;
-                输出.输出_阵营_子弹(data, data.判断_阵营);
-                data.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
-                float rnd = UnityEngine.Random.Range(0.5f, 3);
-                data.攻击_击退 = Data_主属性.攻击_击退 * rnd * attackscale;
-                data.攻击_力度 = Data_主属性.攻击_力度 * rnd * attackscale;
-                data.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 * attackscale + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
-                data.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
-                data.判断_行 = Data_主属性.判断_行;
-                data.抗性_生命值 = 1;
-                data.抗性_生命值_上限 = 1;
-                data.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
+                Data_子弹主属性 子弹 = 子弹物体.GetComponent<Data_子弹主属性>();
+                子弹.判断_阵营 = Data_主属性.判断_阵营;
+                子弹.判断_主人 = Data_主属性;
+                输出.输出_阵营_子弹(子弹, 子弹.判断_阵营);
+                子弹.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
+                float 击退倍率 = UnityEngine.Random.Range(0.5f, 3);
+                子弹.攻击_击退 = Data_主属性.攻击_击退 * 击退倍率 * 强化倍率;
+                子弹.攻击_力度 = Data_主属性.攻击_力度 * 击退倍率 * 强化倍率;
+                子弹.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 * 强化倍率 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+                子弹.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+                子弹.判断_行 = Data_主属性.判断_行;
+                子弹.抗性_生命值 = 1;
+                子弹.抗性_生命值_上限 = 1;
+                子弹.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
                 if (Data_主属性.经验_等级 == 4) {
-                    data.移动_移动速度 = 18;
+                    子弹.移动_移动速度 = 18;
                 } else {
-                    data.移动_移动速度 = 12;
+                    子弹.移动_移动速度 = 12;
                 }
-                data.判断_高度 = 0.75f;
-                data.碰撞_碰撞箱上位置 = data.transform.position.x;
-                data.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                子弹.判断_高度 = 0.75f;
+                子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+                子弹.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
                 break;
             default:
                 break;
@@ -297,23 +297,23 @@ public class AI_豌豆战士 : MonoBehaviour {
     }
 
     public void 事件响应_伤害(object[] A) {
-        GameObject AttackObject = (GameObject)A[1];
-        float AttackValue = (float)A[2];
-        float AttackPower = (float)A[3];
-        float AttackRepel = (float)A[4];
-        float AttackDirection = (float)A[5];
-        伤害_属性类型 AttackType = (伤害_属性类型)A[6];
-        伤害_弹药类型 AmmoType = (伤害_弹药类型)A[7];
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         if(Data_主属性.抗性_防具_生命值 > 0) {
-            AttackPower -= Data_主属性.抗性_防具_力度;
+            力度 -= Data_主属性.抗性_防具_力度;
         }
 
-        if (AttackPower > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit") {
+        if (力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit") {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
-        if (AttackPower > Data_主属性.抗性_力度 * 2) {
+        if (力度 > Data_主属性.抗性_力度 * 2) {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
         }
