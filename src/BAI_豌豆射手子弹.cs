@@ -15,7 +15,7 @@ public class BAI_豌豆射手子弹 : MonoBehaviour
     {
         Data_主属性.Data_Arm.animation.Play("zd_stand");
         FixedUpdate();
-        Data_主属性.Data_Arm.AddEventListener(DragonBones.EventObject.FRAME_EVENT, 响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
     }
 
     void FixedUpdate()
@@ -28,9 +28,9 @@ public class BAI_豌豆射手子弹 : MonoBehaviour
             transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         }
 
-        float mode = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
-        Data_主属性.Data_Col.size = new Vector2(mode + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2((-mode / 2), Data_主属性.Data_Col.offset.y);
+        float 移动距离 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
+        Data_主属性.Data_Col.size = new Vector2(移动距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-移动距离 / 2, Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
 
         if (Data_主属性.抗性_生命值 <= 0 && !Data_主属性.状态_命中)
@@ -38,10 +38,8 @@ public class BAI_豌豆射手子弹 : MonoBehaviour
             Data_主属性.状态_命中 = true;
             Data_主属性.Data_Arm.animation.Play("zd_death");
             Data_主属性.Data_Arm.animation.timeScale = 1;
-            Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * UnityEngine.Random.Range(0f, 360f));
+            Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * Random.Range(0f, 360f));
         }
-
-        return;
     }
 
     // Update is called once per frame
@@ -61,13 +59,13 @@ public class BAI_豌豆射手子弹 : MonoBehaviour
                 {
                     Data_主属性.抗性_生命值--;
 
-                    float mode = 1;
-                    if (Data_主属性.移动_移动方向.x < 0) { mode = -1; }
+                    float 方向 = 1;
+                    if (Data_主属性.移动_移动方向.x < 0) { 方向 = -1; }
                     输出.输出_伤害(data.gameObject, gameObject,
                         Data_主属性.攻击_伤害,
                         Data_主属性.攻击_力度,
                         Data_主属性.攻击_击退,
-                        mode,
+                        方向,
                         伤害_属性类型.物理,
                         伤害_弹药类型.射击,
                         Data_主属性.攻击_破甲比例,
@@ -86,7 +84,7 @@ public class BAI_豌豆射手子弹 : MonoBehaviour
 
     bool 判断_目标判断(Data_单位主属性 data)
     {
-        if(!(data.抗性_生命值 > 0)) { return false; }
+        if(data.抗性_生命值 <= 0) { return false; }
         if (Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
         if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空)) { return false; }
