@@ -20,14 +20,14 @@ public class AI_繁花守卫 : MonoBehaviour
 
     void Start()
     {
-        Manager_游戏管理器 AI1 = Manager_游戏管理器.GetManager;
-        if(AI1 != null)
+        Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
+        if(manager != null)
         {
-            InvokeRepeating("更新_目标集判断", AI1.检测单位_时间点, AI1.检测单位_时间间隔);
-            AI1.检测单位_时间点 = AI1.检测单位_时间点 += Time.deltaTime;
-            if (AI1.检测单位_时间点 > AI1.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", manager.检测单位_时间点, manager.检测单位_时间间隔);
+            manager.检测单位_时间点 += Time.deltaTime;
+            if (manager.检测单位_时间点 > manager.检测单位_时间上限)
             {
-                AI1.检测单位_时间点 = 0;
+                manager.检测单位_时间点 = 0;
             }
         }
         if (Data_主属性.状态_初始化 == false && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false)
@@ -93,11 +93,11 @@ public class AI_繁花守卫 : MonoBehaviour
         Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
         if (Data_主属性.攻击_间隔 < Data_主属性.攻击_间隔上限)
         {
-            Data_主属性.攻击_间隔 = Data_主属性.攻击_间隔 += (Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画) * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+            Data_主属性.攻击_间隔 += (Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画) * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
         }
         if (技能_间隔 < 技能_间隔上限)
         {
-            技能_间隔 = 技能_间隔 += (Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画) * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+            技能_间隔 += (Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画) * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
         }
         if (Data_主属性.状态_晕厥 > 0)
         {
@@ -139,24 +139,24 @@ public class AI_繁花守卫 : MonoBehaviour
         Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
-            int ra = 0;
+            int 变体 = 0;
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
             switch (Data_主属性.动画_播放动画)
             {
                 case "attack":
-                    ra = UnityEngine.Random.Range(0, 1);
+                    变体 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "death":
-                    ra = UnityEngine.Random.Range(0, 1);
+                    变体 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "bhit":
-                    ra = UnityEngine.Random.Range(0, 1);
+                    变体 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "hit":
-                    ra = UnityEngine.Random.Range(0, 1);
+                    变体 = UnityEngine.Random.Range(0, 1);
                     break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + ra.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 变体.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         switch (Data_主属性.动画_播放动画)
         {
@@ -185,29 +185,29 @@ public class AI_繁花守卫 : MonoBehaviour
         if (Data_主属性.判断_行 != 0)
         {
             Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
-            List<Data_单位主属性> as2 = new List<Data_单位主属性>();
+            List<Data_单位主属性> 附近单位 = new List<Data_单位主属性>();
             if (manager.单位集_获取(Data_主属性.判断_行) != null)
             {
-                as2.AddRange(manager.单位集_获取(Data_主属性.判断_行));
+                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行));
             }
             if (manager.单位集_获取(Data_主属性.判断_行 + 1) != null)
             {
-                as2.AddRange(manager.单位集_获取(Data_主属性.判断_行 + 1));
+                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 + 1));
             }
             if (manager.单位集_获取(Data_主属性.判断_行 - 1) != null)
             {
-                as2.AddRange(manager.单位集_获取(Data_主属性.判断_行 - 1));
+                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 - 1));
             }
             Data_主属性.状态_Buff_繁花守卫 = 0;
-            for (int i = 0; i < as2.Count; i++)
+            for (int i = 0; i < 附近单位.Count; i++)
             {
-                if (as2[i] != null && 判断_目标判断_花朵(as2[i]))
+                if (附近单位[i] != null && 判断_目标判断_花朵(附近单位[i]))
                 {
                     if (Data_主属性.状态_Buff_繁花守卫 >= 10)
                     {
                         break;
                     }
-                    Data_主属性.状态_Buff_繁花守卫 += as2[i].标签_计数;
+                    Data_主属性.状态_Buff_繁花守卫 += 附近单位[i].标签_计数;
                     if(Data_主属性.状态_Buff_繁花守卫 > 10)
                     {
                         Data_主属性.状态_Buff_繁花守卫 = 10;
@@ -288,35 +288,35 @@ public class AI_繁花守卫 : MonoBehaviour
             case "ATTACK": //攻击帧
                 Data_主属性.攻击_间隔 = 0f;
                 输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
-                GameObject yy = Instantiate(物体_子弹, transform.position + new Vector3(0, 2f), Quaternion.identity) as GameObject;
-                Data_子弹主属性 newAI = yy.GetComponent<Data_子弹主属性>();
-                newAI.判断_阵营 = Data_主属性.判断_阵营;
-                newAI.判断_主人 = Data_主属性;
-                newAI.抗性_生命值 = 1f;
-                newAI.抗性_生命值_上限 = 1f;
-                newAI.移动_移动速度 = 7f;
-                子弹_子弹集.Add(yy.GetComponent<BAI_繁花守卫子弹>());
+                GameObject 子弹物体 = Instantiate(物体_子弹, transform.position + new Vector3(0, 2f), Quaternion.identity);
+                Data_子弹主属性 子弹 = 子弹物体.GetComponent<Data_子弹主属性>();
+                子弹.判断_阵营 = Data_主属性.判断_阵营;
+                子弹.判断_主人 = Data_主属性;
+                子弹.抗性_生命值 = 1f;
+                子弹.抗性_生命值_上限 = 1f;
+                子弹.移动_移动速度 = 7f;
+                子弹_子弹集.Add(子弹物体.GetComponent<BAI_繁花守卫子弹>());
                 break;
         }
     }
     public void 事件响应_伤害(object[] A)
     {
-        GameObject gobb = (GameObject)A[1];
-        float qty = (float)A[2];
-        float qty2 = (float)A[3];
-        float qty3 = (float)A[4];
-        float qty4 = (float)A[5];
-        伤害_属性类型 种类 = (伤害_属性类型)A[6];
-        伤害_弹药类型 种类1 = (伤害_弹药类型)A[7];
-        if (技能_间隔 < 技能_间隔上限 || 种类1 == 伤害_弹药类型.技能)
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
+        if (技能_间隔 < 技能_间隔上限 || 弹药类型 == 伤害_弹药类型.技能)
         {
             if (Data_主属性.抗性_防具_生命值 > 0)
             {
-                qty2 -= Data_主属性.抗性_防具_力度;
+                力度 -= Data_主属性.抗性_防具_力度;
             }
             if (Data_主属性.动画_当前动画 != "spell")
             {
-                if (qty2 > Data_主属性.抗性_力度)
+                if (力度 > Data_主属性.抗性_力度)
                 {
                     if (Data_主属性.动画_当前动画 != "bhit")
                     {
@@ -324,7 +324,7 @@ public class AI_繁花守卫 : MonoBehaviour
                         Data_主属性.动画_当前动画 = "hit";
                     }
                 }
-                if (qty2 > (Data_主属性.抗性_力度 * 2))
+                if (力度 > (Data_主属性.抗性_力度 * 2))
                 {
                     Data_主属性.动画_播放动画 = "";
                     Data_主属性.动画_当前动画 = "bhit";
@@ -337,29 +337,29 @@ public class AI_繁花守卫 : MonoBehaviour
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "spell";
             Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
-            List<Data_单位主属性> as2 = new List<Data_单位主属性>();
+            List<Data_单位主属性> 附近单位 = new List<Data_单位主属性>();
             if (manager.单位集_获取(Data_主属性.判断_行) != null)
             {
-                as2.AddRange(manager.单位集_获取(Data_主属性.判断_行));
+                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行));
             }
             if (manager.单位集_获取(Data_主属性.判断_行 + 1) != null)
             {
-                as2.AddRange(manager.单位集_获取(Data_主属性.判断_行 + 1));
+                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 + 1));
             }
             if (manager.单位集_获取(Data_主属性.判断_行 - 1) != null)
             {
-                as2.AddRange(manager.单位集_获取(Data_主属性.判断_行 - 1));
+                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 - 1));
             }
-            for (int i = 0; i < as2.Count; i++)
+            for (int i = 0; i < 附近单位.Count; i++)
             {
-                if (as2[i] != null && 判断_目标判断_范围(as2[i]))
+                if (附近单位[i] != null && 判断_目标判断_范围(附近单位[i]))
                 {
-                    float dd = as2[i].抗性_力度;
-                    if(as2[i].抗性_防具_生命值 > 0)
+                    float 抗性力度 = 附近单位[i].抗性_力度;
+                    if(附近单位[i].抗性_防具_生命值 > 0)
                     {
-                        dd += as2[i].抗性_防具_力度;
+                        抗性力度 += 附近单位[i].抗性_防具_力度;
                     }
-                    输出.输出_伤害(as2[i].gameObject, gameObject, 0f, dd * 2, 200f, Data_主属性.移动_当前方向, 伤害_属性类型.魔法, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                    输出.输出_伤害(附近单位[i].gameObject, gameObject, 0f, 抗性力度 * 2, 200f, Data_主属性.移动_当前方向, 伤害_属性类型.魔法, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                 }
             }
         }
