@@ -83,10 +83,9 @@ public class BAI_繁花守卫子弹 : MonoBehaviour
         {
             transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
         }
-        float 碰撞箱;
-        碰撞箱 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
-        Data_主属性.Data_Col.size = new Vector2(碰撞箱 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-碰撞箱 / 2, Data_主属性.Data_Col.offset.y);
+        float 移动距离 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
+        Data_主属性.Data_Col.size = new Vector2(移动距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-移动距离 / 2, Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         if (Data_主属性.抗性_生命值 <= 0)
         {
@@ -95,7 +94,7 @@ public class BAI_繁花守卫子弹 : MonoBehaviour
                 Data_主属性.状态_命中 = true;
                 Data_主属性.Data_Arm.animation.Play("zd_death");
                 Data_主属性.Data_Arm.animation.timeScale = 1;
-                Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * UnityEngine.Random.Range(0f, 360f));
+                Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * Random.Range(0f, 360f));
             }
         }
     }
@@ -109,22 +108,21 @@ public class BAI_繁花守卫子弹 : MonoBehaviour
             if (Data_主属性.判断_主人.判断_行 != 0)
             {
                 Data_主属性.判断_当前目标 = null;
-                Manager_游戏管理器 游戏管理器;
-                游戏管理器 = Manager_游戏管理器.GetManager;
-                List<Data_单位主属性> xx = new List<Data_单位主属性>();
+                Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+                List<Data_单位主属性> 附近单位 = new List<Data_单位主属性>();
                 if (游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行)!=null)
-                    xx.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行));
+                    附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行));
                 if (游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行 +1) != null)
-                    xx.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行 + 1));
+                    附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行 + 1));
                 if (游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行 - 1) != null)
-                    xx.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行 - 1));
-                for (int i = 0; i < xx.Count; i++)
+                    附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_主人.判断_行 - 1));
+                for (int i = 0; i < 附近单位.Count; i++)
                 {
-                    if (xx[i] != null)
+                    if (附近单位[i] != null)
                     {
-                        if (判断_目标判断(xx[i]))
+                        if (判断_目标判断(附近单位[i]))
                         {
-                            Data_主属性.判断_当前目标 = xx[i];
+                            Data_主属性.判断_当前目标 = 附近单位[i];
                         }
                     }
                 }
@@ -136,8 +134,7 @@ public class BAI_繁花守卫子弹 : MonoBehaviour
     {
         if (Data_主属性.抗性_生命值 > 0)
         {
-            Data_单位主属性 data;
-            data = collision.GetComponent<Data_单位主属性>();
+            Data_单位主属性 data = collision.GetComponent<Data_单位主属性>();
             if (data != null)
             {
                 if (判断_目标判断(data))
@@ -146,9 +143,9 @@ public class BAI_繁花守卫子弹 : MonoBehaviour
                     {
                         Data_主属性.攻击_伤害 = 
                             Data_主属性.判断_主人.攻击_伤害 * Data_主属性.判断_主人.状态_修正_攻击伤害;
-                        float 破甲比例比例=Random.Range(0.5f, 1.5f);
-                        Data_主属性.攻击_击退 = Data_主属性.判断_主人.攻击_击退 * 破甲比例比例;
-                        Data_主属性.攻击_力度 = Data_主属性.判断_主人.攻击_力度 * 破甲比例比例;
+                        float 击退倍率=Random.Range(0.5f, 1.5f);
+                        Data_主属性.攻击_击退 = Data_主属性.判断_主人.攻击_击退 * 击退倍率;
+                        Data_主属性.攻击_力度 = Data_主属性.判断_主人.攻击_力度 * 击退倍率;
                         Data_主属性.攻击_破甲比例 = 
                             Data_主属性.判断_主人.攻击_破甲比例 * Data_主属性.判断_主人.状态_修正_破甲比例;
                         Data_主属性.攻击_防具穿透 = 
@@ -220,7 +217,7 @@ public class BAI_繁花守卫子弹 : MonoBehaviour
     {
         if (obj.name == "DEATH")
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
     }
     #endregion
