@@ -55,10 +55,9 @@ public class BAI_繁花轰击子弹 : MonoBehaviour
         {
             transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
         }
-        float 碰撞箱;
-        碰撞箱 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
-        Data_主属性.Data_Col.size = new Vector2(碰撞箱 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-碰撞箱 / 2, Data_主属性.Data_Col.offset.y);
+        float 移动距离 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
+        Data_主属性.Data_Col.size = new Vector2(移动距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-移动距离 / 2, Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
 
         if (Data_主属性.抗性_生命值 <= 0)
@@ -68,7 +67,7 @@ public class BAI_繁花轰击子弹 : MonoBehaviour
                 Data_主属性.状态_命中 = true;
                 Data_主属性.Data_Arm.animation.Play("zd_death");
                 Data_主属性.Data_Arm.animation.timeScale = 1;
-                Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * UnityEngine.Random.Range(0f, 360f));
+                Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * Random.Range(0f, 360f));
             }
         }
     }
@@ -80,8 +79,7 @@ public class BAI_繁花轰击子弹 : MonoBehaviour
     {
         if (Data_主属性.抗性_生命值 > 0)
         {
-            Data_单位主属性 data;
-            data = collision.GetComponent<Data_单位主属性>();
+            Data_单位主属性 data = collision.GetComponent<Data_单位主属性>();
             if (data != null)
             {
                 if (判断_目标判断(data))
@@ -132,7 +130,7 @@ public class BAI_繁花轰击子弹 : MonoBehaviour
     {
         if (obj.name == "DEATH")
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
     }
     #endregion
