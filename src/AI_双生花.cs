@@ -83,21 +83,21 @@ public class AI_双生花 : MonoBehaviour
     }
     public void 更新_动画更新()
     {
-        Data_主属性.transform.localScale = new Vector3((Data_主属性.移动_当前方向) * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+        Data_主属性.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
         Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
 
-            int Int播放动画 = 0;
+            int 变体 = 0;
 
             switch (Data_主属性.动画_播放动画)
             {
                 case "death":
-                    Int播放动画 = Random.Range(0, 1);
+                    变体 = Random.Range(0, 1);
                     break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + Int播放动画, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 变体, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         switch (Data_主属性.动画_播放动画)
         {
@@ -148,23 +148,23 @@ public class AI_双生花 : MonoBehaviour
     }
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 伤害_来源 = (GameObject)A[1];
-        float 伤害_攻击伤害 = (float)A[2];
-        float 伤害_攻击力度 = (float)A[3];
-        float 伤害_攻击击退 = (float)A[4];
-        float 伤害_攻击破甲比例 = (float)A[5];
-        伤害_属性类型 伤害_属性类型 = (伤害_属性类型)A[6];
-        伤害_弹药类型 伤害_弹药类型 = (伤害_弹药类型)A[7];
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            伤害_攻击力度 -= Data_主属性.抗性_防具_力度;
+            力度 -= Data_主属性.抗性_防具_力度;
         }
-        if (伤害_攻击力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
+        if (力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
         {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
-        if (伤害_攻击力度 > Data_主属性.抗性_力度 * 2)
+        if (力度 > Data_主属性.抗性_力度 * 2)
         {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
