@@ -91,7 +91,7 @@ public class AI_坚果墙 : MonoBehaviour
               随机数 = Random.Range(0,3);
               break;
           }
-          Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画+(随机数).ToString(),-1f,-1,0,null,DragonBones.AnimationFadeOutMode.SameLayerAndGroup);
+          Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画+随机数.ToString(),-1f,-1,0,null,DragonBones.AnimationFadeOutMode.SameLayerAndGroup);
         }
         switch(Data_主属性.动画_播放动画)
         {
@@ -146,21 +146,21 @@ public class AI_坚果墙 : MonoBehaviour
     #region 组件_事件系统
     public void 事件响应_伤害(object[] A)
     {
-        GameObject TMP_Obj_攻击者 = (GameObject)A[1];
-        float TMP_Float_伤害 = (float)A[2];
-        float TMP_Float_力度 = (float)A[3];
-        float TMP_Float_击退 = (float)A[4];
-        float TMP_Float_方向 = (float)A[5];
-        伤害_属性类型 TMP_Int_伤害属性 = (伤害_属性类型)A[6];
-        伤害_弹药类型 TMP_Int_弹药类型 = (伤害_弹药类型)A[7];
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
         if(Data_主属性.抗性_防具_生命值>0f){
-            TMP_Float_力度 = TMP_Float_力度 - Data_主属性.抗性_防具_力度;
+            力度 = 力度 - Data_主属性.抗性_防具_力度;
         }
-        if(TMP_Float_力度 > Data_主属性.抗性_力度&&Data_主属性.动画_当前动画 != "bhit"){
+        if(力度 > Data_主属性.抗性_力度&&Data_主属性.动画_当前动画 != "bhit"){
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
-        if(TMP_Float_力度 > Data_主属性.抗性_力度 * 2){
+        if(力度 > Data_主属性.抗性_力度 * 2){
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
         }
