@@ -17,7 +17,7 @@ public class AI_竹笋炮手 : MonoBehaviour
 	private void Start()
 	{
 		Manager_游戏管理器 getManager = Manager_游戏管理器.GetManager;
-		if ((Object)getManager != (Object)null)
+		if (getManager != null)
 		{
 			InvokeRepeating("更新_目标集判断", getManager.检测单位_时间点, getManager.检测单位_时间间隔);
 			getManager.检测单位_时间点 += Time.deltaTime;
@@ -73,7 +73,7 @@ public class AI_竹笋炮手 : MonoBehaviour
 		{
 			Data_主属性.攻击_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 		}
-		if ((Object)Data_主属性.判断_当前目标 != (Object)null && !判断_目标判断(Data_主属性.判断_当前目标))
+		if (Data_主属性.判断_当前目标 != null && !判断_目标判断(Data_主属性.判断_当前目标))
 		{
 			Data_主属性.判断_当前目标 = null;
 		}
@@ -89,13 +89,13 @@ public class AI_竹笋炮手 : MonoBehaviour
 		default:
 			if (Data_主属性.动画_当前动画 == "stand")
 			{
-				if ((Object)Data_主属性.判断_当前目标 != (Object)null && Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.动画_当前动画 != "attack")
+				if (Data_主属性.判断_当前目标 != null && Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.动画_当前动画 != "attack")
 				{
 					Data_主属性.动画_播放动画 = "";
 					Data_主属性.动画_当前动画 = "attack";
 				}
 			}
-			else if (Data_主属性.动画_当前动画 == "stand_r" && (Object)Data_主属性.判断_当前目标 != (Object)null && Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.动画_当前动画 != "attack")
+			else if (Data_主属性.动画_当前动画 == "stand_r" && Data_主属性.判断_当前目标 != null && Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.动画_当前动画 != "attack")
 			{
 				Data_主属性.动画_播放动画 = "";
 				Data_主属性.动画_当前动画 = "attack";
@@ -162,17 +162,17 @@ public class AI_竹笋炮手 : MonoBehaviour
 
 	public void 更新_层更新()
 	{
-		Data_主属性.Data_Arm.GetComponent<SortingGroup>().sortingOrder = (int)(base.transform.position.y * -100f);
+		Data_主属性.Data_Arm.GetComponent<SortingGroup>().sortingOrder = (int)(transform.position.y * -100f);
 	}
 
 	public void 更新_目标集判断()
 	{
-		if (!(Data_主属性.攻击_间隔 < Data_主属性.攻击_间隔上限) && Data_主属性.判断_行 != 0)
+		if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.判断_行 != 0)
 		{
 			List<Data_单位主属性> obj = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
 			for (int i = 0; i < obj.Count; i++)
 			{
-				if ((Object)obj[i] != (Object)null && 判断_目标判断(obj[i]))
+				if (obj[i] != null && 判断_目标判断(obj[i]))
 				{
 					Data_主属性.判断_当前目标 = obj[i];
 				}
@@ -182,7 +182,7 @@ public class AI_竹笋炮手 : MonoBehaviour
 
 	private bool 判断_目标判断(Data_单位主属性 data)
 	{
-		if (!(data.抗性_生命值 > 0f))
+		if (data.抗性_生命值 <= 0f)
 		{
 			return false;
 		}
@@ -198,15 +198,15 @@ public class AI_竹笋炮手 : MonoBehaviour
 		{
 			return false;
 		}
-		if (!((!(Data_主属性.移动_当前方向 > 0f)) ? (data.transform.position.x <= base.transform.position.x) : (data.transform.position.x >= base.transform.position.x)))
+		if ((Data_主属性.移动_当前方向 > 0f) ? (data.transform.position.x < transform.position.x) : (data.transform.position.x > transform.position.x))
 		{
 			return false;
 		}
-		if (!(Mathf.Abs(base.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= Data_主属性.攻击_范围 * Data_主属性.属性_尺寸) || data.判断_行 != Data_主属性.判断_行)
+		if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸 || data.判断_行 != Data_主属性.判断_行)
 		{
 			return false;
 		}
-		if ((Object)Data_主属性.判断_当前目标 != (Object)null && (Object)data != (Object)Data_主属性.判断_当前目标)
+		if (Data_主属性.判断_当前目标 != null && data != Data_主属性.判断_当前目标)
 		{
 			float num = 0f;
 			float num2 = 0f;
@@ -226,7 +226,7 @@ public class AI_竹笋炮手 : MonoBehaviour
 			{
 				return false;
 			}
-			if (!(Mathf.Abs(base.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 < Mathf.Abs(base.transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸))
+			if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸)
 			{
 				return false;
 			}
@@ -242,7 +242,7 @@ public class AI_竹笋炮手 : MonoBehaviour
 		{
 			Data_主属性.攻击_间隔 = Random.Range(-0.1f, 0.1f);
 			输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-			Data_子弹主属性 component = Object.Instantiate(物体_子弹, base.transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+			Data_子弹主属性 component = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
 			component.判断_阵营 = Data_主属性.判断_阵营;
 			输出.输出_阵营_子弹(component, component.判断_阵营);
 			component.判断_当前目标 = Data_主属性.判断_当前目标;
@@ -285,7 +285,7 @@ public class AI_竹笋炮手 : MonoBehaviour
 			Data_主属性.动画_当前动画 = "stand";
 			break;
 		case "DEATH":
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			break;
 		}
 	}
