@@ -16,14 +16,14 @@ public class AI_竹笋炮手 : MonoBehaviour
 
 	private void Start()
 	{
-		Manager_游戏管理器 getManager = Manager_游戏管理器.GetManager;
-		if (getManager != null)
+		Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
+		if (管理器 != null)
 		{
-			InvokeRepeating("更新_目标集判断", getManager.检测单位_时间点, getManager.检测单位_时间间隔);
-			getManager.检测单位_时间点 += Time.deltaTime;
-			if (getManager.检测单位_时间点 > getManager.检测单位_时间上限)
+			InvokeRepeating("更新_目标集判断", 管理器.检测单位_时间点, 管理器.检测单位_时间间隔);
+			管理器.检测单位_时间点 += Time.deltaTime;
+			if (管理器.检测单位_时间点 > 管理器.检测单位_时间上限)
 			{
-				getManager.检测单位_时间点 = 0f;
+				管理器.检测单位_时间点 = 0f;
 			}
 		}
 		if (!Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)
@@ -113,23 +113,23 @@ public class AI_竹笋炮手 : MonoBehaviour
 		if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
 		{
 			Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-			int num = 0;
+			int 变体 = 0;
 			switch (Data_主属性.动画_播放动画)
 			{
 			case "attack":
-				num = Random.Range(0, 2);
+				变体 = Random.Range(0, 2);
 				break;
 			case "death":
-				num = Random.Range(0, 1);
+				变体 = Random.Range(0, 1);
 				break;
 			case "bhit":
-				num = Random.Range(0, 1);
+				变体 = Random.Range(0, 1);
 				break;
 			case "hit":
-				num = Random.Range(0, 2);
+				变体 = Random.Range(0, 2);
 				break;
 			}
-			Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + num, -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+			Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 变体, -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
 		}
 		switch (Data_主属性.动画_播放动画)
 		{
@@ -169,12 +169,12 @@ public class AI_竹笋炮手 : MonoBehaviour
 	{
 		if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.判断_行 != 0)
 		{
-			List<Data_单位主属性> obj = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-			for (int i = 0; i < obj.Count; i++)
+			List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+			for (int i = 0; i < 单位集.Count; i++)
 			{
-				if (obj[i] != null && 判断_目标判断(obj[i]))
+				if (单位集[i] != null && 判断_目标判断(单位集[i]))
 				{
-					Data_主属性.判断_当前目标 = obj[i];
+					Data_主属性.判断_当前目标 = 单位集[i];
 				}
 			}
 		}
@@ -208,21 +208,21 @@ public class AI_竹笋炮手 : MonoBehaviour
 		}
 		if (Data_主属性.判断_当前目标 != null && data != Data_主属性.判断_当前目标)
 		{
-			float num = 0f;
-			float num2 = 0f;
+			float 防具护甲 = 0f;
+			float 当前目标防具护甲 = 0f;
 			if (data.抗性_防具_生命值 > 0f)
 			{
-				num = data.抗性_防具_护甲;
+				防具护甲 = data.抗性_防具_护甲;
 			}
 			if (Data_主属性.判断_当前目标.抗性_防具_生命值 > 0f)
 			{
-				num2 = Data_主属性.判断_当前目标.抗性_防具_护甲;
+				当前目标防具护甲 = Data_主属性.判断_当前目标.抗性_防具_护甲;
 			}
-			if (data.抗性_护甲 + num > Data_主属性.判断_当前目标.抗性_护甲 + num2)
+			if (data.抗性_护甲 + 防具护甲 > Data_主属性.判断_当前目标.抗性_护甲 + 当前目标防具护甲)
 			{
 				return true;
 			}
-			if (data.抗性_护甲 + num < Data_主属性.判断_当前目标.抗性_护甲 + num2)
+			if (data.抗性_护甲 + 防具护甲 < Data_主属性.判断_当前目标.抗性_护甲 + 当前目标防具护甲)
 			{
 				return false;
 			}
@@ -242,24 +242,24 @@ public class AI_竹笋炮手 : MonoBehaviour
 		{
 			Data_主属性.攻击_间隔 = Random.Range(-0.1f, 0.1f);
 			输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-			Data_子弹主属性 component = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-			component.判断_阵营 = Data_主属性.判断_阵营;
-			输出.输出_阵营_子弹(component, component.判断_阵营);
-			component.判断_当前目标 = Data_主属性.判断_当前目标;
-			component.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
-			float num2 = Random.Range(0.75f, 1.5f);
-			component.攻击_击退 = Data_主属性.攻击_击退 * num2;
-			component.攻击_力度 = Data_主属性.攻击_力度 * num2;
-			component.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
-			component.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
-			component.判断_行 = Data_主属性.判断_行;
-			component.抗性_生命值 = 1f;
-			component.抗性_生命值_上限 = 1f;
-			component.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0f);
-			component.移动_移动速度 = 16f;
-			component.判断_高度 = 0.9f;
-			component.碰撞_碰撞箱上位置 = component.transform.position.x;
-			component.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
+			Data_子弹主属性 子弹 = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+			子弹.判断_阵营 = Data_主属性.判断_阵营;
+			输出.输出_阵营_子弹(子弹, 子弹.判断_阵营);
+			子弹.判断_当前目标 = Data_主属性.判断_当前目标;
+			子弹.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
+			float 随机比例 = Random.Range(0.75f, 1.5f);
+			子弹.攻击_击退 = Data_主属性.攻击_击退 * 随机比例;
+			子弹.攻击_力度 = Data_主属性.攻击_力度 * 随机比例;
+			子弹.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+			子弹.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+			子弹.判断_行 = Data_主属性.判断_行;
+			子弹.抗性_生命值 = 1f;
+			子弹.抗性_生命值_上限 = 1f;
+			子弹.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0f);
+			子弹.移动_移动速度 = 16f;
+			子弹.判断_高度 = 0.9f;
+			子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+			子弹.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
 			break;
 		}
 		case "STAND":
@@ -292,23 +292,23 @@ public class AI_竹笋炮手 : MonoBehaviour
 
 	public void 事件响应_伤害(object[] A)
 	{
-		GameObject gameObject = (GameObject)A[1];
-		float num = (float)A[2];
-		float num2 = (float)A[3];
-		float num3 = (float)A[4];
-		float num4 = (float)A[5];
-		伤害_属性类型 伤害_属性类型 = (伤害_属性类型)A[6];
-		伤害_弹药类型 伤害_弹药类型 = (伤害_弹药类型)A[7];
+		GameObject 攻击者 = (GameObject)A[1];
+		float 伤害 = (float)A[2];
+		float 力度 = (float)A[3];
+		float 击退 = (float)A[4];
+		float 方向 = (float)A[5];
+		伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+		伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 		if (Data_主属性.抗性_防具_生命值 > 0f)
 		{
-			num2 -= Data_主属性.抗性_防具_力度;
+			力度 -= Data_主属性.抗性_防具_力度;
 		}
-		if (num2 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
+		if (力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
 		{
 			Data_主属性.动画_播放动画 = "";
 			Data_主属性.动画_当前动画 = "hit";
 		}
-		if (num2 > Data_主属性.抗性_力度 * 2f)
+		if (力度 > Data_主属性.抗性_力度 * 2f)
 		{
 			Data_主属性.动画_播放动画 = "";
 			Data_主属性.动画_当前动画 = "bhit";
