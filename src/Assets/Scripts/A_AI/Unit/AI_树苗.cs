@@ -38,20 +38,20 @@ public class AI_树苗 : MonoBehaviour
             }
         }
 
-        if (!this.Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)
+        if (!Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)
         {
-            this.Data_主属性.动画_当前动画 = "redy";
+            Data_主属性.动画_当前动画 = "redy";
         }
         else
         {
-            this.Data_主属性.动画_当前动画 = "stand";
+            Data_主属性.动画_当前动画 = "stand";
         }
 
-        this.Data_主属性.Data_Arm.AddEventListener(DragonBones.EventObject.FRAME_EVENT, this.响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener(DragonBones.EventObject.FRAME_EVENT, 响应_事件响应);
 
-        this.Update();
+        Update();
 
-        this.Data_主属性.状态_初始化 = true;
+        Data_主属性.状态_初始化 = true;
     }
 
 
@@ -65,27 +65,27 @@ public class AI_树苗 : MonoBehaviour
 
     public void 更新_生命值更新()
     {
-        if (this.状态_成长阶段 == 1)
+        if (状态_成长阶段 == 1)
         {
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝2").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝3").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝4").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝5").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝6").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝2").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝3").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝4").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝5").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝6").displayIndex = 0;
         }
-        if (this.状态_成长阶段 == 2)
+        if (状态_成长阶段 == 2)
         {
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝2").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝3").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝4").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝5").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树枝6").displayIndex = 0;
-            this.Data_主属性.Data_Arm.armature.GetSlot("树冠").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝2").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝3").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝4").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝5").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树枝6").displayIndex = 0;
+            Data_主属性.Data_Arm.armature.GetSlot("树冠").displayIndex = 0;
         }
 
-        if (this.Data_主属性.抗性_生命值 <= 0)
+        if (Data_主属性.抗性_生命值 <= 0)
         {
-            this.Data_主属性.动画_当前动画 = "death";
+            Data_主属性.动画_当前动画 = "death";
         }
     }
 
@@ -93,78 +93,78 @@ public class AI_树苗 : MonoBehaviour
     {
         float 全局游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
-        this.Data_主属性.移动_当前方向 = this.Data_主属性.移动_前进方向;
+        Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
 
-        if(this.Data_主属性.状态_晕厥 > 0)
+        if(Data_主属性.状态_晕厥 > 0)
         {
-            if(this.Data_主属性.动画_当前动画 != "death" && this.Data_主属性.动画_当前动画 != "hit" && this.Data_主属性.动画_当前动画 != "bhit")
+            if(Data_主属性.动画_当前动画 != "death" && Data_主属性.动画_当前动画 != "hit" && Data_主属性.动画_当前动画 != "bhit")
             {
-                this.Data_主属性.动画_当前动画 = "yj";
+                Data_主属性.动画_当前动画 = "yj";
             }
         }else
         {
-            if (this.Data_主属性.动画_当前动画 == "yj")
+            if (Data_主属性.动画_当前动画 == "yj")
             {
-                this.Data_主属性.动画_当前动画 = "stand";
+                Data_主属性.动画_当前动画 = "stand";
             }
         }
 
         //成长：
-        if (this.成长_间隔 < this.成长_间隔上限)
+        if (成长_间隔 < 成长_间隔上限)
         {
-            this.成长_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Data_主属性.状态_成长速度 * 全局游戏速度;
+            成长_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Data_主属性.状态_成长速度 * 全局游戏速度;
         }
 
-        if (this.状态_成长阶段 == 2)
+        if (状态_成长阶段 == 2)
         {
-            if(this.技能_间隔 < this.技能_间隔上限)
+            if(技能_间隔 < 技能_间隔上限)
             {
-                this.技能_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * 全局游戏速度;
+                技能_间隔 += Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * 全局游戏速度;
             }
         }
 
-        if (this.Data_主属性.判断_当前目标 != null && !this.判断_目标判断(this.Data_主属性.判断_当前目标))
+        if (Data_主属性.判断_当前目标 != null && !判断_目标判断(Data_主属性.判断_当前目标))
         {
-            this.Data_主属性.判断_当前目标 = null;
+            Data_主属性.判断_当前目标 = null;
         }
 
-        switch (this.Data_主属性.动画_当前动画)
+        switch (Data_主属性.动画_当前动画)
         {
             case "stand":
-                if (this.技能_间隔 >= this.技能_间隔上限)
+                if (技能_间隔 >= 技能_间隔上限)
                 {
-                    if (this.Data_主属性.动画_当前动画 != "spell")
+                    if (Data_主属性.动画_当前动画 != "spell")
                     {
-                        this.Data_主属性.动画_播放动画 = "";
-                        this.Data_主属性.动画_当前动画 = "spell";
+                        Data_主属性.动画_播放动画 = "";
+                        Data_主属性.动画_当前动画 = "spell";
                     }
                 }
 
-                if (this.成长_间隔 >= this.成长_间隔上限)
+                if (成长_间隔 >= 成长_间隔上限)
                 {
-                    if (this.状态_成长阶段 == 0)
+                    if (状态_成长阶段 == 0)
                     {
-                        if (this.Data_主属性.动画_当前动画 != "1cz")
+                        if (Data_主属性.动画_当前动画 != "1cz")
                         {
-                            this.Data_主属性.动画_播放动画 = "";
-                            this.Data_主属性.动画_当前动画 = "1cz";
+                            Data_主属性.动画_播放动画 = "";
+                            Data_主属性.动画_当前动画 = "1cz";
                         }
                     }
-                    if (this.状态_成长阶段 == 1)
+                    if (状态_成长阶段 == 1)
                     {
-                        if (this.Data_主属性.动画_当前动画 != "2cz")
+                        if (Data_主属性.动画_当前动画 != "2cz")
                         {
-                            this.Data_主属性.动画_播放动画 = "";
-                            this.Data_主属性.动画_当前动画 = "2cz";
+                            Data_主属性.动画_播放动画 = "";
+                            Data_主属性.动画_当前动画 = "2cz";
                         }
                     }
                 }
                 break;
             case "attack":
-                if (this.Data_主属性.状态_无法攻击)
+                if (Data_主属性.状态_无法攻击)
                 {
-                    this.Data_主属性.动画_播放动画 = "";
-                    this.Data_主属性.动画_当前动画 = "stand";
+                    Data_主属性.动画_播放动画 = "";
+                    Data_主属性.动画_当前动画 = "stand";
                 }
                 break;
             case "death":
@@ -175,17 +175,17 @@ public class AI_树苗 : MonoBehaviour
     public void 更新_动画更新()
     {
 
-        this.Data_主属性.transform.localScale = new Vector3(this.Data_主属性.移动_当前方向 * this.Data_主属性.属性_尺寸, this.Data_主属性.属性_尺寸, this.Data_主属性.属性_尺寸);
+        Data_主属性.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
 
-        this.Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, this.Data_主属性.移动_高度);
+        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
 
-        if (this.Data_主属性.动画_当前动画 != this.Data_主属性.动画_播放动画)
+        if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
-            this.Data_主属性.动画_播放动画 = this.Data_主属性.动画_当前动画;
+            Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
 
             int 多动画_随机数 = 0;
 
-            switch (this.Data_主属性.动画_播放动画)
+            switch (Data_主属性.动画_播放动画)
             {
 
                 case "death":
@@ -198,58 +198,58 @@ public class AI_树苗 : MonoBehaviour
                     多动画_随机数 = UnityEngine.Random.Range(0, 1);
                     break;
             }
-            this.Data_主属性.Data_Arm.animation.FadeIn(this.Data_主属性.动画_播放动画 + 多动画_随机数, -1, -1, 0, null, DragonBones.AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 多动画_随机数, -1, -1, 0, null, DragonBones.AnimationFadeOutMode.SameLayerAndGroup);
         }
 
-        switch (this.Data_主属性.动画_播放动画)
+        switch (Data_主属性.动画_播放动画)
         {
             case "stand":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "redy":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "bhit":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "hit":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "yj":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "death":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "attack":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "spell":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "1cz":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
             case "2cz":
-                this.Data_主属性.Data_Arm.animation.timeScale = this.Data_主属性.状态_全局动画 * this.Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
+                Data_主属性.Data_Arm.animation.timeScale = Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Random.Range(0.8f, 1.2f);
                 break;
         }
     }
 
     public void 更新_层更新()
     {
-        this.Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)(this.transform.position.y * -100);
+        Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)(transform.position.y * -100);
     }
 
     public void 更新_目标集判断()
     {
-        if (this.Data_主属性.判断_行 != 0 && this.Data_主属性.判断_当前目标集.Count > 0)
+        if (Data_主属性.判断_行 != 0 && Data_主属性.判断_当前目标集.Count > 0)
         {
-            for (int i = 0; i < this.Data_主属性.判断_当前目标集.Count; i++)
+            for (int i = 0; i < Data_主属性.判断_当前目标集.Count; i++)
             {
-                if (this.Data_主属性.判断_当前目标集[i] != null && 判断_目标判断(this.Data_主属性.判断_当前目标集[i]))
+                if (Data_主属性.判断_当前目标集[i] != null && 判断_目标判断(Data_主属性.判断_当前目标集[i]))
                 {
-                    this.Data_主属性.判断_当前目标 = this.Data_主属性.判断_当前目标集[i];
+                    Data_主属性.判断_当前目标 = Data_主属性.判断_当前目标集[i];
                     return;
                 }
             }
@@ -263,7 +263,7 @@ public class AI_树苗 : MonoBehaviour
             return false;
         }
 
-        if (this.Data_主属性.判断_阵营 == data.判断_阵营)
+        if (Data_主属性.判断_阵营 == data.判断_阵营)
         {
             return false;
         }
@@ -278,34 +278,34 @@ public class AI_树苗 : MonoBehaviour
             return false;
         }
 
-        if (this.Data_主属性.移动_当前方向 > 0)
+        if (Data_主属性.移动_当前方向 > 0)
         {
-            if (data.transform.position.x < this.transform.position.x)
+            if (data.transform.position.x < transform.position.x)
             {
                 return false;
             }
         }
         else
         {
-            if (data.transform.position.x > this.transform.position.x)
+            if (data.transform.position.x > transform.position.x)
             {
                 return false;
             }
         }
 
-        if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - (data.判断_碰撞范围 * data.属性_尺寸) > (Data_主属性.攻击_范围 * Data_主属性.属性_尺寸))
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - (data.判断_碰撞范围 * data.属性_尺寸) > (Data_主属性.攻击_范围 * Data_主属性.属性_尺寸))
         {
             return false;
         }
 
-        if (data.判断_行 != this.Data_主属性.判断_行)
+        if (data.判断_行 != Data_主属性.判断_行)
         {
             return false;
         }
 
-        if (this.Data_主属性.判断_当前目标 != null && data != this.Data_主属性.判断_当前目标)
+        if (Data_主属性.判断_当前目标 != null && data != Data_主属性.判断_当前目标)
         {
-            if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - (data.判断_碰撞范围 * data.属性_尺寸) >= Mathf.Abs(this.transform.position.x - this.Data_主属性.判断_当前目标.transform.position.x) - (this.Data_主属性.判断_当前目标.判断_碰撞范围 * this.Data_主属性.判断_当前目标.属性_尺寸))
+            if (Mathf.Abs(transform.position.x - data.transform.position.x) - (data.判断_碰撞范围 * data.属性_尺寸) >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - (Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸))
             {
                 return false;
             }
@@ -319,60 +319,60 @@ public class AI_树苗 : MonoBehaviour
         switch (obj.name)
         {
             case "DEATH":
-                Destroy(this.gameObject);
+                Destroy(gameObject);
                 break;
             case "REDY_END":
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "stand";
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "stand";
                 break;
             case "HIT_END":
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "stand";
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "stand";
                 break;
             case "ATTACK_END":
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "stand";
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "stand";
                 break;
             case "1CZ_END":
-                this.状态_成长阶段 = 1;
-                this.成长_间隔 = 0;
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "stand";
+                状态_成长阶段 = 1;
+                成长_间隔 = 0;
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "stand";
                 break;
             case "2CZ_END":
-                this.状态_成长阶段 = 2;
-                this.成长_间隔 = 0;
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "stand";
+                状态_成长阶段 = 2;
+                成长_间隔 = 0;
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "stand";
                 break;
             case "CZ":
-                if (this.音效_成长.Count > 0)
+                if (音效_成长.Count > 0)
                 {
-                    输出.输出_音效(this.音效_成长[UnityEngine.Random.Range(0, this.音效_成长.Count)]);
+                    输出.输出_音效(音效_成长[UnityEngine.Random.Range(0, 音效_成长.Count)]);
                 }
                 break;
 
             case "SPELL_END":
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "stand";
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "stand";
                 break;
 
             case "SPELL":
-                this.技能_间隔 = 0;
+                技能_间隔 = 0;
 
-                if(this.音效_技能.Count > 0)
+                if(音效_技能.Count > 0)
                 {
-                    输出.输出_音效(this.音效_技能[UnityEngine.Random.Range(0, this.音效_技能.Count)]);
+                    输出.输出_音效(音效_技能[UnityEngine.Random.Range(0, 音效_技能.Count)]);
                 }
 
-                GameObject 叶绿素 = Instantiate(this.物体_叶绿素, this.transform.position + new Vector3(0, 0.8f, 0), Quaternion.identity);
+                GameObject 叶绿素 = Instantiate(物体_叶绿素, transform.position + new Vector3(0, 0.8f, 0), Quaternion.identity);
                 
                 Data_叶绿素 叶绿素_data = 叶绿素.GetComponent<Data_叶绿素>();
 
                 叶绿素_data.属性_叶绿素值 = 25;
                 叶绿素_data.速度_Y速度 = 6;
                 叶绿素_data.速度_X速度 = Random.Range(-3f, 3f);
-                叶绿素_data.位置_Y落点 = this.transform.position.y;
+                叶绿素_data.位置_Y落点 = transform.position.y;
 
                 叶绿素.transform.localScale = new Vector3(Data_主属性.属性_尺寸 * 1f, Data_主属性.属性_尺寸 * 1f, Data_主属性.属性_尺寸 * 1f);
                 break;
@@ -393,23 +393,23 @@ public class AI_树苗 : MonoBehaviour
         伤害_属性类型 值_属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 值_弹药类型 = (伤害_弹药类型)A[7];
 
-        if (this.Data_主属性.动画_当前动画 != "1cz" && this.Data_主属性.动画_当前动画 != "2cz")
+        if (Data_主属性.动画_当前动画 != "1cz" && Data_主属性.动画_当前动画 != "2cz")
         {
-            if (this.Data_主属性.抗性_防具_生命值 > 0)
+            if (Data_主属性.抗性_防具_生命值 > 0)
             {
-                值_物伤值 -= this.Data_主属性.抗性_防具_力度;
+                值_物伤值 -= Data_主属性.抗性_防具_力度;
             }
 
-            if (值_物伤值 > this.Data_主属性.抗性_力度 && this.Data_主属性.动画_当前动画 != "bhit")
+            if (值_物伤值 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
             {
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "hit";
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "hit";
             }
 
-            if (值_物伤值 > this.Data_主属性.抗性_力度 * 2)
+            if (值_物伤值 > Data_主属性.抗性_力度 * 2)
             {
-                this.Data_主属性.动画_播放动画 = "";
-                this.Data_主属性.动画_当前动画 = "bhit";
+                Data_主属性.动画_播放动画 = "";
+                Data_主属性.动画_当前动画 = "bhit";
             }
         }
     }
