@@ -382,13 +382,13 @@ public class AI_树苗 : MonoBehaviour
 
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 受击者 = (GameObject)A[1];
+        GameObject 攻击者 = (GameObject)A[1];
 
         float 值_伤害值 = (float)A[2];
-        float 值_物伤值 = (float)A[3];
+        float 值_力度 = (float)A[3];
 
-        float 值_穿刺值 = (float)A[4];
-        float 值_击飞值 = (float)A[5];
+        float 值_击退 = (float)A[4];
+        float 值_方向 = (float)A[5];
 
         伤害_属性类型 值_属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 值_弹药类型 = (伤害_弹药类型)A[7];
@@ -397,16 +397,16 @@ public class AI_树苗 : MonoBehaviour
         {
             if (Data_主属性.抗性_防具_生命值 > 0)
             {
-                值_物伤值 -= Data_主属性.抗性_防具_力度;
+                值_力度 -= Data_主属性.抗性_防具_力度;
             }
 
-            if (值_物伤值 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
+            if (值_力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
             {
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "hit";
             }
 
-            if (值_物伤值 > Data_主属性.抗性_力度 * 2)
+            if (值_力度 > Data_主属性.抗性_力度 * 2)
             {
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "bhit";
