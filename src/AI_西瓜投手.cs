@@ -29,7 +29,7 @@ public class AI_西瓜投手 : MonoBehaviour
         {
             Data_主属性.动画_当前动画 = "stand";
         }
-        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, this.响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
         Update();
         Data_主属性.状态_初始化 = true;
     }
@@ -242,7 +242,7 @@ public class AI_西瓜投手 : MonoBehaviour
                                         }
                                         else
                                         { 
-                                            if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 < Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸))
+                                            if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸)
                                             {
                                                 return false;
                                             }
@@ -284,41 +284,41 @@ public class AI_西瓜投手 : MonoBehaviour
             break;
             case "ATTACK":
             {
-                float 目标距离 = transform.position.x + (Data_主属性.移动_当前方向) * 10f;
+                float 落点 = transform.position.x + (Data_主属性.移动_当前方向) * 10f;
                 Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
 
                 输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
-                Data_子弹主属性 temp = Instantiate(物体_子弹, transform.position, Quaternion.identity).GetComponent<Data_子弹主属性>();
-                temp.判断_阵营 = Data_主属性.判断_阵营;
-                输出.输出_阵营_子弹(temp, temp.判断_阵营);
-                temp.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
+                Data_子弹主属性 子弹 = Instantiate(物体_子弹, transform.position, Quaternion.identity).GetComponent<Data_子弹主属性>();
+                子弹.判断_阵营 = Data_主属性.判断_阵营;
+                输出.输出_阵营_子弹(子弹, 子弹.判断_阵营);
+                子弹.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
 
-                float 击退倍率 = UnityEngine.Random.Range(0.75f, 1.50f);
-                temp.攻击_击退 = Data_主属性.攻击_击退 * 击退倍率;
-                temp.攻击_力度 = Data_主属性.攻击_力度 * 击退倍率;
-                temp.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
-                temp.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+                float 随机比例 = UnityEngine.Random.Range(0.75f, 1.50f);
+                子弹.攻击_击退 = Data_主属性.攻击_击退 * 随机比例;
+                子弹.攻击_力度 = Data_主属性.攻击_力度 * 随机比例;
+                子弹.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+                子弹.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
 
-                temp.判断_行 = Data_主属性.判断_行;
+                子弹.判断_行 = Data_主属性.判断_行;
 
-                temp.抗性_生命值 = 1;
-                temp.抗性_生命值_上限 = 1;
-                temp.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
+                子弹.抗性_生命值 = 1;
+                子弹.抗性_生命值_上限 = 1;
+                子弹.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
                 if (Data_主属性.判断_当前目标 != null)
                 {
                     float xAdd = 0;
                     xAdd = Data_主属性.判断_当前目标.移动_当前方向 * Data_主属性.判断_当前目标.移动_当前速度 * 1f;
-                    目标距离 = Data_主属性.判断_当前目标.transform.position.x + xAdd;
+                    落点 = Data_主属性.判断_当前目标.transform.position.x + xAdd;
 
                     float 高度 = Data_主属性.判断_当前目标.判断_身高;
-                    temp.判断_当前目标 = Data_主属性.判断_当前目标;
+                    子弹.判断_当前目标 = Data_主属性.判断_当前目标;
                 }
-                temp.判断_高度 = 2.5f;
-                temp.移动_速度倍率 = UnityEngine.Random.Range(0.7f, 1f);
-                temp.移动_Y速度 = 25 - temp.判断_高度;
-                temp.移动_移动速度 = Mathf.Abs(temp.transform.position.x - 目标距离) * 1f * temp.移动_速度倍率;
-                temp.碰撞_碰撞箱上位置 = temp.transform.position.x;
-                temp.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                子弹.判断_高度 = 2.5f;
+                子弹.移动_速度倍率 = UnityEngine.Random.Range(0.7f, 1f);
+                子弹.移动_Y速度 = 25 - 子弹.判断_高度;
+                子弹.移动_移动速度 = Mathf.Abs(子弹.transform.position.x - 落点) * 1f * 子弹.移动_速度倍率;
+                子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+                子弹.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
             }
             break;
 		}
@@ -328,8 +328,8 @@ public class AI_西瓜投手 : MonoBehaviour
         GameObject 伤害者 = (GameObject)A[1];
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
-        float 破甲 = (float)A[4];
-        float 破盾 = (float)A[5];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
