@@ -53,9 +53,9 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
             }
         }
 
-        float mode = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
-        Data_主属性.Data_Col.size = new Vector2(mode + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2((-mode / 2), Data_主属性.Data_Col.offset.y);
+        float 距离 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
+        Data_主属性.Data_Col.size = new Vector2(距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2((-距离 / 2), Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
 
         if (Data_主属性.判断_当前目标 != null)
@@ -77,11 +77,11 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
             Data_主属性.Data_Arm.animation.timeScale = 1;
             Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * UnityEngine.Random.Range(0f, 360f));
 
-            Manager_游戏管理器 __游戏管理 = Manager_游戏管理器.GetManager;
+            Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
             List<Data_单位主属性> 目标集 = new List<Data_单位主属性>();
-            if (__游戏管理.单位集_获取(Data_主属性.判断_行) != null) { 目标集.AddRange(__游戏管理.单位集_获取(Data_主属性.判断_行)); }
-            if (__游戏管理.单位集_获取(Data_主属性.判断_行 + 1) != null) { 目标集.AddRange(__游戏管理.单位集_获取(Data_主属性.判断_行 + 1)); }
-            if (__游戏管理.单位集_获取(Data_主属性.判断_行 - 1) != null) { 目标集.AddRange(__游戏管理.单位集_获取(Data_主属性.判断_行 - 1)); }
+            if (管理器.单位集_获取(Data_主属性.判断_行) != null) { 目标集.AddRange(管理器.单位集_获取(Data_主属性.判断_行)); }
+            if (管理器.单位集_获取(Data_主属性.判断_行 + 1) != null) { 目标集.AddRange(管理器.单位集_获取(Data_主属性.判断_行 + 1)); }
+            if (管理器.单位集_获取(Data_主属性.判断_行 - 1) != null) { 目标集.AddRange(管理器.单位集_获取(Data_主属性.判断_行 - 1)); }
             int 计数 = 0;
             for (int a = 0; a < 目标集.Count; a++)
             {
@@ -90,7 +90,7 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
                     if (判断_目标判断_范围(目标集[a]))
                     {
                         计数++;
-                        float mode2 = Random.Range(0.75f, 1.25f);
+                        float 随机比例 = Random.Range(0.75f, 1.25f);
 
                         if (计数 >= 6)
                         {
@@ -98,8 +98,8 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
                             {
                                 输出.输出_伤害(目标集[a].gameObject, gameObject,
                                     Data_主属性.攻击_伤害 * 0.1f,
-                                    Data_主属性.攻击_力度 * mode2 * 0.5f,
-                                    Data_主属性.攻击_击退 * mode2 * 0.5f,
+                                    Data_主属性.攻击_力度 * 随机比例 * 0.5f,
+                                    Data_主属性.攻击_击退 * 随机比例 * 0.5f,
                                     Data_主属性.移动_移动方向.x,
                                     伤害_属性类型.物理,
                                     伤害_弹药类型.投掷,
@@ -110,8 +110,8 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
                             {
                                 输出.输出_伤害(目标集[a].gameObject, gameObject,
                                     Data_主属性.攻击_伤害 * 0.2f,
-                                    Data_主属性.攻击_力度 * mode2 * 0.5f,
-                                    Data_主属性.攻击_击退 * mode2 * 0.5f,
+                                    Data_主属性.攻击_力度 * 随机比例 * 0.5f,
+                                    Data_主属性.攻击_击退 * 随机比例 * 0.5f,
                                     Data_主属性.移动_移动方向.x,
                                     伤害_属性类型.物理,
                                     伤害_弹药类型.投掷,
@@ -123,8 +123,8 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
                         {
                             输出.输出_伤害(目标集[a].gameObject, gameObject,
                                 Data_主属性.攻击_伤害 * 0.4f,
-                                Data_主属性.攻击_力度 * mode2 * 0.5f,
-                                Data_主属性.攻击_击退 * mode2 * 0.5f,
+                                Data_主属性.攻击_力度 * 随机比例 * 0.5f,
+                                Data_主属性.攻击_击退 * 随机比例 * 0.5f,
                                 Data_主属性.移动_移动方向.x,
                                 伤害_属性类型.物理,
                                 伤害_弹药类型.投掷,
@@ -160,13 +160,13 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
                     判断_击中目标 = data;
                     Data_主属性.抗性_生命值--;
 
-                    float mode = 1;
-                    if (Data_主属性.移动_移动方向.x < 0) { mode = -1; }
+                    float 方向 = 1;
+                    if (Data_主属性.移动_移动方向.x < 0) { 方向 = -1; }
                     输出.输出_伤害(data.gameObject, gameObject,
                         Data_主属性.攻击_伤害,
                         Data_主属性.攻击_力度,
                         Data_主属性.攻击_击退,
-                        mode,
+                        方向,
                         伤害_属性类型.物理,
                         伤害_弹药类型.投掷,
                         Data_主属性.攻击_破甲比例,
@@ -189,7 +189,7 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
 
     bool 判断_目标判断(Data_单位主属性 data)
     {
-        if (!(data.抗性_生命值 > 0)) { return false; }
+        if (data.抗性_生命值 <= 0) { return false; }
         if (Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
         if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空 || data.判断_碰撞类型 == 单位_碰撞类型.低矮)) { return false; }
@@ -200,12 +200,12 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
 
     bool 判断_目标判断_范围(Data_单位主属性 data)
     {
-        if (!(data.抗性_生命值 > 0)) { return false; }
+        if (data.抗性_生命值 <= 0) { return false; }
         if (Data_主属性.判断_阵营 == data.判断_阵营 || data == 判断_击中目标) { return false; }
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
         if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空 || data.判断_碰撞类型 == 单位_碰撞类型.低矮)) { return false; }
-        if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= 2)) { return false; }
-        if (!(Mathf.Abs(data.判断_行 - Data_主属性.判断_行) <= 1)) { return false; }
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 2) { return false; }
+        if (Mathf.Abs(data.判断_行 - Data_主属性.判断_行) > 1) { return false; }
 
         return true;
     }
