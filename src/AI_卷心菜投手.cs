@@ -16,15 +16,15 @@ public class AI_卷心菜投手 : MonoBehaviour
 
     void Start()
     {
-        Manager_游戏管理器 Manager_游戏管理器 = Manager_游戏管理器.GetManager;
+        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
 
-        if (Manager_游戏管理器 != null)
+        if (管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", Manager_游戏管理器.检测单位_时间点, Manager_游戏管理器.检测单位_时间间隔);
-            Manager_游戏管理器.检测单位_时间点 += Time.deltaTime;
-            if (Manager_游戏管理器.检测单位_时间点 > Manager_游戏管理器.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 管理器.检测单位_时间点, 管理器.检测单位_时间间隔);
+            管理器.检测单位_时间点 += Time.deltaTime;
+            if (管理器.检测单位_时间点 > 管理器.检测单位_时间上限)
             {
-                Manager_游戏管理器.检测单位_时间点 = 0;
+                管理器.检测单位_时间点 = 0;
             }
         }
 
@@ -119,24 +119,24 @@ public class AI_卷心菜投手 : MonoBehaviour
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
 
-            int Int播放动画 = 0;
+            int 变体 = 0;
 
             switch (Data_主属性.动画_播放动画)
             {
                 case "attack":
-                    Int播放动画 = Random.Range(0, 3);
+                    变体 = Random.Range(0, 3);
                     break;
                 case "death":
-                    Int播放动画 = Random.Range(0, 1);
+                    变体 = Random.Range(0, 1);
                     break;
                 case "bhit":
-                    Int播放动画 = Random.Range(0, 1);
+                    变体 = Random.Range(0, 1);
                     break;
                 case "hit":
-                    Int播放动画 = Random.Range(0, 1);
+                    变体 = Random.Range(0, 1);
                     break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + Int播放动画, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 变体, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         switch (Data_主属性.动画_播放动画)
         {
@@ -274,7 +274,7 @@ public class AI_卷心菜投手 : MonoBehaviour
                 Data_主属性.动画_当前动画 = "stand";
                 break;
             case "ATTACK":
-                float 子弹坐标 = transform.position.x + Data_主属性.移动_当前方向 * 10;
+                float 落点 = transform.position.x + Data_主属性.移动_当前方向 * 10;
                 Data_主属性.攻击_间隔 = Random.Range(-0.1f, 0.1f);
 
                 输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
@@ -293,9 +293,9 @@ public class AI_卷心菜投手 : MonoBehaviour
                 子弹.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
                 if (Data_主属性.判断_当前目标 != null)
                 {
-                    float 当前目标距离 = 0;
-                    当前目标距离 = Data_主属性.判断_当前目标.移动_当前方向 * Data_主属性.判断_当前目标.移动_当前速度 * 1;
-                    子弹坐标 = Data_主属性.判断_当前目标.transform.position.x + 当前目标距离;
+                    float 提前量 = 0;
+                    提前量 = Data_主属性.判断_当前目标.移动_当前方向 * Data_主属性.判断_当前目标.移动_当前速度 * 1;
+                    落点 = Data_主属性.判断_当前目标.transform.position.x + 提前量;
                     float 高度 = Data_主属性.判断_当前目标.判断_身高;
 
                     子弹.判断_当前目标 = Data_主属性.判断_当前目标;
@@ -303,7 +303,7 @@ public class AI_卷心菜投手 : MonoBehaviour
                 子弹.判断_高度 = 2f;
                 子弹.移动_速度倍率 = Random.Range(0.7f, 1f);
                 子弹.移动_Y速度 = 25 - 子弹.判断_高度;
-                子弹.移动_移动速度 = Mathf.Abs(子弹.transform.position.x - 子弹坐标) * 1 * 子弹.移动_速度倍率;
+                子弹.移动_移动速度 = Mathf.Abs(子弹.transform.position.x - 落点) * 1 * 子弹.移动_速度倍率;
                 子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
                 子弹.transform.localScale = new Vector3((Data_主属性.移动_当前方向), 1, 1);
                 break;
@@ -318,7 +318,7 @@ public class AI_卷心菜投手 : MonoBehaviour
         float 伤害_攻击伤害 = (float)A[2];
         float 伤害_攻击力度 = (float)A[3];
         float 伤害_攻击击退 = (float)A[4];
-        float 伤害_攻击破甲比例 = (float)A[5];
+        float 伤害_攻击方向 = (float)A[5];
         伤害_属性类型 伤害_属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 伤害_弹药类型 = (伤害_弹药类型)A[7];
         if (Data_主属性.抗性_防具_生命值 > 0)
