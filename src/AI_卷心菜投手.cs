@@ -28,7 +28,7 @@ public class AI_卷心菜投手 : MonoBehaviour
             }
         }
 
-        if (Data_主属性.状态_初始化 == false && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false)
+        if (Data_主属性.状态_初始化 == false && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false)
         {
             Data_主属性.动画_当前动画 = "redy";
         }
