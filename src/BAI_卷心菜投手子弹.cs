@@ -79,7 +79,7 @@ public class BAI_卷心菜投手子弹 : MonoBehaviour {
                         if (Data_主属性.移动_移动方向.x < 0) {
                             AttackDirection = -1;
                         }
-                        输出.输出_伤害(AttackObject.gameObject, this.gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, AttackDirection, 伤害_属性类型.物理, 伤害_弹药类型.投掷, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
+                        输出.输出_伤害(AttackObject.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, AttackDirection, 伤害_属性类型.物理, 伤害_弹药类型.投掷, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
                         if (AttackObject.判断_体型 <= 2) {
                             if(AttackObject.抗性_防具_头部保护 == false || AttackObject.抗性_防具_生命值 <= 0) {
                                 if(UnityEngine.Random.Range(0f, 100f) <= 50f / AttackObject.判断_体型) {
