@@ -31,10 +31,10 @@ public class BAI_竹笋炮手子弹 : MonoBehaviour
         {
             transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
         }
-        float 碰撞箱;
-        碰撞箱 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
-        Data_主属性.Data_Col.size = new Vector2(碰撞箱 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-碰撞箱 / 2, Data_主属性.Data_Col.offset.y);
+        float 距离;
+        距离 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
+        Data_主属性.Data_Col.size = new Vector2(距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-距离 / 2, Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         if (Data_主属性.判断_当前目标 != null)
         {
@@ -125,7 +125,7 @@ public class BAI_竹笋炮手子弹 : MonoBehaviour
     {
         if (obj.name == "DEATH")
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
     }
     #endregion
