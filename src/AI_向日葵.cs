@@ -39,7 +39,7 @@ public class AI_向日葵 : MonoBehaviour
             Data_主属性.动画_当前动画="stand";
         }
 
-        Data_主属性.Data_Arm.AddEventListener("frameEvent", this.响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener("frameEvent", 响应_事件响应);
         Update();
 
 
@@ -133,20 +133,20 @@ public class AI_向日葵 : MonoBehaviour
         if (Data_主属性.动画_当前动画!=Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画=Data_主属性.动画_当前动画;
-            int 应用_变量=0;
+            int 应用_变体=0;
             switch(Data_主属性.动画_播放动画)
             {
                 case ("death"):
-                应用_变量=Random.Range(0,1);
+                应用_变体=Random.Range(0,1);
                 break;
                 case ("bhit"):
-                应用_变量=Random.Range(0,1);
+                应用_变体=Random.Range(0,1);
                 break;
                 case ("hit"):
-                应用_变量=Random.Range(0,3);
+                应用_变体=Random.Range(0,3);
                 break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画+应用_变量.ToString(), -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画+应用_变体.ToString(), -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
             //播放
         }
         switch(Data_主属性.动画_播放动画)
@@ -255,8 +255,8 @@ public class AI_向日葵 : MonoBehaviour
             更新_目标集判断();
             if(Data_主属性.判断_当前目标!=null)
             {
-                float 应用_力度=Random.Range(0.5f,3f);
-                输出.输出_伤害(Data_主属性.判断_当前目标.gameObject,gameObject,(Data_主属性.攻击_伤害+Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害 ,Data_主属性.攻击_力度*应用_力度 , Data_主属性.攻击_击退*应用_力度, Data_主属性.移动_当前方向 , 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例)*Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
+                float 应用_倍率=Random.Range(0.5f,3f);
+                输出.输出_伤害(Data_主属性.判断_当前目标.gameObject,gameObject,(Data_主属性.攻击_伤害+Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害 ,Data_主属性.攻击_力度*应用_倍率 , Data_主属性.攻击_击退*应用_倍率, Data_主属性.移动_当前方向 , 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例)*Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
                 if (音效_攻击.Count>0)
                 {
                     输出.输出_音效(音效_攻击[Random.Range(0,音效_攻击.Count)]);
@@ -305,17 +305,17 @@ public class AI_向日葵 : MonoBehaviour
     {
         GameObject 伤害者  =(GameObject)A[1]; 
         float 伤害        =(float)A[2]; 
-        float 击退界限    =(float)A[3];
-        float 硬直界限    =(float)A[4];
+        float 力度        =(float)A[3];
+        float 击退        =(float)A[4];
         float 方向        =(float)A[5];
         伤害_属性类型 属性 =(伤害_属性类型)A[6];
         伤害_弹药类型 弹药 =(伤害_弹药类型)A[7];
         if(Data_主属性.抗性_防具_生命值>0)
         {
-            击退界限-=Data_主属性.抗性_防具_力度;
+            力度-=Data_主属性.抗性_防具_力度;
         }
 
-        if (击退界限>Data_主属性.抗性_力度)
+        if (力度>Data_主属性.抗性_力度)
         {
             if (Data_主属性.动画_当前动画!="bhit")
             {
@@ -324,7 +324,7 @@ public class AI_向日葵 : MonoBehaviour
             }
         }
         
-        if(击退界限>Data_主属性.抗性_力度*2)
+        if(力度>Data_主属性.抗性_力度*2)
         {
             Data_主属性.动画_播放动画="";
             Data_主属性.动画_当前动画="bhit";
