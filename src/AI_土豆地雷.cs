@@ -39,7 +39,7 @@ public class AI_土豆地雷 : MonoBehaviour
             Data_主属性.动画_当前动画="stand_redy";
         }
 
-        Data_主属性.Data_Arm.AddEventListener("frameEvent", this.响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener("frameEvent", 响应_事件响应);
         Update();
 
 
@@ -136,14 +136,14 @@ public class AI_土豆地雷 : MonoBehaviour
         if (Data_主属性.动画_当前动画!=Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画=Data_主属性.动画_当前动画;
-            int 应用_变量=0;
+            int 应用_变体=0;
             switch(Data_主属性.动画_播放动画)
             {
                 case ("death"):
-                应用_变量=Random.Range(0,1);
+                应用_变体=Random.Range(0,1);
                 break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画+应用_变量.ToString(), -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画+应用_变体.ToString(), -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
             //播放
         }
         switch(Data_主属性.动画_播放动画)
@@ -299,13 +299,13 @@ public class AI_土豆地雷 : MonoBehaviour
             {
                 if(判断_目标判断_范围(应用_单位集[i]))
                 {
-                    float 应用_力度=Random.Range(0.5f,3f);
-                    输出.输出_伤害(应用_单位集[i].gameObject,gameObject,(Data_主属性.攻击_伤害+Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害 ,Data_主属性.攻击_力度*应用_力度 , Data_主属性.攻击_击退*应用_力度, Data_主属性.移动_当前方向 , 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例)*Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
+                    float 应用_倍率=Random.Range(0.5f,3f);
+                    输出.输出_伤害(应用_单位集[i].gameObject,gameObject,(Data_主属性.攻击_伤害+Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害 ,Data_主属性.攻击_力度*应用_倍率 , Data_主属性.攻击_击退*应用_倍率, Data_主属性.移动_当前方向 , 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例)*Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
                 }
                 if(判断_目标判断_大范围(应用_单位集[i]))
                 {
-                    float 应用_力度=Random.Range(0.5f,3f);
-                    输出.输出_伤害(应用_单位集[i].gameObject,gameObject,(Data_主属性.攻击_伤害+Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害*0.15f ,Data_主属性.攻击_力度*应用_力度 , Data_主属性.攻击_击退*应用_力度, Data_主属性.移动_当前方向 , 伤害_属性类型.物理, 伤害_弹药类型.爆炸, 0, 0);
+                    float 应用_倍率=Random.Range(0.5f,3f);
+                    输出.输出_伤害(应用_单位集[i].gameObject,gameObject,(Data_主属性.攻击_伤害+Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害*0.15f ,Data_主属性.攻击_力度*应用_倍率 , Data_主属性.攻击_击退*应用_倍率, Data_主属性.移动_当前方向 , 伤害_属性类型.物理, 伤害_弹药类型.爆炸, 0, 0);
                     输出.输出_状态(应用_单位集[i],"晕厥", 4f);
                 }
             }
