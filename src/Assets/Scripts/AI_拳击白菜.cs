@@ -11,12 +11,12 @@ public class AI_拳击白菜 : MonoBehaviour
     #region 自带方法
     void Start()
     {
-        Manager_游戏管理器 GSM = Manager_游戏管理器.GetManager;
-        if(GSM != null){
-            InvokeRepeating("更新_目标集判断",GSM.检测单位_时间点,GSM.检测单位_时间间隔);//更新_目标集判断
-            GSM.检测单位_时间点+=Time.deltaTime;
-            if(GSM.检测单位_时间点>GSM.检测单位_时间上限){
-              GSM.检测单位_时间点=0;
+        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
+        if(管理器 != null){
+            InvokeRepeating("更新_目标集判断",管理器.检测单位_时间点,管理器.检测单位_时间间隔);//更新_目标集判断
+            管理器.检测单位_时间点+=Time.deltaTime;
+            if(管理器.检测单位_时间点>管理器.检测单位_时间上限){
+              管理器.检测单位_时间点=0;
             }
         }
         if(Data_主属性.状态_初始化==false && !Manager_UI管理器.GetManager.沙盒_沙盒模式){
@@ -161,13 +161,13 @@ public class AI_拳击白菜 : MonoBehaviour
         if(Data_主属性.判断_行!=0){
             List<Data_单位主属性> 目标集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
             int 范围内 = 0;
-            for(int 计数 = 0; 计数 < 目标集.Count; 计数 ++){
-                if(目标集[计数]!=null){
+            for(int i = 0; i < 目标集.Count; i ++){
+                if(目标集[i]!=null){
                     // 单位集内有该对象则行动判断
-                    if(判断_目标判断(目标集[计数])){
-                        Data_主属性.判断_当前目标 = 目标集[计数];
+                    if(判断_目标判断(目标集[i])){
+                        Data_主属性.判断_当前目标 = 目标集[i];
                     }
-                    if(判断_目标判断_范围内(目标集[计数]) && 范围内 < 6)
+                    if(判断_目标判断_范围内(目标集[i]) && 范围内 < 6)
                     {
                       范围内 ++;
                     }
@@ -270,13 +270,13 @@ public class AI_拳击白菜 : MonoBehaviour
             Data_主属性.攻击_间隔 = 0;
             更新_目标集判断();
             if(Data_主属性.判断_当前目标!=null){
-                float 距离隔阂 = 1.0f;
-                if(Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) < 2.0f){ 距离隔阂 = 3.0f; }
-                float 随机范围 = Random.Range(0.75f,1.25f);
-                输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害,Data_主属性.攻击_力度*随机范围, Data_主属性.攻击_击退*随机范围*距离隔阂, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战,(Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例,Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
+                float 击退倍率 = 1.0f;
+                if(Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) < 2.0f){ 击退倍率 = 3.0f; }
+                float 随机比例 = Random.Range(0.75f,1.25f);
+                输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害)*Data_主属性.状态_修正_攻击伤害,Data_主属性.攻击_力度*随机比例, Data_主属性.攻击_击退*随机比例*击退倍率, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战,(Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例,Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
                 if(Data_主属性.判断_当前目标.抗性_生命值<=Data_主属性.判断_当前目标.抗性_生命值_尸体)
                 {
-                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, 0, Data_主属性.攻击_力度*随机范围, Data_主属性.判断_当前目标.抗性_击退*10, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战,(Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例,Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
+                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, 0, Data_主属性.攻击_力度*随机比例, Data_主属性.判断_当前目标.抗性_击退*10, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战,(Data_主属性.攻击_破甲比例+Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例,Data_主属性.攻击_防具穿透*Data_主属性.状态_修正_防具穿透);
                     Data_主属性.判断_当前目标.抗性_生命值 = 0;
                     Data_主属性.动画_当前动画 = "spell";
                     if(音效_上勾拳.Count > 0){
@@ -295,21 +295,21 @@ public class AI_拳击白菜 : MonoBehaviour
     #region 组件_事件系统
     public void 事件响应_伤害(object[] A)
     {
-        GameObject TMP_Obj_攻击者 = (GameObject)A[1];
-        float TMP_Float_伤害 = (float)A[2];
-        float TMP_Float_力度 = (float)A[3];
-        float TMP_Float_击退 = (float)A[4];
-        float TMP_Float_方向 = (float)A[5];
-        伤害_属性类型 TMP_Int_伤害属性 = (伤害_属性类型)A[6];
-        伤害_弹药类型 TMP_Int_弹药类型 = (伤害_弹药类型)A[7];
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
         if(Data_主属性.抗性_防具_生命值>0f){
-            TMP_Float_力度 = TMP_Float_力度 - Data_主属性.抗性_防具_力度;
+            力度 = 力度 - Data_主属性.抗性_防具_力度;
         }
-        if(TMP_Float_力度 > Data_主属性.抗性_力度&&Data_主属性.动画_当前动画 != "bhit"&&Data_主属性.动画_当前动画 != "death"){
+        if(力度 > Data_主属性.抗性_力度&&Data_主属性.动画_当前动画 != "bhit"&&Data_主属性.动画_当前动画 != "death"){
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
-        if(TMP_Float_力度 > Data_主属性.抗性_力度 * 2&&Data_主属性.动画_当前动画 != "death"){
+        if(力度 > Data_主属性.抗性_力度 * 2&&Data_主属性.动画_当前动画 != "death"){
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
         }
