@@ -516,9 +516,9 @@ public class Data_UI_卡牌 : MonoBehaviour
         //如果是工具，去除所有工具卡牌的冷却
         if (种族_工具)
         {
-            for (int 工具 = 0; 工具 < UI管理器.UI_携带卡牌框.childCount; 工具 ++)
+            for (int 卡牌顺序 = 0; 卡牌顺序 < UI管理器.UI_携带卡牌框.childCount; 卡牌顺序 ++)
             {
-                Data_UI_卡牌 数据_UI_卡牌 = UI管理器.UI_携带卡牌框.GetChild(工具).GetComponent<Data_UI_卡牌>();
+                Data_UI_卡牌 数据_UI_卡牌 = UI管理器.UI_携带卡牌框.GetChild(卡牌顺序).GetComponent<Data_UI_卡牌>();
                 if (数据_UI_卡牌 != null && 数据_UI_卡牌.种族_工具)
                 {
                     数据_UI_卡牌.属性_冷却 = 0;
@@ -530,7 +530,7 @@ public class Data_UI_卡牌 : MonoBehaviour
         {
             case 类型_卡牌类型.种植: //种植
                 输出.输出_音效(UI管理器.音效_种植[Random.Range(0, UI管理器.音效_种植.Count)]);
-                Data_单位主属性 单位属性 = (Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity) as GameObject).GetComponent<Data_单位主属性>();
+                Data_单位主属性 单位属性 = Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity).GetComponent<Data_单位主属性>();
 
                 #region 沙盒模式设置
                 if (UI管理器.沙盒_沙盒模式)
@@ -599,64 +599,64 @@ public class Data_UI_卡牌 : MonoBehaviour
                 break;
             case 类型_卡牌类型.升级: //升级
                 输出.输出_音效(UI管理器.音效_种植[Random.Range(0, UI管理器.音效_种植.Count)]);
-                Data_单位主属性 单位属性2 = (Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity) as GameObject).GetComponent<Data_单位主属性>();
+                Data_单位主属性 升级单位属性 = Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity).GetComponent<Data_单位主属性>();
 
                 #region 沙盒模式设置
                 if (UI管理器.沙盒_沙盒模式)
                 {
                     if (UI管理器.沙盒_选项框_阵营1.isOn)
                     {
-                        单位属性2.判断_阵营 = 1;
+                        升级单位属性.判断_阵营 = 1;
                     }
                     else
                     {
-                        单位属性2.判断_阵营 = 2;
+                        升级单位属性.判断_阵营 = 2;
                     }
                     if (UI管理器.沙盒_选项框_方向右.isOn)
                     {
-                        单位属性2.移动_前进方向 = 1;
+                        升级单位属性.移动_前进方向 = 1;
                     }
                     else
                     {
-                        单位属性2.移动_前进方向 = -1;
+                        升级单位属性.移动_前进方向 = -1;
                     }
                     if (UI管理器.沙盒_输入框_生命值.text != "")
                     {
-                        单位属性2.抗性_生命值_上限 = float.Parse(UI管理器.沙盒_输入框_生命值.text);
-                        单位属性2.抗性_生命值 = float.Parse(UI管理器.沙盒_输入框_生命值.text);
+                        升级单位属性.抗性_生命值_上限 = float.Parse(UI管理器.沙盒_输入框_生命值.text);
+                        升级单位属性.抗性_生命值 = float.Parse(UI管理器.沙盒_输入框_生命值.text);
                     }
                     if (UI管理器.沙盒_输入框_防御.text != "")
                     {
-                        单位属性2.抗性_护甲 = float.Parse(UI管理器.沙盒_输入框_防御.text);
+                        升级单位属性.抗性_护甲 = float.Parse(UI管理器.沙盒_输入框_防御.text);
                     }
                     if (UI管理器.沙盒_输入框_防具生命值.text != "")
                     {
-                        单位属性2.抗性_防具_生命值上限 = float.Parse(UI管理器.沙盒_输入框_防具生命值.text);
-                        单位属性2.抗性_防具_生命值 = float.Parse(UI管理器.沙盒_输入框_防具生命值.text);
+                        升级单位属性.抗性_防具_生命值上限 = float.Parse(UI管理器.沙盒_输入框_防具生命值.text);
+                        升级单位属性.抗性_防具_生命值 = float.Parse(UI管理器.沙盒_输入框_防具生命值.text);
                     }
                     if (UI管理器.沙盒_输入框_防具防御.text != "")
                     {
-                        单位属性2.抗性_防具_护甲 = float.Parse(UI管理器.沙盒_输入框_防具防御.text);
+                        升级单位属性.抗性_防具_护甲 = float.Parse(UI管理器.沙盒_输入框_防具防御.text);
                     }
                     if (UI管理器.沙盒_输入框_攻击力.text != "")
                     {
-                        单位属性2.攻击_伤害 = float.Parse(UI管理器.沙盒_输入框_攻击力.text);
+                        升级单位属性.攻击_伤害 = float.Parse(UI管理器.沙盒_输入框_攻击力.text);
                     }
                     if (UI管理器.沙盒_输入框_经验值.text != "")
                     {
-                        单位属性2.经验_经验值 = float.Parse(UI管理器.沙盒_输入框_经验值.text);
+                        升级单位属性.经验_经验值 = float.Parse(UI管理器.沙盒_输入框_经验值.text);
                     }
                 }
                 #endregion
 
                 if (UI管理器.卡牌_选中卡牌.属性_单位名字 == "豌豆战士" && 单位集.Count > 0)
                 {
-                    for (int 单位 = 0; 单位 < 单位集.Count; 单位++)
+                    for (int 单位顺序 = 0; 单位顺序 < 单位集.Count; 单位顺序++)
                     {
-                        if (单位集[单位].属性_名字 == "豌豆射手" && 单位集[单位].经验_等级 >= 1)
+                        if (单位集[单位顺序].属性_名字 == "豌豆射手" && 单位集[单位顺序].经验_等级 >= 1)
                         {
-                            单位属性2.经验_经验值 = 单位集[单位].经验_经验值;
-                            Destroy(单位集[单位].gameObject);
+                            升级单位属性.经验_经验值 = 单位集[单位顺序].经验_经验值;
+                            Destroy(单位集[单位顺序].gameObject);
                         }
                     }
                 }
@@ -682,7 +682,7 @@ public class Data_UI_卡牌 : MonoBehaviour
                 //不立刻使用
                 else
                 {
-                    Data_技能主属性 技能属性 = (Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity) as GameObject).GetComponent<Data_技能主属性>();
+                    Data_技能主属性 技能属性 = Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity).GetComponent<Data_技能主属性>();
                     #region 沙盒模式设置
                     if (UI管理器.沙盒_沙盒模式)
                     {
@@ -718,16 +718,16 @@ public class Data_UI_卡牌 : MonoBehaviour
                     case "绿叶印记":
                         if (单位集.Count > 0)
                         {
-                            for (int 单位 = 0; 单位 < 单位集.Count; ++单位)
+                            for (int 单位顺序 = 0; 单位顺序 < 单位集.Count; ++单位顺序)
                             {
-                                if(单位集[单位].装备_名字 != "绿叶印记")
+                                if(单位集[单位顺序].装备_名字 != "绿叶印记")
                                 {
-                                    if (单位集[单位].种植_地面)
+                                    if (单位集[单位顺序].种植_地面)
                                     {
-                                        单位集[单位].装备_名字 = "绿叶印记";
+                                        单位集[单位顺序].装备_名字 = "绿叶印记";
                                         输出.输出_音效(UI管理器.音效_种植[Random.Range(0, UI管理器.音效_种植.Count)]);
-                                        Data_装备主属性 数据装备 = (Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity) as GameObject).GetComponent<Data_装备主属性>();
-                                        数据装备.Data_主属性 = 单位集[单位];
+                                        Data_装备主属性 数据装备 = Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity).GetComponent<Data_装备主属性>();
+                                        数据装备.Data_主属性 = 单位集[单位顺序];
                                         break;
                                     }
                                 }
@@ -738,16 +738,16 @@ public class Data_UI_卡牌 : MonoBehaviour
                     case "坚果壳":
                         if (单位集.Count > 0)
                         {
-                            for (int 单位 = 0; 单位 < 单位集.Count; ++单位)
+                            for (int 单位顺序 = 0; 单位顺序 < 单位集.Count; ++单位顺序)
                             {
-                                if (单位集[单位].装备_名字 != "坚果壳")
+                                if (单位集[单位顺序].装备_名字 != "坚果壳")
                                 {
-                                    if (单位集[单位].种植_地面)
+                                    if (单位集[单位顺序].种植_地面)
                                     {
-                                        单位集[单位].装备_名字 = "坚果壳";
+                                        单位集[单位顺序].装备_名字 = "坚果壳";
                                         输出.输出_音效(UI管理器.音效_种植[Random.Range(0, UI管理器.音效_种植.Count)]);
-                                        Data_装备主属性 数据装备 = (Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity) as GameObject).GetComponent<Data_装备主属性>();
-                                        数据装备.Data_主属性 = 单位集[单位];
+                                        Data_装备主属性 数据装备 = Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity).GetComponent<Data_装备主属性>();
+                                        数据装备.Data_主属性 = 单位集[单位顺序];
                                         break;
                                     }
                                 }
@@ -758,16 +758,16 @@ public class Data_UI_卡牌 : MonoBehaviour
                     case "插花":
                         if (单位集.Count > 0)
                         {
-                            for (int 单位 = 0; 单位 < 单位集.Count; ++单位)
+                            for (int 单位顺序 = 0; 单位顺序 < 单位集.Count; ++单位顺序)
                             {
-                                if (单位集[单位].装备_名字 != "插花" && 单位集[单位].标签_花朵 == false)
+                                if (单位集[单位顺序].装备_名字 != "插花" && 单位集[单位顺序].标签_花朵 == false)
                                 {
-                                    if (单位集[单位].种植_地面)
+                                    if (单位集[单位顺序].种植_地面)
                                     {
-                                        单位集[单位].装备_名字 = "插花";
+                                        单位集[单位顺序].装备_名字 = "插花";
                                         输出.输出_音效(UI管理器.音效_种植[Random.Range(0, UI管理器.音效_种植.Count)]);
-                                        Data_装备主属性 数据装备 = (Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity) as GameObject).GetComponent<Data_装备主属性>();
-                                        数据装备.Data_主属性 = 单位集[单位];
+                                        Data_装备主属性 数据装备 = Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity).GetComponent<Data_装备主属性>();
+                                        数据装备.Data_主属性 = 单位集[单位顺序];
                                         break;
                                     }
                                 }
@@ -778,16 +778,16 @@ public class Data_UI_卡牌 : MonoBehaviour
                     case "锯齿叶":
                         if (单位集.Count > 0)
                         {
-                            for (int 单位 = 0; 单位 < 单位集.Count; ++单位)
+                            for (int 单位顺序 = 0; 单位顺序 < 单位集.Count; ++单位顺序)
                             {
-                                if (单位集[单位].装备_名字 != "锯齿叶" && 单位集[单位].标签_绿叶 == true)
+                                if (单位集[单位顺序].装备_名字 != "锯齿叶" && 单位集[单位顺序].标签_绿叶 == true)
                                 {
-                                    if (单位集[单位].种植_地面)
+                                    if (单位集[单位顺序].种植_地面)
                                     {
-                                        单位集[单位].装备_名字 = "锯齿叶";
+                                        单位集[单位顺序].装备_名字 = "锯齿叶";
                                         输出.输出_音效(UI管理器.音效_种植[Random.Range(0, UI管理器.音效_种植.Count)]);
-                                        Data_装备主属性 数据装备 = (Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity) as GameObject).GetComponent<Data_装备主属性>();
-                                        数据装备.Data_主属性 = 单位集[单位];
+                                        Data_装备主属性 数据装备 = Instantiate(属性_单位, 位置 + new Vector3(0, -0.3f, 0), Quaternion.identity).GetComponent<Data_装备主属性>();
+                                        数据装备.Data_主属性 = 单位集[单位顺序];
                                         break;
                                     }
                                 }
@@ -816,11 +816,11 @@ public class Data_UI_卡牌 : MonoBehaviour
 
     //支线：事件：更改选中状态
     //参数：是否选中
-    public void 事件_更改选中状态(bool B)
+    public void 事件_更改选中状态(bool 选中)
     {
-        状态_选中 = B;
+        状态_选中 = 选中;
         Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
-        if (!B)
+        if (!选中)
         {
             if (UI_图像_选择显示 != null)
             {
