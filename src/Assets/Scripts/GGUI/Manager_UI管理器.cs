@@ -243,56 +243,56 @@ public class Manager_UI管理器 : MonoBehaviour
             }
         }
     }
-    public void 更新_UI_选项框_沙盒(Toggle T)
+    public void 更新_UI_选项框_沙盒(Toggle 选项框)
     {
         if (属性_初始化UI)
         {
-            if (T == 沙盒_选项框_阵营1)
+            if (选项框 == 沙盒_选项框_阵营1)
             {
-                if (T.isOn)
+                if (选项框.isOn)
                 {
                     沙盒_选项框_阵营2.isOn = false;
                 }
                 else
                 if (沙盒_选项框_阵营2.isOn == false)
                 {
-                    T.isOn = true;
+                    选项框.isOn = true;
                 }
             }
-            if (T == 沙盒_选项框_阵营2)
+            if (选项框 == 沙盒_选项框_阵营2)
             {
-                if (T.isOn)
+                if (选项框.isOn)
                 {
                     沙盒_选项框_阵营1.isOn = false;
                 }
                 else
                 if (沙盒_选项框_阵营1.isOn == false)
                 {
-                    T.isOn = true;
+                    选项框.isOn = true;
                 }
             }
-            if (T == 沙盒_选项框_方向右)
+            if (选项框 == 沙盒_选项框_方向右)
             {
-                if (T.isOn)
+                if (选项框.isOn)
                 {
                     沙盒_选项框_方向左.isOn = false;
                 }
                 else
                 if (沙盒_选项框_方向左.isOn == false)
                 {
-                    T.isOn = true;
+                    选项框.isOn = true;
                 }
             }
-            if (T == 沙盒_选项框_方向左)
+            if (选项框 == 沙盒_选项框_方向左)
             {
-                if (T.isOn)
+                if (选项框.isOn)
                 {
                     沙盒_选项框_方向右.isOn = false;
                 }
                 else
                 if (沙盒_选项框_方向右.isOn == false)
                 {
-                    T.isOn = true;
+                    选项框.isOn = true;
                 }
             }
         }
@@ -304,7 +304,7 @@ public class Manager_UI管理器 : MonoBehaviour
         {
             天降阳光_时间 = 0;
 
-            Data_阳光 属性_阳光 = Instantiate(
+            Data_阳光 阳光 = Instantiate(
                 物体_阳光,
                 new Vector3(
                     UnityEngine.Random.Range(-10, 7.5f),
@@ -312,8 +312,8 @@ public class Manager_UI管理器 : MonoBehaviour
                     0),
                 Quaternion.identity).GetComponent<Data_阳光>();
 
-            属性_阳光.属性_阳光类型 = Data_阳光.类型_阳光类型.天降;
-            属性_阳光.速度_Y速度 = -1.5f;
+            阳光.属性_阳光类型 = Data_阳光.类型_阳光类型.天降;
+            阳光.速度_Y速度 = -1.5f;
 
         }
         else
@@ -367,8 +367,8 @@ public class Manager_UI管理器 : MonoBehaviour
         {
             for (int i = 0; i < 碰撞集.Length; i++)
             {
-                string 属性_标签 = 碰撞集[i].gameObject.tag;
-                switch (属性_标签)
+                string 标签 = 碰撞集[i].gameObject.tag;
+                switch (标签)
                 {
                     case "阳光":
                         Data_阳光 阳光 = 碰撞集[i].GetComponent<Data_阳光>();
@@ -426,21 +426,21 @@ public class Manager_UI管理器 : MonoBehaviour
         UnityEngine.SceneManagement.SceneManager.LoadScene(
             UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
-    public void 事件_场景切换(string S)
+    public void 事件_场景切换(string 场景名)
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(S);
+        SceneManager.LoadScene(场景名);
     }
     public void 事件_返回主菜单()
     {
         
     }
-    public void 事件_开启对话框(GameObject Obj)
+    public void 事件_开启对话框(GameObject 对话框)
     {
-        Obj.SetActive(true);
+        对话框.SetActive(true);
     }
-    public void 事件_关闭对话框(GameObject Obj)
+    public void 事件_关闭对话框(GameObject 对话框)
     {
-        Obj.SetActive(false);
+        对话框.SetActive(false);
     }
     public void 事件_开始战斗()
     {
@@ -453,11 +453,11 @@ public class Manager_UI管理器 : MonoBehaviour
 
         for (int i = 0; i < UI_携带卡牌框.childCount; i++)
         {
-            Data_UI_卡牌 属性_UI卡牌 = UI_携带卡牌框.GetChild(i).GetComponent<Data_UI_卡牌>();
-            属性_UI卡牌.属性_携带卡牌框 = false;
-            属性_UI卡牌.属性_战斗卡牌框 = true;
+            Data_UI_卡牌 卡牌 = UI_携带卡牌框.GetChild(i).GetComponent<Data_UI_卡牌>();
+            卡牌.属性_携带卡牌框 = false;
+            卡牌.属性_战斗卡牌框 = true;
 
-            switch (属性_UI卡牌.属性_单位名字)
+            switch (卡牌.属性_单位名字)
             {
                 case "绿化带": 被动技能_绿化带 = true;break;
                 case "晋升": 被动技能_晋升 = true;break;
