@@ -411,22 +411,22 @@ public class Data_地图格子 : MonoBehaviour
         return false;
     }
     // 地图格子判断_目标判断_水壶
-    private bool 判断_目标判断_水壶(Data_单位主属性 data)
+    private bool 判断_目标判断_水壶(Data_单位主属性 单位)
     {
         Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
-        if (data.抗性_生命值 <= 0)
+        if (单位.抗性_生命值 <= 0)
         {
             return false;
         }
-        if (管理器.卡牌_选中卡牌.属性_阵营 != data.判断_阵营)
+        if (管理器.卡牌_选中卡牌.属性_阵营 != 单位.判断_阵营)
         {
             return false;
         }
-        if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_近战)
+        if (单位.无法检测_真实 || 单位.无法检测_隐形 || 单位.无法检测_近战)
         {
             return false;
         }
-        if (data.种植_地面 == false)
+        if (单位.种植_地面 == false)
         {
             return false;
         }
@@ -437,10 +437,10 @@ public class Data_地图格子 : MonoBehaviour
     // 碰撞设定
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        Data_单位主属性 data = collision.transform.parent.GetComponent<Data_单位主属性>();
-        if (data != null)
+        Data_单位主属性 单位 = collision.transform.parent.GetComponent<Data_单位主属性>();
+        if (单位 != null)
         {
-            属性_存在单位.Add(data);
+            属性_存在单位.Add(单位);
         }
     }
 }
