@@ -240,11 +240,11 @@ public class Data_刷怪器 : MonoBehaviour
             if (数量1[波数 - 1] > 0 && 刷怪时间1 <= 0)
             {
                 //随机位置
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人1, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人1, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量1[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间1 = 刷怪时间_敌人1[波数 - 1];
@@ -254,11 +254,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量2[波数 - 1] > 0 && 刷怪时间2 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人2, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人2, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量2[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间2 = 刷怪时间_敌人2[波数 - 1];
@@ -268,11 +268,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量3[波数 - 1] > 0 && 刷怪时间3 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人3, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人3, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量3[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间3 = 刷怪时间_敌人3[波数 - 1];
@@ -282,11 +282,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量4[波数 - 1] > 0 && 刷怪时间4 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人4, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人4, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量4[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间4 = 刷怪时间_敌人4[波数 - 1];
@@ -296,11 +296,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量5[波数 - 1] > 0 && 刷怪时间5 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人5, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人5, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量5[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间5 = 刷怪时间_敌人5[波数 - 1];
@@ -310,11 +310,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量6[波数 - 1] > 0 && 刷怪时间6 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人6, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人6, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量6[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间6 = 刷怪时间_敌人6[波数 - 1];
@@ -324,11 +324,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量7[波数 - 1] > 0 && 刷怪时间7 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人7, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人7, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量7[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间7 = 刷怪时间_敌人7[波数 - 1];
@@ -338,11 +338,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量8[波数 - 1] > 0 && 刷怪时间8 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人8, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人8, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量8[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间8 = 刷怪时间_敌人8[波数 - 1];
@@ -352,11 +352,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量9[波数 - 1] > 0 && 刷怪时间9 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人9, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人9, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量9[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间9 = 刷怪时间_敌人9[波数 - 1];
@@ -366,11 +366,11 @@ public class Data_刷怪器 : MonoBehaviour
         {
             if (数量10[波数 - 1] > 0 && 刷怪时间10 <= 0)
             {
-                Transform B = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
-                Instantiate(物体_敌人10, B.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
+                Transform 刷怪点 = 位置_刷怪点[Random.Range(0, 位置_刷怪点.Count)];
+                Instantiate(物体_敌人10, 刷怪点.position + new Vector3(Random.Range(0, 2), -0.3f, 0), Quaternion.identity);
                 数量10[波数 - 1] -= 1;
 
-                位置_刷怪点.Remove(B);
+                位置_刷怪点.Remove(刷怪点);
                 事件_重置刷怪点();
 
                 刷怪时间10 = 刷怪时间_敌人10[波数 - 1];
