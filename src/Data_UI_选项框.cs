@@ -47,30 +47,30 @@ public class Data_UI_选项框 : MonoBehaviour
 
     public void 事件_打开菜单栏()
     {
-        Manager_UI管理器 Script_UI管理器 = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
 
-        if (Script_UI管理器.UI_菜单栏 != null)
+        if (UI管理器.UI_菜单栏 != null)
         {
             if (状态_选中)
             {
-                Script_UI管理器.UI_菜单栏.gameObject.SetActive(false);
+                UI管理器.UI_菜单栏.gameObject.SetActive(false);
                 事件_更改选中状态(false);
             }
             else
             {
-                Script_UI管理器.UI_菜单栏.gameObject.SetActive(true);
+                UI管理器.UI_菜单栏.gameObject.SetActive(true);
                 事件_更改选中状态(true);
             }
         }
     }
 
-    public void 事件_更改选中状态(bool B)
+    public void 事件_更改选中状态(bool 选中)
     {
-        状态_选中 = B;
+        状态_选中 = 选中;
 
-        Manager_UI管理器 Script_UI管理器 = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
 
-        if (B == false)
+        if (选中 == false)
         {
             if (UI_图像_选择显示 != null)
             {
