@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Data_地图列主属性 : MonoBehaviour
 {
-    public System.Collections.Generic.List<Data_单位主属性> 单位集 = new System.Collections.Generic.List<Data_单位主属性>();
+    public List<Data_单位主属性> 单位集 = new List<Data_单位主属性>();
 
     void Start()
     {
@@ -20,35 +20,35 @@ public class Data_地图列主属性 : MonoBehaviour
     {
         if(Manager_游戏管理器.GetManager.游戏属性_游戏速度 > 0)
         {
-            Manager_UI管理器 manager_UI管理器 = Manager_UI管理器.GetManager;
+            Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
 
-            if (manager_UI管理器 !=null)
+            if (UI管理器 !=null)
             {
-                if(manager_UI管理器.被动技能_绿化带 == true)
+                if(UI管理器.被动技能_绿化带 == true)
                 {
                     if(单位集.Count > 0)
                     {
-                        string WU_单位名字绿化带 = "";
-                        float WU_单位计数绿化带 = 0;
-                        System.Collections.Generic.List<Data_单位主属性> 判断_植物集 = new System.Collections.Generic.List<Data_单位主属性>();
+                        string 单位名字 = "";
+                        float 单位计数 = 0;
+                        List<Data_单位主属性> 判断_植物集 = new List<Data_单位主属性>();
                         for (int i = 0; i < 单位集.Count; i++)
                         {
                             if (单位集[i] != null)
                             {
                                 if(单位集[i].标签_绿叶 == true)
                                 {
-                                    if (WU_单位名字绿化带 == "")
+                                    if (单位名字 == "")
                                     {
                                         判断_植物集.Add(单位集[i]);
-                                        WU_单位名字绿化带 = 单位集[i].属性_名字;
-                                        WU_单位计数绿化带 += 1;
+                                        单位名字 = 单位集[i].属性_名字;
+                                        单位计数 += 1;
                                     }
                                     else
                                     {
-                                        if (单位集[i].属性_名字 == WU_单位名字绿化带)
+                                        if (单位集[i].属性_名字 == 单位名字)
                                         {
                                             判断_植物集.Add(单位集[i]);
-                                            WU_单位计数绿化带 += 1;
+                                            单位计数 += 1;
                                         }
                                         else
                                         {
@@ -58,7 +58,7 @@ public class Data_地图列主属性 : MonoBehaviour
                                 }
                             }
                         }
-                        if (WU_单位计数绿化带 >= 6)
+                        if (单位计数 >= 6)
                         {
                             for (int i = 0; i < 判断_植物集.Count; i++)
                             {
