@@ -23,10 +23,10 @@ public class Data_地图行主属性 : MonoBehaviour
         // 添加单位
         Manager_游戏管理器.GetManager.单位集_添加(序号, collision.GetComponent<Data_单位主属性>());
         // 处理杂项
-        Data_单位主属性 data_Single = collision.gameObject.GetComponent<Data_单位主属性>();
-        if (data_Single != null)
+        Data_单位主属性 单位主属性 = collision.gameObject.GetComponent<Data_单位主属性>();
+        if (单位主属性 != null)
         {
-            data_Single.判断_行 = 序号;
+            单位主属性.判断_行 = 序号;
             switch (collision.gameObject.layer)
             {
                 case 6:
@@ -37,10 +37,10 @@ public class Data_地图行主属性 : MonoBehaviour
                     break;
             }
         }
-        Data_技能主属性 data_技能 = collision.gameObject.GetComponent<Data_技能主属性>();
-        if (data_技能 != null)
+        Data_技能主属性 技能主属性 = collision.gameObject.GetComponent<Data_技能主属性>();
+        if (技能主属性 != null)
         {
-            data_技能.判断_行 = 序号;
+            技能主属性.判断_行 = 序号;
         }
     }
 }
