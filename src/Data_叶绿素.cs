@@ -29,10 +29,10 @@ public class Data_叶绿素 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
         if (图像_叶绿素光芒 != null)
         {
-            图像_叶绿素光芒.transform.Rotate(new Vector3(0, 0, 1) * Time.deltaTime * fV_游戏速度 * 60);
+            图像_叶绿素光芒.transform.Rotate(new Vector3(0, 0, 1) * Time.deltaTime * 游戏速度 * 60);
         }
 
 
@@ -52,8 +52,8 @@ public class Data_叶绿素 : MonoBehaviour
 
     void 更新_生产()
     {
-        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * fV_游戏速度);
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度);
         if (transform.position.y < 位置_Y落点)
         {
             transform.position = new Vector3(transform.position.x, 位置_Y落点, 0);
@@ -61,24 +61,24 @@ public class Data_叶绿素 : MonoBehaviour
             事件_拾取();
         }
 
-        速度_Y速度 -= Time.deltaTime * fV_游戏速度 * 12;
-        if(Mathf.Abs(速度_X速度) < Time.deltaTime * fV_游戏速度 * 4)
+        速度_Y速度 -= Time.deltaTime * 游戏速度 * 12;
+        if(Mathf.Abs(速度_X速度) < Time.deltaTime * 游戏速度 * 4)
         {
             速度_X速度 = 0;
         }
         if (速度_X速度 > 0)
         {
-            速度_X速度 -= Time.deltaTime * fV_游戏速度 * 4;
+            速度_X速度 -= Time.deltaTime * 游戏速度 * 4;
         }
         else
         {
-            速度_X速度 += Time.deltaTime * fV_游戏速度 * 4;
+            速度_X速度 += Time.deltaTime * 游戏速度 * 4;
         }
     }
     void 更新_天降()
     {
-        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * fV_游戏速度);
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度);
         if (transform.position.y < 位置_Y落点)
         {
             transform.position = new Vector3(transform.position.x, 位置_Y落点, 0);
@@ -86,16 +86,16 @@ public class Data_叶绿素 : MonoBehaviour
     }
     void 更新_收集()
     {
-        Manager_UI管理器 M = Manager_UI管理器.GetManager;
+        Manager_UI管理器 管理器_UI = Manager_UI管理器.GetManager;
 
-        float fV_游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        if (M.UI_叶绿素显示 != null)
+        float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
+        if (管理器_UI.UI_叶绿素显示 != null)
         {
-            Vector3 Temp = Camera.main.ScreenToWorldPoint(
-                M.UI_叶绿素显示.transform.position);
-            Temp.z = 0;
-            transform.position = Vector3.Lerp(transform.position, Temp, 4 * Time.deltaTime * fV_游戏速度);
-            if (Vector3.Distance(transform.position, Temp) < 1)
+            Vector3 坐标 = Camera.main.ScreenToWorldPoint(
+                管理器_UI.UI_叶绿素显示.transform.position);
+            坐标.z = 0;
+            transform.position = Vector3.Lerp(transform.position, 坐标, 4 * Time.deltaTime * 游戏速度);
+            if (Vector3.Distance(transform.position, 坐标) < 1)
             {
                 Destroy(gameObject);
             }
@@ -113,18 +113,18 @@ public class Data_叶绿素 : MonoBehaviour
 
     public void 事件_拾取()
     {
-        Manager_UI管理器 M = Manager_UI管理器.GetManager;
+        Manager_UI管理器 管理器_UI = Manager_UI管理器.GetManager;
 
-        输出.输出_音效(音效_收集[UnityEngine.Random.Range(0, 音效_收集.Count)]);
+        输出.输出_音效(音效_收集[Random.Range(0, 音效_收集.Count)]);
 
         属性_叶绿素类型 = 类型_叶绿素类型.收集;
 
-        M.属性_叶绿素 += this.属性_叶绿素值;
+        管理器_UI.属性_叶绿素 += 属性_叶绿素值;
 
-        Collider2D col = transform.GetComponent<Collider2D>();
-        if (col != null)
+        Collider2D 碰撞体 = transform.GetComponent<Collider2D>();
+        if (碰撞体 != null)
         {
-            col.enabled = false;
+            碰撞体.enabled = false;
         }
 
     }
