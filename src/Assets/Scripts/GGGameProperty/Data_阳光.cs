@@ -44,7 +44,7 @@ public class Data_阳光 : MonoBehaviour
     void 更新_生产()
     {
         float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        this.transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度);
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度);
         if (transform.position.y < 位置_Y落点)
         {
             transform.position = new Vector3(
@@ -72,7 +72,7 @@ public class Data_阳光 : MonoBehaviour
     void 更新_天降()
     {
         float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        this.transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度);
+        transform.Translate(new Vector3(速度_X速度, 速度_Y速度, 0) * Time.deltaTime * 游戏速度);
         if (transform.position.y < 位置_Y落点)
         {
             transform.position = new Vector3(
@@ -97,12 +97,12 @@ public class Data_阳光 : MonoBehaviour
 
             if (Vector3.Distance(transform.position, 坐标) < 1)
             {
-                Destroy(this.gameObject);
+                Destroy(gameObject);
             }
         }
         else
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
     }
     public void 事件_拾取()
