@@ -25,15 +25,15 @@ public class Manager_主界面UI管理器 : MonoBehaviour
     {
 
     }
-    public void 事件_场景切换(string S)
+    public void 事件_场景切换(string 场景名)
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(S);
+        SceneManager.LoadScene(场景名);
     }
-    public void 事件_语言切换(int a)
+    public void 事件_语言切换(int 英语)
     {
         if (状态_语言设定 == false)
         {
-            PlayerPrefs.SetInt("设置_英语", a);
+            PlayerPrefs.SetInt("设置_英语", 英语);
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
     }
