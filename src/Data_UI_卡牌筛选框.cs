@@ -22,9 +22,9 @@ public class Data_UI_卡牌筛选框 : MonoBehaviour
 
     public void 点击()
     {
-        for(int 卡牌筛选框 = 0; 卡牌筛选框 < Manager_UI管理器.GetManager.卡牌筛选_UI.childCount; 卡牌筛选框 ++)
+        for(int 筛选框顺序 = 0; 筛选框顺序 < Manager_UI管理器.GetManager.卡牌筛选_UI.childCount; 筛选框顺序 ++)
         {
-            Data_UI_卡牌筛选框 数据_UI_卡牌筛选框 = Manager_UI管理器.GetManager.卡牌筛选_UI.GetChild(卡牌筛选框).GetComponent<Data_UI_卡牌筛选框>();
+            Data_UI_卡牌筛选框 数据_UI_卡牌筛选框 = Manager_UI管理器.GetManager.卡牌筛选_UI.GetChild(筛选框顺序).GetComponent<Data_UI_卡牌筛选框>();
             if(数据_UI_卡牌筛选框 != null)
             {
                 数据_UI_卡牌筛选框.UI_图像.color = new Color(1f, 1f, 1f);
