@@ -3,31 +3,31 @@ using UnityEngine.UI;
 
 public class 地图格子图标
 {
-    public static void 输出_图片(地图格子图标类型 K, SpriteRenderer S)
+    public static void 输出_图片(地图格子图标类型 类型, SpriteRenderer 图像)
     {
-        object[] D_图片 = Resources.LoadAll("UI_对话框");
-        switch (K)
+        object[] 图片集 = Resources.LoadAll("UI_对话框");
+        switch (类型)
         {
             case 地图格子图标类型.种植:
-                S.sprite = (Sprite)D_图片[13];
+                图像.sprite = (Sprite)图片集[13];
                 break;
             case 地图格子图标类型.种植_坏:
-                S.sprite = (Sprite)D_图片[15];
+                图像.sprite = (Sprite)图片集[15];
                 break;
             case 地图格子图标类型.种植_好:
-                S.sprite = (Sprite)D_图片[14];
+                图像.sprite = (Sprite)图片集[14];
                 break;
             case 地图格子图标类型.铲除:
-                S.sprite = (Sprite)D_图片[16];
+                图像.sprite = (Sprite)图片集[16];
                 break;
             case 地图格子图标类型.升级:
-                S.sprite = (Sprite)D_图片[13];
+                图像.sprite = (Sprite)图片集[13];
                 break;
             case 地图格子图标类型.技能:
-                S.sprite = (Sprite)D_图片[17];
+                图像.sprite = (Sprite)图片集[17];
                 break;
             case 地图格子图标类型.装备:
-                S.sprite = (Sprite)D_图片[18];
+                图像.sprite = (Sprite)图片集[18];
                 break;
         }
     }
