@@ -8,14 +8,14 @@ public class AI_园丁僵尸 : MonoBehaviour
 {
     private void Start()
     {
-        Manager_游戏管理器 getManager = Manager_游戏管理器.GetManager;
-        if (getManager != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", getManager.检测单位_时间点, getManager.检测单位_时间间隔);
-            getManager.检测单位_时间点 += Time.deltaTime;
-            if (getManager.检测单位_时间点 > getManager.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                getManager.检测单位_时间点 = 0f;
+                游戏管理器.检测单位_时间点 = 0f;
             }
         }
         Data_主属性.动画_当前动画 = "stand";
@@ -43,11 +43,10 @@ public class AI_园丁僵尸 : MonoBehaviour
             if (Data_主属性.状态_初始化)
             {
                 输出.输出_音效(音效_断肢[UnityEngine.Random.Range(0, 音效_断肢.Count)]);
-                GameObject gameObject = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity);
-                Data_断肢主属性 component = gameObject.GetComponent<Data_断肢主属性>();
-                component.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
-                component.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1f);
-                component.Y落点 = transform.position.y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
+                断肢.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1f);
+                断肢.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值_状态 == 1 && Data_主属性.抗性_生命值 <= (Data_主属性.抗性_生命值_上限 - Data_主属性.抗性_生命值_尸体) * 0f + Data_主属性.抗性_生命值_尸体)
@@ -67,11 +66,10 @@ public class AI_园丁僵尸 : MonoBehaviour
             输出.输出_音效(音效_断肢[UnityEngine.Random.Range(0, 音效_断肢.Count)]);
             if (Data_主属性.状态_初始化)
             {
-                GameObject gameObject2 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity);
-                Data_断肢主属性 component2 = gameObject2.GetComponent<Data_断肢主属性>();
-                component2.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
-                component2.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高);
-                component2.Y落点 = transform.position.y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
+                断肢.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高);
+                断肢.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值 <= Data_主属性.抗性_生命值_尸体)
@@ -152,47 +150,46 @@ public class AI_园丁僵尸 : MonoBehaviour
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int num = 0;
+            int 动画序号 = 0;
             string 动画_播放动画 = Data_主属性.动画_播放动画;
             if (动画_播放动画 != null)
             {
-                if (!(动画_播放动画 == "walk"))
+                if (动画_播放动画 != "walk")
                 {
-                    if (!(动画_播放动画 == "attack"))
+                    if (动画_播放动画 != "attack")
                     {
-                        if (!(动画_播放动画 == "death"))
+                        if (动画_播放动画 != "death")
                         {
-                            if (!(动画_播放动画 == "bhit"))
+                            if (动画_播放动画 != "bhit")
                             {
                                 if (动画_播放动画 == "hit")
                                 {
-                                    num = UnityEngine.Random.Range(0, 2);
+                                    动画序号 = UnityEngine.Random.Range(0, 2);
                                 }
                             }
                             else
                             {
-                                num = UnityEngine.Random.Range(0, 2);
+                                动画序号 = UnityEngine.Random.Range(0, 2);
                             }
                         }
                         else
                         {
-                            num = UnityEngine.Random.Range(0, 2);
+                            动画序号 = UnityEngine.Random.Range(0, 2);
                         }
                     }
                     else
                     {
-                        num = UnityEngine.Random.Range(0, 1);
+                        动画序号 = UnityEngine.Random.Range(0, 1);
                     }
                 }
                 else
                 {
-                    num = UnityEngine.Random.Range(0, 4);
+                    动画序号 = UnityEngine.Random.Range(0, 4);
                 }
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + num.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 动画序号.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
-        string 动画_播放动画2 = Data_主属性.动画_播放动画;
-        switch (动画_播放动画2)
+        switch (Data_主属性.动画_播放动画)
         {
             case "stand":
             case "walk":
@@ -217,12 +214,12 @@ public class AI_园丁僵尸 : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> list = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < list.Count; i++)
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (!(list[i] == null) && 判断_目标判断_检测(list[i]))
+                if (单位集[i] != null && 判断_目标判断_检测(单位集[i]))
                 {
-                    Data_主属性.判断_当前目标 = list[i];
+                    Data_主属性.判断_当前目标 = 单位集[i];
                     return;
                 }
             }
@@ -241,36 +238,36 @@ public class AI_园丁僵尸 : MonoBehaviour
 
     private void 响应_事件响应(string type, EventObject obj)
     {
-        string name = obj.name;
-        if (name != null)
+        string 事件名 = obj.name;
+        if (事件名 != null)
         {
-            if (!(name == "DEATH"))
+            if (事件名 != "DEATH")
             {
-                if (!(name == "DEATH_SOUND"))
+                if (事件名 != "DEATH_SOUND")
                 {
-                    if (name == "HIT_END")
+                    if (事件名 == "HIT_END")
                     {
                         Data_主属性.动画_当前动画 = "stand";
                         return;
                     }
-                    if (name == "ATTACK_END")
+                    if (事件名 == "ATTACK_END")
                     {
                         Data_主属性.动画_当前动画 = "stand";
                         return;
                     }
-                    if (name == "ATTACK")
+                    if (事件名 == "ATTACK")
                     {
                         if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                         {
                             输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                             Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
                             更新_目标集判断();
-                            List<Data_单位主属性> list = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-                            for (int i = 0; i < list.Count; i++)
+                            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+                            for (int i = 0; i < 单位集.Count; i++)
                             {
-                                if (!(list[i] == null) && 判断_目标判断(list[i]))
+                                if (单位集[i] != null && 判断_目标判断(单位集[i]))
                                 {
-                                    输出.输出_状态(list[i], "中毒_除草剂", 5f);
+                                    输出.输出_状态(单位集[i], "中毒_除草剂", 5f);
                                 }
                             }
                         }
@@ -290,19 +287,19 @@ public class AI_园丁僵尸 : MonoBehaviour
 
     public void 事件响应_伤害(object[] A)
     {
-        GameObject gameObject = (GameObject)A[1];
-        float num = (float)A[2];
-        float num2 = (float)A[3];
-        float num3 = (float)A[4];
-        float num4 = (float)A[5];
-        伤害_属性类型 伤害_属性类型 = (伤害_属性类型)A[6];
-        伤害_弹药类型 伤害_弹药类型 = (伤害_弹药类型)A[7];
-        if (num2 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
+        if (力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
         {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
-        if (num2 > Data_主属性.抗性_力度 * 2f)
+        if (力度 > Data_主属性.抗性_力度 * 2f)
         {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
