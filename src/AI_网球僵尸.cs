@@ -43,19 +43,19 @@ public class AI_网球僵尸 : MonoBehaviour
     // 定时更新目标
     private void Start()
     {
-        Manager_游戏管理器 eGameInstance = Manager_游戏管理器.GetManager;
-        if (eGameInstance != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", eGameInstance.检测单位_时间点, eGameInstance.检测单位_时间间隔);
-            eGameInstance.检测单位_时间点 += Time.deltaTime;
-            if (eGameInstance.检测单位_时间点 > eGameInstance.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                eGameInstance.检测单位_时间点 = 0f;
+                游戏管理器.检测单位_时间点 = 0f;
             }
         }
         Data_主属性.动画_当前动画 = "stand";
-        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, this.响应_事件响应);
-        this.Update();
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
+        Update();
         Data_主属性.状态_初始化 = true;
     }
     // 每帧更新 伴随着游戏速度变化
@@ -84,11 +84,10 @@ public class AI_网球僵尸 : MonoBehaviour
             if (Data_主属性.状态_初始化)
             {
                 输出.输出_音效(音效_断肢[UnityEngine.Random.Range(0, 音效_断肢.Count)]);
-                GameObject eSkin = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity);
-                Data_断肢主属性 eData = eSkin.GetComponent<Data_断肢主属性>();
-                eData.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                eData.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1);
-                eData.Y落点 = transform.position.y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1);
+                断肢.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值_状态 == 1 && Data_主属性.抗性_生命值 <= (Data_主属性.抗性_生命值_上限 - Data_主属性.抗性_生命值_尸体) * 0 + Data_主属性.抗性_生命值_尸体)
@@ -106,11 +105,10 @@ public class AI_网球僵尸 : MonoBehaviour
             输出.输出_音效(音效_断肢[UnityEngine.Random.Range(0, 音效_断肢.Count)]);
             if (Data_主属性.状态_初始化)
             {
-                GameObject eSkin = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity);
-                Data_断肢主属性 eData = eSkin.GetComponent<Data_断肢主属性>();
-                eData.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                eData.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高);
-                eData.Y落点 = transform.position.y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高);
+                断肢.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值 <= Data_主属性.抗性_生命值_尸体)
@@ -208,26 +206,26 @@ public class AI_网球僵尸 : MonoBehaviour
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int eChance = 0;
+            int 动画序号 = 0;
             switch(Data_主属性.动画_播放动画)
             {
                 case "walk":
-                    eChance = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "attack":
-                    eChance = UnityEngine.Random.Range(0, 3);
+                    动画序号 = UnityEngine.Random.Range(0, 3);
                     break;
                 case "death":
-                    eChance = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "bhit":
-                    eChance = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "hit":
-                    eChance = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + eChance, -1, -1);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 动画序号, -1, -1);
         }
         // 更新动画速度
         switch (Data_主属性.动画_播放动画)
@@ -276,22 +274,22 @@ public class AI_网球僵尸 : MonoBehaviour
         if(Data_主属性.判断_行 != 0)
         {
             // 判断功能只在游戏中生效
-            List<Data_单位主属性> eUnitList = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < eUnitList.Count; i++)
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (eUnitList[i] != null && 判断_目标判断(eUnitList[i]))
+                if (单位集[i] != null && 判断_目标判断(单位集[i]))
                 {
-                    Data_主属性.判断_当前目标 = eUnitList[i];
+                    Data_主属性.判断_当前目标 = 单位集[i];
                 }
             }
             if(技能_技能充能)
             {
                 if(Data_主属性.动画_当前动画 == "stand" || Data_主属性.动画_当前动画 == "walk")
                 {
-                    eUnitList = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-                    for (int i = 0; i < eUnitList.Count; i++)
+                    单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+                    for (int i = 0; i < 单位集.Count; i++)
                     {
-                        if (eUnitList[i] != null && 判断_目标判断_远程(eUnitList[i]))
+                        if (单位集[i] != null && 判断_目标判断_远程(单位集[i]))
                         {
                             Data_主属性.动画_当前动画 = "spell";
                             break;
@@ -413,8 +411,8 @@ public class AI_网球僵尸 : MonoBehaviour
                     if (Data_主属性.判断_当前目标 != null)
                     {
                         // 攻击计算
-                        float eRate = UnityEngine.Random.Range(0.5f, 3f);
-                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * eRate, Data_主属性.攻击_击退 * eRate, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                        float 力度倍率 = UnityEngine.Random.Range(0.5f, 3f);
+                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 力度倍率, Data_主属性.攻击_击退 * 力度倍率, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                         输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                     }
                 }
@@ -422,24 +420,24 @@ public class AI_网球僵尸 : MonoBehaviour
             case "SPELL":
                 技能_技能充能 = false;
                 输出.输出_音效(音效_技能[UnityEngine.Random.Range(0, 音效_技能.Count)]);
-                GameObject eBullet = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0f, 0f), Quaternion.identity);
-                Data_子弹主属性 eBulletData = eBullet.GetComponent<Data_子弹主属性>();
-                eBulletData.判断_阵营 = Data_主属性.判断_阵营;
-                eBulletData.判断_主人 = Data_主属性;
-                输出.输出_阵营_子弹(eBulletData, eBulletData.判断_阵营);
-                eBulletData.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 5f * Data_主属性.状态_修正_攻击伤害;
-                eBulletData.攻击_击退 = Data_主属性.攻击_击退 * 10f;
-                eBulletData.攻击_力度 = Data_主属性.攻击_力度 * 10f;
-                eBulletData.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例 * 2f;
-                eBulletData.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
-                eBulletData.判断_行 = Data_主属性.判断_行;
-                eBulletData.抗性_生命值 = 1f;
-                eBulletData.抗性_生命值_上限 = 1f;
-                eBulletData.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
-                eBulletData.移动_移动速度 = 12f;
-                eBulletData.判断_高度 = 0.9f;
-                eBulletData.碰撞_碰撞箱上位置 = eBullet.transform.position.x;
-                eBullet.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
+                GameObject 子弹 = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.75f, 0f, 0f), Quaternion.identity);
+                Data_子弹主属性 子弹属性 = 子弹.GetComponent<Data_子弹主属性>();
+                子弹属性.判断_阵营 = Data_主属性.判断_阵营;
+                子弹属性.判断_主人 = Data_主属性;
+                输出.输出_阵营_子弹(子弹属性, 子弹属性.判断_阵营);
+                子弹属性.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 5f * Data_主属性.状态_修正_攻击伤害;
+                子弹属性.攻击_击退 = Data_主属性.攻击_击退 * 10f;
+                子弹属性.攻击_力度 = Data_主属性.攻击_力度 * 10f;
+                子弹属性.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例 * 2f;
+                子弹属性.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+                子弹属性.判断_行 = Data_主属性.判断_行;
+                子弹属性.抗性_生命值 = 1f;
+                子弹属性.抗性_生命值_上限 = 1f;
+                子弹属性.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
+                子弹属性.移动_移动速度 = 12f;
+                子弹属性.判断_高度 = 0.9f;
+                子弹属性.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+                子弹.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f);
                 break;
             case "ATTACK_END":
                 Data_主属性.动画_当前动画 = "stand";
@@ -463,21 +461,21 @@ public class AI_网球僵尸 : MonoBehaviour
     // 处理受到的伤害
     public void 事件响应_伤害(object[] A)
     {
-        GameObject eEffect = (GameObject)A[1];
-        float eDamage = (float)A[2];
-        float eDamage_Mass = (float)A[3];
-        float eDamage_Knock = (float)A[4];
-        float eDamage_Direction = (float)A[5];
-        伤害_属性类型 eDamage_Element = (伤害_属性类型)A[6];
-        伤害_弹药类型 eDamage_AmmoType = (伤害_弹药类型)A[7];
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
         // 受击动画
-        if (eDamage_Mass > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
+        if (力度 > Data_主属性.抗性_力度 && Data_主属性.动画_当前动画 != "bhit")
         {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
         }
 
-        if (eDamage_Mass > Data_主属性.抗性_力度 * 2)
+        if (力度 > Data_主属性.抗性_力度 * 2)
         {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
