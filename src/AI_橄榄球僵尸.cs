@@ -57,10 +57,10 @@ public class AI_橄榄球僵尸 : MonoBehaviour
             if (Data_主属性.状态_初始化 == true)
             {
                 输出.输出_音效(音效_断肢[UnityEngine.Random.Range(0, 音效_断肢.Count)]);
-                Data_断肢主属性 Data_Run = GameObject.Instantiate(物体_断肢_胳膊, this.transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                Data_Run.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                Data_Run.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1);
-                Data_Run.Y落点 = this.transform.position.y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1);
+                断肢.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值_状态 == 1 && Data_主属性.抗性_生命值 <= (Data_主属性.抗性_生命值_上限 - Data_主属性.抗性_生命值_尸体) * 0 + Data_主属性.抗性_生命值_尸体)
@@ -78,10 +78,10 @@ public class AI_橄榄球僵尸 : MonoBehaviour
             输出.输出_音效(音效_断肢[UnityEngine.Random.Range(0, 音效_断肢.Count)]);
             if (Data_主属性.状态_初始化 == true)
             {
-                Data_断肢主属性 Data_Run = GameObject.Instantiate(物体_断肢_头部, this.transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                Data_Run.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                Data_Run.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高);
-                Data_Run.Y落点 = this.transform.position.y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高);
+                断肢.Y落点 = transform.position.y;
             }
         }
         if (Data_主属性.抗性_生命值 <= Data_主属性.抗性_生命值_尸体)
@@ -117,10 +117,10 @@ public class AI_橄榄球僵尸 : MonoBehaviour
             if (Data_主属性.状态_初始化 == true)
             {
                 输出.输出_音效(音效_断肢[UnityEngine.Random.Range(0, 音效_断肢.Count)]);
-                Data_断肢主属性 Data_Run = GameObject.Instantiate(物体_断肢_防具, this.transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                Data_Run.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
-                Data_Run.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
-                Data_Run.Y落点 = this.transform.position.y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
+                断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
+                断肢.Y落点 = transform.position.y;
             }
         }
     }
@@ -192,7 +192,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                 else
                 {
                     Data_主属性.移动_当前速度 = Data_主属性.移动_移动速度 * Data_主属性.属性_尺寸 * Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画;
-                    this.transform.Translate(new Vector3(Data_主属性.移动_前进方向, 0) * Data_主属性.移动_当前速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
+                    transform.Translate(new Vector3(Data_主属性.移动_前进方向, 0) * Data_主属性.移动_当前速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
                 }
                 break;
             case "run":
@@ -211,7 +211,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                 else
                 {
                     Data_主属性.移动_当前速度 = Data_主属性.移动_移动速度 * Data_主属性.属性_尺寸 * Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * 10;
-                    this.transform.Translate(new Vector3(Data_主属性.移动_前进方向, 0) * Data_主属性.移动_当前速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
+                    transform.Translate(new Vector3(Data_主属性.移动_前进方向, 0) * Data_主属性.移动_当前速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
                 }
                 break;
             case "attack":
@@ -244,27 +244,27 @@ public class AI_橄榄球僵尸 : MonoBehaviour
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int Index;
-            Index = 0;
+            int 动画序号;
+            动画序号 = 0;
             switch (Data_主属性.动画_播放动画)
             {
                 case "walk":
-                    Index = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "attack":
-                    Index = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "death":
-                    Index = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "bhit":
-                    Index = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "hit":
-                    Index = UnityEngine.Random.Range(0, 1);
+                    动画序号 = UnityEngine.Random.Range(0, 1);
                     break;
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + Index, -1f, -1);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 动画序号, -1f, -1);
         }
         switch (Data_主属性.动画_播放动画)
         {
@@ -305,20 +305,20 @@ public class AI_橄榄球僵尸 : MonoBehaviour
     }
     public void 更新_层更新()
     {
-        Data_主属性.Data_Arm.GetComponent<SortingGroup>().sortingOrder = (int)(this.transform.position.y * -100);
+        Data_主属性.Data_Arm.GetComponent<SortingGroup>().sortingOrder = (int)(transform.position.y * -100);
     }
     public void 更新_目标集判断()
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> Data_Run = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < Data_Run.Count; i++)
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (Data_Run[i] != null)
+                if (单位集[i] != null)
                 {
-                    if (判断_目标判断(Data_Run[i]) == true)
+                    if (判断_目标判断(单位集[i]) == true)
                     {
-                        Data_主属性.判断_当前目标 = Data_Run[i];
+                        Data_主属性.判断_当前目标 = 单位集[i];
                     }
                 }
             }
@@ -346,19 +346,19 @@ public class AI_橄榄球僵尸 : MonoBehaviour
             }
             if (Data_主属性.移动_当前方向 > 0)
             {
-                if (data.transform.position.x < this.transform.position.x)
+                if (data.transform.position.x < transform.position.x)
                 {
                     return false;
                 }
             }
             else
             {
-                if (data.transform.position.x > this.transform.position.x)
+                if (data.transform.position.x > transform.position.x)
                 {
                     return false;
                 }
             }
-            if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
+            if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
             {
                 return false;
             }
@@ -370,7 +370,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
             {
                 if (data != Data_主属性.判断_当前目标)
                 {
-                    if (Mathf.Abs(this.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(this.transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸)
+                    if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸)
                     {
                         return false;
                     }
@@ -390,11 +390,11 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                     更新_目标集判断();
                     if (Data_主属性.判断_当前目标 != null)
                     {
-                        float Run_Radio;
-                        Run_Radio = UnityEngine.Random.Range(0.75f, 1.25f);
+                        float 力度倍率;
+                        力度倍率 = UnityEngine.Random.Range(0.75f, 1.25f);
                         if (Data_主属性.抗性_防具_生命值 > 0)
                         {
-                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 2 * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * Run_Radio * 2, Data_主属性.攻击_击退 * Run_Radio * 2, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例 * 2, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 2 * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 力度倍率 * 2, Data_主属性.攻击_击退 * 力度倍率 * 2, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例 * 2, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                             输出.输出_音效(音效_防具攻击[UnityEngine.Random.Range(0, 音效_防具攻击.Count)]);
                             if (Data_主属性.判断_当前目标.判断_体型 <= 2)
                             {
@@ -409,7 +409,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                         }
                         else
                         {
-                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * Run_Radio, Data_主属性.攻击_击退 * Run_Radio, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 力度倍率, Data_主属性.攻击_击退 * 力度倍率, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                             输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                         }
                     }
@@ -419,7 +419,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                 Data_主属性.动画_当前动画 = "stand";
                 break;
             case "DEATH":
-                GameObject.Destroy(this.gameObject);
+                Destroy(gameObject);
                 break;
             case "DEATH_SOUND":
                 输出.输出_音效(音效_倒地[UnityEngine.Random.Range(0, 音效_倒地.Count)]);
@@ -436,21 +436,21 @@ public class AI_橄榄球僵尸 : MonoBehaviour
             case "RUN_ATTACK":
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
-                    var Radio = 1f;
+                    var 冲撞倍率 = 1f;
                     Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
                     if (Data_主属性.动画_当前动画 == "run_hit")
                     {
                         Data_主属性.攻击_间隔 = -1;
-                        Radio = 0.5f;
+                        冲撞倍率 = 0.5f;
                     }
                     更新_目标集判断();
                     if (Data_主属性.判断_当前目标 != null)
                     {
-                        float Run_Radio;
-                        Run_Radio = UnityEngine.Random.Range(0.75f, 1.25f);
+                        float 力度倍率;
+                        力度倍率 = UnityEngine.Random.Range(0.75f, 1.25f);
                         if (Data_主属性.抗性_防具_生命值 > 0)
                         {
-                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 4 * 2 * Data_主属性.状态_修正_攻击伤害 * Radio, Data_主属性.攻击_力度 * Run_Radio * 2 * 2 * Radio, Data_主属性.攻击_击退 * Run_Radio * 2, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例 * 2, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 4 * 2 * Data_主属性.状态_修正_攻击伤害 * 冲撞倍率, Data_主属性.攻击_力度 * 力度倍率 * 2 * 2 * 冲撞倍率, Data_主属性.攻击_击退 * 力度倍率 * 2, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例 * 2, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                             输出.输出_音效(音效_防具攻击[UnityEngine.Random.Range(0, 音效_防具攻击.Count)]);
                             if (Data_主属性.判断_当前目标.判断_体型 <= 2)
                             {
@@ -462,7 +462,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                         }
                         else
                         {
-                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 4 * Data_主属性.状态_修正_攻击伤害 * Radio, Data_主属性.攻击_力度 * Run_Radio * 2 * Radio, Data_主属性.攻击_击退 * Run_Radio, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * 4 * Data_主属性.状态_修正_攻击伤害 * 冲撞倍率, Data_主属性.攻击_力度 * 力度倍率 * 2 * 冲撞倍率, Data_主属性.攻击_击退 * 力度倍率, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                             输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                         }
                     }
@@ -475,22 +475,22 @@ public class AI_橄榄球僵尸 : MonoBehaviour
     }
     public void 事件响应_伤害(object[] A)
     {
-        GameObject xxxPlayer = (GameObject)A[1];
-        float xxxDamageHp = (float)A[2];
-        float xxxDamageLl = (float)A[3];
-        float xxxDamageLljt = (float)A[4];
-        float xxxDamageFx = (float)A[5];
-        伤害_属性类型 xxxType = (伤害_属性类型)A[6];
-        伤害_弹药类型 G_YES = (伤害_弹药类型)A[7];
+        GameObject 攻击者 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            xxxDamageLl -= Data_主属性.抗性_防具_力度;
-            if (xxxType == 伤害_属性类型.物理)
+            力度 -= Data_主属性.抗性_防具_力度;
+            if (属性类型 == 伤害_属性类型.物理)
             {
                 输出.输出_音效(音效_防具[UnityEngine.Random.Range(0, 音效_防具.Count)]);
             }
         }
-        if (xxxDamageLl > Data_主属性.抗性_力度)
+        if (力度 > Data_主属性.抗性_力度)
         {
             if (Data_主属性.动画_当前动画 != "bhit")
             {
@@ -498,7 +498,7 @@ public class AI_橄榄球僵尸 : MonoBehaviour
                 Data_主属性.动画_当前动画 = "hit";
             }
         }
-        if (xxxDamageLl > Data_主属性.抗性_力度 * 2)
+        if (力度 > Data_主属性.抗性_力度 * 2)
         {
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
