@@ -184,12 +184,12 @@ public class AI_巨人僵尸 : MonoBehaviour
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
-            int 动画 = 0;
+            int 动画序号 = 0;
             if (Data_主属性.动画_播放动画 == "walk")
             {
-                动画 = Random.Range(0, 1);
+                动画序号 = Random.Range(0, 1);
             }
-            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 动画, -1, -1, 0, null, DragonBones.AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(Data_主属性.动画_播放动画 + 动画序号, -1, -1, 0, null, DragonBones.AnimationFadeOutMode.SameLayerAndGroup);
         }
         switch (Data_主属性.动画_播放动画)
         {
@@ -229,10 +229,10 @@ public class AI_巨人僵尸 : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> temp = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < temp.Count; i++)
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                Data_单位主属性 data = temp[i];
+                Data_单位主属性 data = 单位集[i];
                 if (data != null)
                 {
                     if (判断_目标判断(data))
@@ -258,25 +258,25 @@ public class AI_巨人僵尸 : MonoBehaviour
         {
             return false;
         }
-        if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空 || data.判断_碰撞类型 == 单位_碰撞类型.低矮))
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮)
         {
             return false;
         }
         if (Data_主属性.移动_当前方向 > 0)
         {
-            if (!(data.transform.position.x >= transform.position.x))
+            if (data.transform.position.x < transform.position.x)
             {
                 return false;
             }
         }
         else
         {
-            if (!(data.transform.position.x <= transform.position.x))
+            if (data.transform.position.x > transform.position.x)
             {
                 return false;
             }
         }
-        if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= Data_主属性.攻击_范围 * Data_主属性.属性_尺寸))
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸)
         {
             return false;
         }
@@ -286,7 +286,7 @@ public class AI_巨人僵尸 : MonoBehaviour
         }
         if (Data_主属性.判断_当前目标 != null && data != Data_主属性.判断_当前目标)
         {
-            if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 < Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸))
+            if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 >= Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸)
             {
                 return false;
             }
@@ -308,25 +308,25 @@ public class AI_巨人僵尸 : MonoBehaviour
         {
             return false;
         }
-        if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空 || data.判断_碰撞类型 == 单位_碰撞类型.低矮 || data.判断_碰撞类型 == 单位_碰撞类型.伏地))
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.伏地)
         {
             return false;
         }
         if (Data_主属性.移动_当前方向 > 0)
         {
-            if (!(data.transform.position.x >= transform.position.x))
+            if (data.transform.position.x < transform.position.x)
             {
                 return false;
             }
         }
         else
         {
-            if (!(data.transform.position.x <= transform.position.x))
+            if (data.transform.position.x > transform.position.x)
             {
                 return false;
             }
         }
-        if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= Data_主属性.攻击_范围 * 1.5f * Data_主属性.属性_尺寸))
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > Data_主属性.攻击_范围 * 1.5f * Data_主属性.属性_尺寸)
         {
             return false;
         }
@@ -351,15 +351,15 @@ public class AI_巨人僵尸 : MonoBehaviour
         {
             return false;
         }
-        if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空 || data.判断_碰撞类型 == 单位_碰撞类型.低矮 || data.判断_碰撞类型 == 单位_碰撞类型.伏地))
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.伏地)
         {
             return false;
         }
-        if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= 5 * Data_主属性.属性_尺寸))
+        if (Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 > 5 * Data_主属性.属性_尺寸)
         {
             return false;
         }
-        if (!(Mathf.Abs(data.判断_行 - Data_主属性.判断_行) <= 1))
+        if (Mathf.Abs(data.判断_行 - Data_主属性.判断_行) > 1)
         {
             return false;
         }
@@ -385,22 +385,22 @@ public class AI_巨人僵尸 : MonoBehaviour
                     Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                     if (游戏管理器 != null)
                     {
-                        List<Data_单位主属性> temp = new List<Data_单位主属性>();
+                        List<Data_单位主属性> 单位集 = new List<Data_单位主属性>();
                         if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
                         {
-                            temp.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
+                            单位集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
                         }
-                        int num = 0;
-                        for (int i = 0; i < temp.Count; i++)
+                        int 命中数 = 0;
+                        for (int i = 0; i < 单位集.Count; i++)
                         {
-                            Data_单位主属性 data = temp[i];
+                            Data_单位主属性 data = 单位集[i];
                             if (data != null)
                             {
                                 if (判断_目标判断_范围(data))
                                 {
                                     输出.输出_伤害(data.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 0.5f, Data_主属性.攻击_力度 * 0.5f, Data_主属性.攻击_击退 * 0.5f, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, (Data_主属性.攻击_防具穿透) * Data_主属性.状态_修正_防具穿透);
-                                    num += 1;
-                                    if (num >= 4)
+                                    命中数 += 1;
+                                    if (命中数 >= 4)
                                     {
                                         break;
                                     }
@@ -419,22 +419,22 @@ public class AI_巨人僵尸 : MonoBehaviour
                     Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                     if (游戏管理器 != null)
                     {
-                        List<Data_单位主属性> temp = new List<Data_单位主属性>();
+                        List<Data_单位主属性> 单位集 = new List<Data_单位主属性>();
                         if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
                         {
-                            temp.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
+                            单位集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
                         }
                         if (游戏管理器.单位集_获取(Data_主属性.判断_行 + 1) != null)
                         {
-                            temp.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 + 1));
+                            单位集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 + 1));
                         }
                         if (游戏管理器.单位集_获取(Data_主属性.判断_行 - 1) != null)
                         {
-                            temp.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 - 1));
+                            单位集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 - 1));
                         }
-                        for (int i = 0; i < temp.Count; i++)
+                        for (int i = 0; i < 单位集.Count; i++)
                         {
-                            Data_单位主属性 data = temp[i];
+                            Data_单位主属性 data = 单位集[i];
                             if (data != null)
                             {
                                 if (判断_目标判断_技能(data))
