@@ -20,15 +20,15 @@ public class AI_旗帜僵尸 : MonoBehaviour
 
     private void Start()
     {
-        Manager_游戏管理器 data = Manager_游戏管理器.GetManager;
-        if (data != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", data.检测单位_时间点, data.检测单位_时间间隔);
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
 
-            data.检测单位_时间点 += Time.deltaTime;
-            if (data.检测单位_时间点 > data.检测单位_时间上限)
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                data.检测单位_时间点 = 0;
+                游戏管理器.检测单位_时间点 = 0;
             }
         }
 
@@ -63,8 +63,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
                 {
                     输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
 
-                    GameObject data = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity);
-                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                    Data_断肢主属性 data_断肢 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
                     data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
                     data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 - 1f);
                     data_断肢.Y落点 = transform.position.y;
@@ -90,8 +89,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
 
                 if (Data_主属性.状态_初始化)
                 {
-                    GameObject data = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity);
-                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                    Data_断肢主属性 data_断肢 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
                     data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
                     data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0f);
                     data_断肢.Y落点 = transform.position.y;
@@ -153,8 +151,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
                                 {
                                     输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
 
-                                    GameObject data = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity);
-                                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                                    Data_断肢主属性 data_断肢 = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
                                     data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
                                     data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
                                     data_断肢.Y落点 = transform.position.y;
@@ -203,8 +200,7 @@ public class AI_旗帜僵尸 : MonoBehaviour
                                 {
                                     输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
 
-                                    GameObject data = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity);
-                                    Data_断肢主属性 data_断肢 = data.GetComponent<Data_断肢主属性>();
+                                    Data_断肢主属性 data_断肢 = Instantiate(物体_断肢_防具, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
                                     data_断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1);
                                     data_断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 + 0.5f);
                                     data_断肢.Y落点 = transform.position.y;
@@ -398,39 +394,39 @@ public class AI_旗帜僵尸 : MonoBehaviour
 
             if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
             {
-                List<Data_单位主属性> data = new List<Data_单位主属性>();
+                List<Data_单位主属性> data_所有行 = new List<Data_单位主属性>();
                 if (Manager_游戏管理器.GetManager.单位集_获取(1) != null)
                 {
-                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(1));
+                    data_所有行.AddRange(Manager_游戏管理器.GetManager.单位集_获取(1));
                 }
                 if (Manager_游戏管理器.GetManager.单位集_获取(2) != null)
                 {
-                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(2));
+                    data_所有行.AddRange(Manager_游戏管理器.GetManager.单位集_获取(2));
                 }
                 if (Manager_游戏管理器.GetManager.单位集_获取(3) != null)
                 {
-                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(3));
+                    data_所有行.AddRange(Manager_游戏管理器.GetManager.单位集_获取(3));
                 }
                 if (Manager_游戏管理器.GetManager.单位集_获取(4) != null)
                 {
-                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(4));
+                    data_所有行.AddRange(Manager_游戏管理器.GetManager.单位集_获取(4));
                 }
                 if (Manager_游戏管理器.GetManager.单位集_获取(5) != null)
                 {
-                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(5));
+                    data_所有行.AddRange(Manager_游戏管理器.GetManager.单位集_获取(5));
                 }
                 if (Manager_游戏管理器.GetManager.单位集_获取(6) != null)
                 {
-                    data.AddRange(Manager_游戏管理器.GetManager.单位集_获取(6));
+                    data_所有行.AddRange(Manager_游戏管理器.GetManager.单位集_获取(6));
                 }
 
-                for (int i = 0; i < data.Count; i++)
+                for (int i = 0; i < data_所有行.Count; i++)
                 {
-                    if (data[i] != null)
+                    if (data_所有行[i] != null)
                     {
-                        if (判断_目标判断_旗帜(data[i]))
+                        if (判断_目标判断_旗帜(data_所有行[i]))
                         {
-                            输出.输出_状态(data[i], "旗帜", 3f);
+                            输出.输出_状态(data_所有行[i], "旗帜", 3f);
                         }
                     }
                 }
@@ -581,10 +577,10 @@ public class AI_旗帜僵尸 : MonoBehaviour
                         更新_目标集判断();
                         if (Data_主属性.判断_当前目标 != null)
                         {
-                            float data_力度 = Random.Range(0.5f, 3f);
+                            float data_倍率 = Random.Range(0.5f, 3f);
                             输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject,
                                 (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, 
-                                Data_主属性.攻击_力度 * data_力度, Data_主属性.攻击_击退 * data_力度, Data_主属性.移动_当前方向, 
+                                Data_主属性.攻击_力度 * data_倍率, Data_主属性.攻击_击退 * data_倍率, Data_主属性.移动_当前方向, 
                                 伤害_属性类型.物理, 伤害_弹药类型.近战, 
                                 (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                             输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
