@@ -52,7 +52,7 @@ public class BAI_网球僵尸子弹 : MonoBehaviour {
                     if (Data_主属性.移动_移动方向.x < 0) {
                         AttackDirection = -1;
                     }
-                    输出.输出_伤害(AttackObject.gameObject, this.gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, AttackDirection, 伤害_属性类型.物理, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
+                    输出.输出_伤害(AttackObject.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, AttackDirection, 伤害_属性类型.物理, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
                     输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                 }
             }
