@@ -36,7 +36,7 @@ public class AI_卷心菜投手 : MonoBehaviour
         {
             Data_主属性.动画_当前动画 = "stand";
         }
-        Data_主属性.Data_Arm.AddEventListener("frameEvent", 响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
 
         Update();
         Data_主属性.状态_初始化 = true;

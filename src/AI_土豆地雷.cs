@@ -39,7 +39,7 @@ public class AI_土豆地雷 : MonoBehaviour
             Data_主属性.动画_当前动画="stand_redy";
         }
 
-        Data_主属性.Data_Arm.AddEventListener("frameEvent", 响应_事件响应);
+        Data_主属性.Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
         Update();
 
 
