@@ -117,7 +117,7 @@ public static class Game
         }
         var others = Engine.Objects.Where(o => o.transform.parent == null && o.GetComponent<Data_单位主属性>() == null && Field(o) != null)
             .GroupBy(Field).Select(g => $"{g.Key} ×{g.Count()}").ToList();
-        Manager_镜头管理器 camera = Manager_镜头管理器.GetMannger;
+        Manager_镜头管理器 camera = Manager_镜头管理器.GetManager;
         if (camera != null && Vector3.Distance(camera.transform.position, camera.震动_原位) > 0)
             s.AppendLine($"camera: shaken to ({N(camera.transform.position.x)}, {N(camera.transform.position.y)}), off its rest ({N(camera.震动_原位.x)}, {N(camera.震动_原位.y)})");
         s.AppendLine("on the field: " + (others.Count > 0 ? string.Join(", ", others) : "nothing else"));

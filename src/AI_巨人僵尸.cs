@@ -376,7 +376,7 @@ public class AI_巨人僵尸 : MonoBehaviour
                     Data_主属性.攻击_间隔 = Random.Range(-0.1f, 0.1f);
                     更新_目标集判断();
                     输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-                    Manager_镜头管理器.GetMannger.震动(0.2f);
+                    Manager_镜头管理器.GetManager.震动(0.2f);
                     if (Data_主属性.判断_当前目标 != null)
                     {
                         float 力度倍率 = Random.Range(0.75f, 1.5f);
@@ -414,7 +414,7 @@ public class AI_巨人僵尸 : MonoBehaviour
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
                     输出.输出_音效(音效_吼叫[Random.Range(0, 音效_吼叫.Count)]);
-                    Manager_镜头管理器.GetMannger.震动(0.2f);
+                    Manager_镜头管理器.GetManager.震动(0.2f);
                     技能_使用技能 = true;
                     Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                     if (游戏管理器 != null)
@@ -463,7 +463,7 @@ public class AI_巨人僵尸 : MonoBehaviour
                 break;
             case "WALK0":
                 输出.输出_音效(音效_脚步[Random.Range(0, 音效_脚步.Count)]);
-                Manager_镜头管理器.GetMannger.震动(0.075f);
+                Manager_镜头管理器.GetManager.震动(0.075f);
                 速度_速度倍率 = 0;
                 break;
             case "WALK1":
@@ -474,7 +474,7 @@ public class AI_巨人僵尸 : MonoBehaviour
                 break;
             case "DEATH_SOUND":
                 输出.输出_音效(音效_倒地[Random.Range(0, 音效_倒地.Count)]);
-                Manager_镜头管理器.GetMannger.震动(0.2f);
+                Manager_镜头管理器.GetManager.震动(0.2f);
                 break;
         }
     }

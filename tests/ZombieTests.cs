@@ -138,7 +138,7 @@ public class ZombieTests
         Play.Until(10, () => crowd.Count(c => c.抗性_生命值 < 2000) >= 5, 0.02f);
         Assert.Equal(new[] { 500f, 250, 250, 250, 250, 0 }, crowd.Select(c => 2000 - c.抗性_生命值).OrderByDescending(d => d));  // its target and 4 more
         Game.Wait(0.02f);
-        Assert.True(Manager_镜头管理器.GetMannger.震动_强度 > 0.1f, "the smash shakes the camera");   // a step: 0.075
+        Assert.True(Manager_镜头管理器.GetManager.震动_强度 > 0.1f, "the smash shakes the camera");   // a step: 0.075
         Assert.Contains("camera: shaken", Game.Show());
         bool raged = false;
         Play.Until(10, () =>

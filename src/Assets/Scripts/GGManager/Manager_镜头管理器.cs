@@ -3,7 +3,7 @@ using UnityEngine;
 public class Manager_镜头管理器 : MonoBehaviour
 {
     [Header("初始化单例")]
-    public static Manager_镜头管理器 GetMannger;
+    public static Manager_镜头管理器 GetManager;
 
     [Header("震动")]
     public float 震动_强度;
@@ -11,7 +11,7 @@ public class Manager_镜头管理器 : MonoBehaviour
 
     private void Awake()
     {
-        GetMannger = this;
+        GetManager = this;
         震动_原位 = transform.position;
     }
 
