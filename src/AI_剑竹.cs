@@ -25,14 +25,14 @@ public class AI_剑竹 : MonoBehaviour
     void Start()
     {
         
-        var manager = Manager_游戏管理器.GetManager;
-        if (manager != null)
+        var 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", manager.检测单位_时间点, manager.检测单位_时间间隔);
-            manager.检测单位_时间点 += Time.deltaTime;
-            if (manager.检测单位_时间点 > manager.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                manager.检测单位_时间点 = 0f;
+                游戏管理器.检测单位_时间点 = 0f;
             }
         }
         if (Data_主属性.状态_初始化 == false && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false)
@@ -346,7 +346,7 @@ public class AI_剑竹 : MonoBehaviour
                 }
                 break;
             case "SPELL":
-                var manager = Manager_游戏管理器.GetManager;
+                var 游戏管理器 = Manager_游戏管理器.GetManager;
                 Data_主属性.攻击_间隔 = UnityEngine.Random.Range(-0.1f, 0.1f);
                 技能_间隔 = 0f;
                 if (音效_攻击.Count > 0)
@@ -354,9 +354,9 @@ public class AI_剑竹 : MonoBehaviour
                     输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                 }
                 List<Data_单位主属性> 同行单位 = new List<Data_单位主属性>();
-                if (manager.单位集_获取(Data_主属性.判断_行) != null)
+                if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    同行单位.AddRange(manager.单位集_获取(Data_主属性.判断_行));
+                    同行单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
                 }
                 for (int i = 0; i < 同行单位.Count; i++)
                 {

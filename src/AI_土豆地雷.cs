@@ -17,14 +17,14 @@ public class AI_土豆地雷 : MonoBehaviour
 
     void Start()
     {
-        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
-        if (管理器!=null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器!=null)
         {
-            InvokeRepeating("更新_目标集判断",管理器.检测单位_时间点,管理器.检测单位_时间间隔);
-            管理器.检测单位_时间点+=Time.deltaTime;
-            if (管理器.检测单位_时间点>管理器.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断",游戏管理器.检测单位_时间点,游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点+=Time.deltaTime;
+            if (游戏管理器.检测单位_时间点>游戏管理器.检测单位_时间上限)
             {
-                管理器.检测单位_时间点=0;
+                游戏管理器.检测单位_时间点=0;
             }
         }
 
@@ -280,19 +280,19 @@ public class AI_土豆地雷 : MonoBehaviour
     #region  功能类
     void 爆炸()
     {
-        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
         更新_目标集判断();
         if (音效_攻击.Count>0)
         {
             输出.输出_音效(音效_攻击[Random.Range(0,音效_攻击.Count)]);
         }
         List<Data_单位主属性> 应用_单位集=new List<Data_单位主属性>();
-        if(管理器.单位集_获取(Data_主属性.判断_行)!=null)
-        {应用_单位集.AddRange(管理器.单位集_获取(Data_主属性.判断_行));}
-        if(管理器.单位集_获取(Data_主属性.判断_行+1)!=null)
-        {应用_单位集.AddRange(管理器.单位集_获取(Data_主属性.判断_行+1));}
-        if(管理器.单位集_获取(Data_主属性.判断_行-1)!=null)
-        {应用_单位集.AddRange(管理器.单位集_获取(Data_主属性.判断_行-1));}
+        if(游戏管理器.单位集_获取(Data_主属性.判断_行)!=null)
+        {应用_单位集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));}
+        if(游戏管理器.单位集_获取(Data_主属性.判断_行+1)!=null)
+        {应用_单位集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行+1));}
+        if(游戏管理器.单位集_获取(Data_主属性.判断_行-1)!=null)
+        {应用_单位集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行-1));}
         for(int i=0;i<应用_单位集.Count;i++)
         {
             if(应用_单位集[i]!=null)

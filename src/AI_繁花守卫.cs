@@ -20,14 +20,14 @@ public class AI_繁花守卫 : MonoBehaviour
 
     void Start()
     {
-        Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
-        if(manager != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if(游戏管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", manager.检测单位_时间点, manager.检测单位_时间间隔);
-            manager.检测单位_时间点 += Time.deltaTime;
-            if (manager.检测单位_时间点 > manager.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                manager.检测单位_时间点 = 0;
+                游戏管理器.检测单位_时间点 = 0;
             }
         }
         if (Data_主属性.状态_初始化 == false && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false)
@@ -184,19 +184,19 @@ public class AI_繁花守卫 : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
+            Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
             List<Data_单位主属性> 附近单位 = new List<Data_单位主属性>();
-            if (manager.单位集_获取(Data_主属性.判断_行) != null)
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
             {
-                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行));
+                附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
             }
-            if (manager.单位集_获取(Data_主属性.判断_行 + 1) != null)
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行 + 1) != null)
             {
-                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 + 1));
+                附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 + 1));
             }
-            if (manager.单位集_获取(Data_主属性.判断_行 - 1) != null)
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行 - 1) != null)
             {
-                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 - 1));
+                附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 - 1));
             }
             Data_主属性.状态_Buff_繁花守卫 = 0;
             for (int i = 0; i < 附近单位.Count; i++)
@@ -336,19 +336,19 @@ public class AI_繁花守卫 : MonoBehaviour
             技能_间隔 = 0f;
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "spell";
-            Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
+            Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
             List<Data_单位主属性> 附近单位 = new List<Data_单位主属性>();
-            if (manager.单位集_获取(Data_主属性.判断_行) != null)
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null)
             {
-                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行));
+                附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行));
             }
-            if (manager.单位集_获取(Data_主属性.判断_行 + 1) != null)
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行 + 1) != null)
             {
-                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 + 1));
+                附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 + 1));
             }
-            if (manager.单位集_获取(Data_主属性.判断_行 - 1) != null)
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行 - 1) != null)
             {
-                附近单位.AddRange(manager.单位集_获取(Data_主属性.判断_行 - 1));
+                附近单位.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 - 1));
             }
             for (int i = 0; i < 附近单位.Count; i++)
             {

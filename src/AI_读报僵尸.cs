@@ -49,14 +49,14 @@ public class AI_读报僵尸 : MonoBehaviour
     void Start()
     {
         //开启更新
-        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
-        if (管理器 != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", 管理器.检测单位_时间点, 管理器.检测单位_时间间隔);
-            管理器.检测单位_时间点 = 管理器.检测单位_时间点 + Time.deltaTime;
-            if (管理器.检测单位_时间点 > 管理器.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 = 游戏管理器.检测单位_时间点 + Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                管理器.检测单位_时间点 = 0;
+                游戏管理器.检测单位_时间点 = 0;
             }
         }
         //初始化

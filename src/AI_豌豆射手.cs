@@ -19,24 +19,24 @@ public class AI_豌豆射手 : MonoBehaviour
     public List<AudioClip> 音效_升级 = new List<AudioClip>();
     void Start()
     {
-        Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
-        if (manager != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
-            InvokeRepeating(nameof(更新_目标集判断), manager.检测单位_时间点, manager.检测单位_时间间隔);
-            manager.检测单位_时间点 += Time.deltaTime;
-            if (manager.检测单位_时间点 > manager.检测单位_时间上限)
+            InvokeRepeating(nameof(更新_目标集判断), 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                manager.检测单位_时间点 = 0;
+                游戏管理器.检测单位_时间点 = 0;
             }
         }
         
         if (!Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)
         {
             Data_主属性.动画_当前动画 = "redy";
-            Manager_UI管理器 UI管理 = Manager_UI管理器.GetManager;
-            if (UI管理 != null)
+            Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
+            if (UI管理器 != null)
             {
-                if (UI管理.被动技能_晋升)
+                if (UI管理器.被动技能_晋升)
                 {
                     Data_主属性.经验_经验获取 *= 1.3f;
                 }

@@ -25,12 +25,12 @@ public class AI_豌豆战士 : MonoBehaviour {
     public List<AudioClip> 音效_升级 = new List<AudioClip>();
 
     void Start() {
-        Manager_游戏管理器 manager = Manager_游戏管理器.GetManager;
-        if (manager != null) {
-            InvokeRepeating("更新_目标集判断", manager.检测单位_时间点, manager.检测单位_时间间隔);
-            manager.检测单位_时间点 += Time.deltaTime;
-            if (manager.检测单位_时间点 > manager.检测单位_时间上限) {
-                manager.检测单位_时间点 = 0;
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null) {
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限) {
+                游戏管理器.检测单位_时间点 = 0;
             }
         }
         Data_主属性.动画_当前动画 = "stand";

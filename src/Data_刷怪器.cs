@@ -87,7 +87,7 @@ public class Data_刷怪器 : MonoBehaviour
 
     void Update()
     {
-        Manager_UI管理器 Script_UI管理器 = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
         float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
 
         if (位置_刷怪点配置.Count > 0)

@@ -86,13 +86,13 @@ public class Data_叶绿素 : MonoBehaviour
     }
     void 更新_收集()
     {
-        Manager_UI管理器 管理器_UI = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
 
         float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        if (管理器_UI.UI_叶绿素显示 != null)
+        if (UI管理器.UI_叶绿素显示 != null)
         {
             Vector3 坐标 = Camera.main.ScreenToWorldPoint(
-                管理器_UI.UI_叶绿素显示.transform.position);
+                UI管理器.UI_叶绿素显示.transform.position);
             坐标.z = 0;
             transform.position = Vector3.Lerp(transform.position, 坐标, 4 * Time.deltaTime * 游戏速度);
             if (Vector3.Distance(transform.position, 坐标) < 1)
@@ -113,13 +113,13 @@ public class Data_叶绿素 : MonoBehaviour
 
     public void 事件_拾取()
     {
-        Manager_UI管理器 管理器_UI = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
 
         输出.输出_音效(音效_收集[Random.Range(0, 音效_收集.Count)]);
 
         属性_叶绿素类型 = 类型_叶绿素类型.收集;
 
-        管理器_UI.属性_叶绿素 += 属性_叶绿素值;
+        UI管理器.属性_叶绿素 += 属性_叶绿素值;
 
         Collider2D 碰撞体 = transform.GetComponent<Collider2D>();
         if (碰撞体 != null)

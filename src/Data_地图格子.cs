@@ -89,10 +89,10 @@ public class Data_地图格子 : MonoBehaviour
     // 外置方法_更新_标记
     public void 更新_标记()
     {
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
         if (UI_标记 != null)
         {
-            if (管理器.卡牌_选中卡牌 == null)
+            if (UI管理器.卡牌_选中卡牌 == null)
             {
                 // 标记隐藏
                 UI_标记.gameObject.SetActive(false);
@@ -100,51 +100,51 @@ public class Data_地图格子 : MonoBehaviour
             else
             {
                 // 地图格子根据情况变更图标
-                switch (管理器.卡牌_选中卡牌.属性_卡牌类型)
+                switch (UI管理器.卡牌_选中卡牌.属性_卡牌类型)
                 {
                     case Data_UI_卡牌.类型_卡牌类型.种植:
                         地图格子图标类型 标记图标 = 地图格子图标类型.种植;
                         // 根据地形条件
                         if (地形_土地)
                         {
-                            if (管理器.卡牌_选中卡牌.地形适性_土地 == 0)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_土地 == 0)
                             {
                                 标记图标 = 地图格子图标类型.种植_坏;
                             }
-                            if (管理器.卡牌_选中卡牌.地形适性_土地 == 2)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_土地 == 2)
                             {
                                 标记图标 = 地图格子图标类型.种植_好;
                             }
                         }
                         if (地形_沙漠)
                         {
-                            if (管理器.卡牌_选中卡牌.地形适性_沙漠 == 0)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_沙漠 == 0)
                             {
                                 标记图标 = 地图格子图标类型.种植_坏;
                             }
-                            if (管理器.卡牌_选中卡牌.地形适性_沙漠 == 2)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_沙漠 == 2)
                             {
                                 标记图标 = 地图格子图标类型.种植_好;
                             }
                         }
                         if (地形_石头)
                         {
-                            if (管理器.卡牌_选中卡牌.地形适性_石头 == 0)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_石头 == 0)
                             {
                                 标记图标 = 地图格子图标类型.种植_坏;
                             }
-                            if (管理器.卡牌_选中卡牌.地形适性_石头 == 2)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_石头 == 2)
                             {
                                 标记图标 = 地图格子图标类型.种植_好;
                             }
                         }
                         if (地形_雪地)
                         {
-                            if (管理器.卡牌_选中卡牌.地形适性_雪地 == 0)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_雪地 == 0)
                             {
                                 标记图标 = 地图格子图标类型.种植_坏;
                             }
-                            if (管理器.卡牌_选中卡牌.地形适性_雪地 == 2)
+                            if (UI管理器.卡牌_选中卡牌.地形适性_雪地 == 2)
                             {
                                 标记图标 = 地图格子图标类型.种植_好;
                             }
@@ -193,51 +193,51 @@ public class Data_地图格子 : MonoBehaviour
     // 事件_点击
     public void 事件_点击()
     {
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
-        if (管理器.选项_菜单 != null)
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
+        if (UI管理器.选项_菜单 != null)
         {
-            if (管理器.选项_菜单.状态_选中)
+            if (UI管理器.选项_菜单.状态_选中)
             {
                 return;
             }
         }
-        if (管理器.卡牌_选中卡牌 != null)
+        if (UI管理器.卡牌_选中卡牌 != null)
         {
-            switch (管理器.卡牌_选中卡牌.属性_卡牌类型)
+            switch (UI管理器.卡牌_选中卡牌.属性_卡牌类型)
             {
                 case Data_UI_卡牌.类型_卡牌类型.种植:
                     if (判断_标记())
                     {
                         Manager_UI管理器.GetManager.状态_点击事件 = true;
-                        管理器.卡牌_选中卡牌.事件_使用(transform.position, 属性_存在单位);
+                        UI管理器.卡牌_选中卡牌.事件_使用(transform.position, 属性_存在单位);
                     }
                     break;
                 case Data_UI_卡牌.类型_卡牌类型.铲除:
                     if (判断_铲除())
                     {
                         Manager_UI管理器.GetManager.状态_点击事件 = true;
-                        管理器.卡牌_选中卡牌.事件_使用(transform.position,属性_存在单位);
+                        UI管理器.卡牌_选中卡牌.事件_使用(transform.position,属性_存在单位);
                     }
                     break;
                 case Data_UI_卡牌.类型_卡牌类型.升级:
                     if (判断_升级())
                     {
                         Manager_UI管理器.GetManager.状态_点击事件 = true;
-                        管理器.卡牌_选中卡牌.事件_使用(transform.position,属性_存在单位);
+                        UI管理器.卡牌_选中卡牌.事件_使用(transform.position,属性_存在单位);
                     }
                     break;
                 case Data_UI_卡牌.类型_卡牌类型.技能:
                     if (判断_技能())
                     {
                         Manager_UI管理器.GetManager.状态_点击事件 = true;
-                        管理器.卡牌_选中卡牌.事件_使用(transform.position,属性_存在单位);
+                        UI管理器.卡牌_选中卡牌.事件_使用(transform.position,属性_存在单位);
                     }
                     break;
                 case Data_UI_卡牌.类型_卡牌类型.装备:
                     if (判断_装备())
                     {
                         Manager_UI管理器.GetManager.状态_点击事件 = true;
-                        管理器.卡牌_选中卡牌.事件_使用(transform.position, 属性_存在单位);
+                        UI管理器.卡牌_选中卡牌.事件_使用(transform.position, 属性_存在单位);
                     }
                     break;
             }
@@ -253,28 +253,28 @@ public class Data_地图格子 : MonoBehaviour
     private bool 判断_标记()
     {
         bool 判断 = false;
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
-        if (管理器.卡牌_选中卡牌.种植_普通 == true && 状态_存在普通单位 == true)
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
+        if (UI管理器.卡牌_选中卡牌.种植_普通 == true && 状态_存在普通单位 == true)
         {
             return false;
         }
-        if (管理器.卡牌_选中卡牌.种植_外壳 == true && 状态_存在外壳单位 == true)
+        if (UI管理器.卡牌_选中卡牌.种植_外壳 == true && 状态_存在外壳单位 == true)
         {
             return false;
         }
-        if (管理器.卡牌_选中卡牌.种植_底座 == true && 状态_存在底座单位 == true)
+        if (UI管理器.卡牌_选中卡牌.种植_底座 == true && 状态_存在底座单位 == true)
         {
             return false;
         }
-        if (管理器.卡牌_选中卡牌.种植_地面 == true && 属性_允许地面单位 == true)
+        if (UI管理器.卡牌_选中卡牌.种植_地面 == true && 属性_允许地面单位 == true)
         {
             return true;
         }
-        if (管理器.卡牌_选中卡牌.种植_水中 == true && 属性_允许水中单位 == true)
+        if (UI管理器.卡牌_选中卡牌.种植_水中 == true && 属性_允许水中单位 == true)
         {
             return true;
         }
-        if (管理器.卡牌_选中卡牌.种植_空中 == true && 属性_允许空中单位 == true)
+        if (UI管理器.卡牌_选中卡牌.种植_空中 == true && 属性_允许空中单位 == true)
         {
             return true;
         }
@@ -285,7 +285,7 @@ public class Data_地图格子 : MonoBehaviour
     private bool 判断_铲除()
     {
         bool 判断 = false;
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
         if (状态_存在普通单位 == true)
         {
             return true;
@@ -303,8 +303,8 @@ public class Data_地图格子 : MonoBehaviour
     // 地图格子判断_升级
     private bool 判断_升级()
     {
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
-        if(管理器.卡牌_选中卡牌.属性_单位名字 == "豌豆战士")
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
+        if(UI管理器.卡牌_选中卡牌.属性_单位名字 == "豌豆战士")
         {
             if(属性_存在单位.Count > 0)
             {
@@ -325,8 +325,8 @@ public class Data_地图格子 : MonoBehaviour
     // 地图格子判断_技能
     private bool 判断_技能()
     {
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
-        switch (管理器.卡牌_选中卡牌.属性_单位名字)
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
+        switch (UI管理器.卡牌_选中卡牌.属性_单位名字)
         {
             // 全格子均可使用
             case "钉耙":
@@ -353,9 +353,9 @@ public class Data_地图格子 : MonoBehaviour
     // 地图格子判断_装备
     private bool 判断_装备()
     {
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
 
-        switch (管理器.卡牌_选中卡牌.属性_单位名字)
+        switch (UI管理器.卡牌_选中卡牌.属性_单位名字)
         {
             default:
                 break;
@@ -413,12 +413,12 @@ public class Data_地图格子 : MonoBehaviour
     // 地图格子判断_目标判断_水壶
     private bool 判断_目标判断_水壶(Data_单位主属性 单位)
     {
-        Manager_UI管理器 管理器 = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
         if (单位.抗性_生命值 <= 0)
         {
             return false;
         }
-        if (管理器.卡牌_选中卡牌.属性_阵营 != 单位.判断_阵营)
+        if (UI管理器.卡牌_选中卡牌.属性_阵营 != 单位.判断_阵营)
         {
             return false;
         }

@@ -17,12 +17,12 @@ public class AI_普通僵尸 : MonoBehaviour {
     public List<AudioClip> 音效_倒地 = new List<AudioClip>();
 
     void Start() {
-        Manager_游戏管理器 gameManager = Manager_游戏管理器.GetManager;
-        if (gameManager != null) {
-            InvokeRepeating("更新_目标集判断", gameManager.检测单位_时间点, gameManager.检测单位_时间间隔);
-            gameManager.检测单位_时间点 += Time.deltaTime;
-            if (gameManager.检测单位_时间点 > gameManager.检测单位_时间上限) {
-                gameManager.检测单位_时间点 = 0f;
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null) {
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限) {
+                游戏管理器.检测单位_时间点 = 0f;
             }
         }
         Data_主属性.动画_当前动画 = "stand";

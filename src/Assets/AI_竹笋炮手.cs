@@ -16,14 +16,14 @@ public class AI_竹笋炮手 : MonoBehaviour
 
 	private void Start()
 	{
-		Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
-		if (管理器 != null)
+		Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+		if (游戏管理器 != null)
 		{
-			InvokeRepeating("更新_目标集判断", 管理器.检测单位_时间点, 管理器.检测单位_时间间隔);
-			管理器.检测单位_时间点 += Time.deltaTime;
-			if (管理器.检测单位_时间点 > 管理器.检测单位_时间上限)
+			InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+			游戏管理器.检测单位_时间点 += Time.deltaTime;
+			if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
 			{
-				管理器.检测单位_时间点 = 0f;
+				游戏管理器.检测单位_时间点 = 0f;
 			}
 		}
 		if (!Data_主属性.状态_初始化 && !Manager_UI管理器.GetManager.沙盒_沙盒模式)

@@ -77,11 +77,11 @@ public class BAI_西瓜投手子弹 : MonoBehaviour
             Data_主属性.Data_Arm.animation.timeScale = 1;
             Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * UnityEngine.Random.Range(0f, 360f));
 
-            Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
+            Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
             List<Data_单位主属性> 目标集 = new List<Data_单位主属性>();
-            if (管理器.单位集_获取(Data_主属性.判断_行) != null) { 目标集.AddRange(管理器.单位集_获取(Data_主属性.判断_行)); }
-            if (管理器.单位集_获取(Data_主属性.判断_行 + 1) != null) { 目标集.AddRange(管理器.单位集_获取(Data_主属性.判断_行 + 1)); }
-            if (管理器.单位集_获取(Data_主属性.判断_行 - 1) != null) { 目标集.AddRange(管理器.单位集_获取(Data_主属性.判断_行 - 1)); }
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行) != null) { 目标集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行)); }
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行 + 1) != null) { 目标集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 + 1)); }
+            if (游戏管理器.单位集_获取(Data_主属性.判断_行 - 1) != null) { 目标集.AddRange(游戏管理器.单位集_获取(Data_主属性.判断_行 - 1)); }
             int 计数 = 0;
             for (int a = 0; a < 目标集.Count; a++)
             {

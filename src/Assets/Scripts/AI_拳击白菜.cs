@@ -11,12 +11,12 @@ public class AI_拳击白菜 : MonoBehaviour
     #region 自带方法
     void Start()
     {
-        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
-        if(管理器 != null){
-            InvokeRepeating("更新_目标集判断",管理器.检测单位_时间点,管理器.检测单位_时间间隔);//更新_目标集判断
-            管理器.检测单位_时间点+=Time.deltaTime;
-            if(管理器.检测单位_时间点>管理器.检测单位_时间上限){
-              管理器.检测单位_时间点=0;
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if(游戏管理器 != null){
+            InvokeRepeating("更新_目标集判断",游戏管理器.检测单位_时间点,游戏管理器.检测单位_时间间隔);//更新_目标集判断
+            游戏管理器.检测单位_时间点+=Time.deltaTime;
+            if(游戏管理器.检测单位_时间点>游戏管理器.检测单位_时间上限){
+              游戏管理器.检测单位_时间点=0;
             }
         }
         if(Data_主属性.状态_初始化==false && !Manager_UI管理器.GetManager.沙盒_沙盒模式){

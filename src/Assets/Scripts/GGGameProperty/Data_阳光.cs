@@ -83,11 +83,11 @@ public class Data_阳光 : MonoBehaviour
     }
     void 更新_收集()
     {
-        Manager_UI管理器 管理器_UI = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
         float 游戏速度 = Manager_游戏管理器.GetManager.游戏属性_游戏速度;
-        if (管理器_UI.UI_阳光显示 != null)
+        if (UI管理器.UI_阳光显示 != null)
         {
-            Vector3 坐标 = Camera.main.ScreenToWorldPoint(管理器_UI.UI_阳光显示.transform.position);
+            Vector3 坐标 = Camera.main.ScreenToWorldPoint(UI管理器.UI_阳光显示.transform.position);
             坐标.z = 0;
 
             transform.position = Vector3.Lerp(
@@ -107,10 +107,10 @@ public class Data_阳光 : MonoBehaviour
     }
     public void 事件_拾取()
     {
-        Manager_UI管理器 管理器_UI = Manager_UI管理器.GetManager;
+        Manager_UI管理器 UI管理器 = Manager_UI管理器.GetManager;
         输出.输出_音效(音效_收集[UnityEngine.Random.Range(0, 音效_收集.Count)]);
         属性_阳光类型 = 类型_阳光类型.收集;
-        管理器_UI.属性_阳光 += 属性_阳光值;
+        UI管理器.属性_阳光 += 属性_阳光值;
         Collider2D 碰撞体 = transform.GetComponent<Collider2D>();
         if (碰撞体 != null)
         {

@@ -27,14 +27,14 @@ public class AI_树苗 : MonoBehaviour
 
     void Start()
     {
-        var manager = Manager_游戏管理器.GetManager;
-        if (manager != null)
+        var 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", manager.检测单位_时间点, manager.检测单位_时间间隔);
-            manager.检测单位_时间点 += Time.deltaTime;
-            if (manager.检测单位_时间点 > manager.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                manager.检测单位_时间点 = 0;
+                游戏管理器.检测单位_时间点 = 0;
             }
         }
 
